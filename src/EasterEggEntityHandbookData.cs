@@ -1,0 +1,43 @@
+using System.Xml;
+using System.Xml.Serialization;
+using UnityEngine;
+
+
+/// <summary>
+/// Handbook entry addressed by index. Its extraInfo children list related ids.
+/// </summary>
+[System.Serializable]
+public class EasterEggEntityHandbookData : EntityHandbookData
+{
+	[XmlAttribute("easterEggIndex")]
+	public int EasterEggIndex
+	{
+		get;
+		private set;
+	}
+
+	/// <summary>
+	/// The C# name differs from the XML attribute "unusedName". Serialisation uses the attribute
+	/// name.
+	/// </summary>
+	[XmlAttribute("unusedName")]
+	public string Name
+	{
+		get;
+		private set;
+	}
+
+    [XmlAttribute("description")]
+    public string Description
+    {
+        get;
+        private set;
+    }
+
+	[XmlElement("extraInfo")]
+	public EasterEggDataEntry[] ExtraInfo
+	{
+		get;
+		set;
+	}
+}

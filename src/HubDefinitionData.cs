@@ -1,0 +1,22 @@
+using System.Xml;
+using System.Xml.Serialization;
+
+
+/// <summary>
+/// Display data for a hub. Its upgrade links to HubUpgradeBalanceData by type.
+/// </summary>
+[System.Serializable]
+public class HubDefinitionData
+{	
+	[XmlAttribute("type")]
+	public eHubType Type { get; private set; }
+
+	[XmlAttribute("name")]
+	public string Name { get; private set; }
+
+	[XmlAttribute("upgrade")]
+	public eHubUpgradeType Upgrade { get; private set; }
+
+	[XmlAttribute("label")]
+	public string Label { get; private set; }
+}

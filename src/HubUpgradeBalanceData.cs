@@ -1,0 +1,16 @@
+using System.Xml;
+using System.Xml.Serialization;
+
+
+/// <summary>
+/// Cost is a float, unlike the integer tower and portal costs.
+/// </summary>
+[System.Serializable]
+public class HubUpgradeBalanceData
+{	
+	[XmlAttribute("type")]
+	public eHubUpgradeType Type { get; private set; }
+
+	[XmlAttribute("cost")]
+	public float Cost { get; private set; }
+}

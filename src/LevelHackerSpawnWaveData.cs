@@ -1,0 +1,23 @@
+using System;
+using System.Xml.Serialization;
+
+/// <summary>
+/// Number of hackers of one threat type to spawn.
+/// </summary>
+[Serializable]
+public class LevelHackerSpawnWaveData
+{
+	#region Public interface
+	
+	[XmlAttribute("threatType")]
+	public eThreatType ThreatType { get { return threatType; } private set { threatType = value; } }
+	
+	[XmlAttribute("num")]
+	public int Num { get { return num; } private set { num = value; } }
+	#endregion
+	
+	#region Private members
+	private eThreatType threatType;
+	private int num;
+	#endregion
+}

@@ -1,0 +1,25 @@
+using System;
+using System.Xml.Serialization;
+
+/// <summary>
+/// Shared timing and path for one batch spawned in a wave. Example: numToSpawn 5, timeBetweenEach 2
+/// spans 8 seconds after timeInWave.
+/// </summary>
+[Serializable]
+public abstract class LevelSubwave
+{
+	#region XMl Tags
+	
+	[XmlAttribute("timeInWave")]
+	public float TimeInWave { get; private set; }
+	
+	[XmlAttribute("numToSpawn")]
+	public int NumToSpawn { get; private set; }
+	
+	[XmlAttribute("pathId")]
+	public string PathId { get; private set; }
+
+	[XmlAttribute("timeBetweenEach")]
+	public float TimeBetweenEach { get; private set; }
+	#endregion
+}

@@ -1,0 +1,34 @@
+using System;
+using System.Xml.Serialization;
+
+/// <summary>
+/// Subwave of users with a device and uniform, which may hide threats that leave on their own path.
+/// </summary>
+[Serializable]
+public class LevelUserSubwave : LevelSubwave
+{
+	// For hackers
+	[XmlAttribute( "numConcealedThreats" )]
+	public int NumConcealedThreats { get { return numConcealedThreats; } private set { numConcealedThreats = value; } }
+
+	[XmlAttribute( "concealedThreatType" )]
+	public eThreatType ConcealedThreatType { get { return concealedThreatType; } private set { concealedThreatType = value; } }
+
+	[XmlAttribute( "concealedThreatPathId" )]
+	public string ConcealedThreatPathId { get { return concealedThreatPathId; } private set { concealedThreatPathId = value; } }
+
+
+	[XmlAttribute( "deviceType" )]
+	public eUserDevice DeviceType { get { return deviceType; } private set { deviceType = value; } }
+
+	[XmlAttribute( "uniformType" )]
+	public eUserUniform UniformType { get { return uniformType; } private set { uniformType = value; } }
+
+	#region Private members
+	private int numConcealedThreats;
+	private eThreatType concealedThreatType;
+	private string concealedThreatPathId;
+	private eUserDevice deviceType;
+	private eUserUniform uniformType;
+	#endregion
+}

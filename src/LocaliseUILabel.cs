@@ -1,0 +1,51 @@
+using UnityEngine;
+
+public class LocaliseUILabel : MonoBehaviour
+{
+	public string LocalisationKey = string.Empty;
+
+	public bool forceCaps;
+
+	private Languages language;
+
+	private string previousLocalisationKey = string.Empty;
+
+	private void Start()
+	{
+		this.Refresh();
+	}
+
+	private void GetLocalisedText()
+	{
+		UILabel component = base.GetComponent<UILabel>();
+		if (component != null)
+		{
+			string text = LocalisationManager.GetLocalisedString(this.LocalisationKey);
+			if (this.forceCaps)
+			{
+				text = LocalisationManager.LocalisedToUpper(text);
+			}
+			component.text = text;
+			component.ResizeCollider();
+			// The scale multiplies on every refresh, so repeated language or key changes compound
+			// it.
+			base.gameObject.transform.localScale *= LocalisationManager.GetTextScale();
+		}
+	}
+
+	private void Update()
+	{
+		// Refreshes when the language or the key changes at runtime.
+		if (this.language != LocalisationManager.ActiveLanguage || this.previousLocalisationKey != this.LocalisationKey)
+		{
+			this.Refresh();
+		}
+	}
+
+	private void Refresh()
+	{
+		this.language = LocalisationManager.ActiveLanguage;
+		this.previousLocalisationKey = this.LocalisationKey;
+		this.GetLocalisedText();
+	}
+}

@@ -1,0 +1,51 @@
+using UnityEngine;
+
+/// <summary>
+/// Ids are grouped in tens per screen. Members without an explicit value continue from the previous
+/// one, for example PROFILE_SCREEN_EXPERIENCE = 22 and HANDBOOK_SCREEN_PAGE_THREATS = 42.
+/// </summary>
+public enum eMenuPageIdentity {
+	NONE = 0,
+
+	// Traditional screens and pages
+	MAP_SCREEN = 10,
+	MAP_SCREEN_LOCATION_POPUP = 11,
+	SHARE_SCREEN_POPUP = 12,
+
+	PROFILE_SCREEN = 20,
+	PROFILE_SCREEN_MAIN = 21,
+	PROFILE_SCREEN_EXPERIENCE,
+	PROFILE_SCREEN_SPECIALIZATION,
+	PROFILE_SCREEN_CUSTOMER_SATISFACTION,
+
+	HANDBOOK_SCREEN = 40,
+	HANDBOOK_SCREEN_MAIN = 41,
+	HANDBOOK_SCREEN_PAGE_THREATS,
+	HANDBOOK_SCREEN_PAGE_DEFENCES,
+	HANDBOOK_SCREEN_PAGE_CHARACTERS,
+	HANDBOOK_SCREEN_PAGE_CALRANEX,
+	HANDBOOK_SCREEN_PAGE_TRAFFIC,
+	HANDBOOK_SCREEN_EASTER_EGGS,
+
+	OPTIONS_SCREEN = 50,
+	OPTIONS_SCREEN_CREDITS,
+	OPTIONS_SCREEN_DELETE_SAVE,
+	OPTIONS_SCREEN_LEGAL_INFORMATION,
+
+	// Game specialities (100-149)
+	GAME = 100,
+	GAME_PAUSE_MENU,
+	GAME_START_SCREEN,
+	GAME_NO_HUD,
+
+	/// <summary>
+	/// Pinned at 104 so that GAME_WAVE_END = 105 and GAME_FAIL = 106 stay fixed.
+	/// </summary>
+	GAME_RESULTS = 104,
+	GAME_WAVE_END,
+	GAME_FAIL,
+}
+
+public interface IMenuPageContextChanger {
+	MenuPageContainer TargetPageContainer { get; }
+}

@@ -1,0 +1,38 @@
+using UnityEngine;
+
+public class PlayerProfileRankScreen : MonoBehaviour
+{
+    public ePlayerAchievementCategory Category
+    {
+        get
+        {
+            return this.category;
+        }
+    }
+    
+	[SerializeField] private ePlayerAchievementCategory category;
+
+	[SerializeField] private UILabel partnerLevelLabel;
+	
+	[SerializeField] private SidewaysScalingSprite partnerLevelProportionSprite;
+	
+	/// <summary>
+	/// Shows progress within the current rank for this category, not its overall completion.
+	/// </summary>
+	public void Activate()
+	{
+		CategoryProgress progress = PlayerProfileHelper.EvaluateCategoryProgress(this.category);
+		
+		float partnerLevelProp = progress.rankProgress;
+
+		this.partnerLevelProportionSprite.SetProp(partnerLevelProp);
+		this.partnerLevelLabel.text = progress.rankLevel;
+	}
+	
+	/// <summary>
+	/// Nothing to undo, since Activate rewrites both values.
+	/// </summary>
+	public void Deactivate()
+	{
+	}
+}

@@ -1,0 +1,41 @@
+using System;
+using System.Xml;
+using System.Xml.Serialization;
+using UnityEngine;
+
+
+/// <summary>
+/// Display name for a portal type.
+/// </summary>
+[System.Serializable]
+public class PortalDefinitionData
+{	
+	[XmlAttribute("type")]
+	public ePortalType Type { get; private set; }
+
+	[XmlAttribute("name")]
+	public string Name { get; private set; }
+}
+
+/// <summary>
+/// Deserialised only from userPortal elements. The upgrade cost is an integer.
+/// </summary>
+[System.Serializable]
+public class UserPortalBalanceData : PortalBalanceData
+{
+	[XmlAttribute("upgradeType")]
+	public eUserPortalUpgradeType UpgradeType { get; private set; }
+	
+	[XmlAttribute("upgradeCost")]
+	public int UpgradeCost { get; private set; }
+}
+
+/// <summary>
+/// Adds the label shown for the user portal upgrade.
+/// </summary>
+[System.Serializable]
+public class UserPortalDefinitionData : PortalDefinitionData
+{
+	[XmlAttribute("upgradeLabel")]
+	public string UpgradeLabel { get; private set; }
+}

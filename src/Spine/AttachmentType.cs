@@ -1,0 +1,7 @@
+namespace Spine {
+	public enum AttachmentType {
+		region,
+		regionsequence,
+		boundingbox
+	}
+}

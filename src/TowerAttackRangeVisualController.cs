@@ -1,0 +1,58 @@
+using Messages;
+using QuavoMex.Field;
+using QuavoMex.Track;
+using UnityEngine;
+
+public class TowerAttackRangeVisualController : OwnedWorldEntityVisualController<TowerController>
+{
+	[SerializeField]
+	private UIWidget rangeWidget;
+
+	private float? displayedRange;
+
+	private void Awake()
+	{
+		gameObject.SetActive(false);
+	}
+
+	public override void UpdateLogic(float zDeltaTime)
+	{
+	}
+
+	public override void UpdateVisuals(float zDeltaTime)
+	{
+		Refresh();
+	}
+
+	private void Refresh()
+	{
+		// Draw calls are rebuilt only when the hidden marker first becomes visible.
+		if (Owner.PrimaryWeapon.AttackRangeVisibility && !gameObject.activeSelf)
+		{
+			GamePanel.RebuildAllDrawCalls();
+		}
+		gameObject.SetActive(Owner.PrimaryWeapon.AttackRangeVisibility);
+		if (!Owner.PrimaryWeapon.AttackRangeVisibility)
+		{
+			return;
+		}
+		float num = Mathf.RoundToInt(Owner.PrimaryWeapon.AttackRange);
+		float num2 = num * 2f;
+		// Rounding keeps small range changes from resizing the marker.
+		if (!displayedRange.HasValue || displayedRange.Value != num)
+		{
+			int num3 = Mathf.RoundToInt(num2);
+			// Height is half the width, so a range of 4.6 rounds to 5, giving a 10 by 5 widget
+			// raised by 2.5.
+			int num4 = Mathf.RoundToInt(0.5f * num2);
+			rangeWidget.SetDimensions(num3, num4);
+			transform.localPosition = new Vector3(0f, (float)num4 * 0.5f, 0f);
+			displayedRange = num;
+		}
+	}
+
+	public override void Reset()
+	{
+		gameObject.SetActive(false);
+	}
+}

@@ -1,0 +1,4 @@
+public enum eGameSpeedType {
+	NORMAL,
+	SPEED_UP
+}
