@@ -147,7 +147,7 @@ public class AnalyticsLogic : SingletonMonoBehaviour<AnalyticsLogic>
 		
 		//THEN evaluate what that means for our partner level now
 		float playerPartnerProgress = 0;
-		ProportionalLevelData newLevel = PlayerProfileHelper.EvaluatePlayerPartnerLevel(avgProgPercent, levelData.PartnerLevels, out playerPartnerProgress);
+		ProportionalLevelData newLevel = PlayerProfileHelper.EvaluatePlayerPartnerLevel(avgProgPercent, levelData.PartnerLevels, ref playerPartnerProgress);
 		
 		return new AnalyticsRankInfo()
 		{

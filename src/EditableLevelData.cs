@@ -90,7 +90,7 @@ public class EditableLevelData : LevelData
 		eTowerSocketType nextType = (eTowerSocketType)nextIndex;
 		
 		//We don't want to see the 0th (unset) type
-		if( nextType == eTowerSocketType.UNSET ) nextType = eTowerSocketType.INNER_NETWORK;
+		if( nextType == eTowerSocketType.NONE ) nextType = eTowerSocketType.INNER_NETWORK;
 		
 		zSocket.SetType( nextType );
 	}

@@ -251,7 +251,7 @@ public class GameContextMenuManager : MonoBehaviour
 		
 		// The build menu opens only on an empty socket. For any other socket state the selection
 		// shows nothing, though latestEvent is still set.
-		if (SocketInfo.GetSocketStateWithEntityUid (zEvent.entityUid) == eTowerSocketState.BLANK)
+		if (SocketInfo.GetSocketStateWithEntityUid (zEvent.entityUid) == eTowerSocketState.INACTIVE)
 		{
 			towerBuildMenu.SocketInfo = SocketInfo;
 			towerBuildMenu.InteractionPermissionInfo = InteractionPermissionInfo;

@@ -6,9 +6,9 @@ using UnityEngine;
 /// </summary>
 public class ToggleInteractionPermissionEvent
 {
-	public InteractionPermissionController.eInteractionPermissionTarget target;
+	public eInteractionPermissionTarget target;
 	public string newDefinition;
-	public ToggleInteractionPermissionEvent(InteractionPermissionController.eInteractionPermissionTarget zTarget, string zNewState)
+	public ToggleInteractionPermissionEvent(eInteractionPermissionTarget zTarget, string zNewState)
 	{
 		this.target = zTarget;
 		this.newDefinition = zNewState;
@@ -233,7 +233,7 @@ public class GameInputProcessor
 		// before a drag may start.
 		HandleBackgroundTapEvent ();
 		Dictionary<string, object> additionalDataForUserEvent = new Dictionary<string, object>();
-		if (InteractionPermissionInformationProvider.IsInteractionAllowed(InteractionPermissionController.eInteractionType.SCROLL_WORLD,additionalDataForUserEvent))
+		if (InteractionPermissionInformationProvider.IsInteractionAllowed(eInteractionType.SCROLL_WORLD,additionalDataForUserEvent))
 		{
 			onWorldDragStartEvent.Trigger(new WorldInputEvent(zEvent.positionInWorld));
 		}
@@ -243,7 +243,7 @@ public class GameInputProcessor
 	{
 		HandleBackgroundTapEvent ();
 		Dictionary<string, object> additionalDataForUserEvent = new Dictionary<string, object>();
-		if (InteractionPermissionInformationProvider.IsInteractionAllowed(InteractionPermissionController.eInteractionType.ZOOM_WORLD,additionalDataForUserEvent))
+		if (InteractionPermissionInformationProvider.IsInteractionAllowed(eInteractionType.ZOOM_WORLD,additionalDataForUserEvent))
 		{
 			onWorldZoomStart.Trigger(zEvent);
 		}
@@ -260,10 +260,10 @@ public class GameInputProcessor
 			return;
 		}
 
-		TowerSocketManager.eTowerSocketState socketState = TowerSocketInformationProvider.GetSocketStateWithEntityUid (zEvent.entityUid);
+		eTowerSocketState socketState = TowerSocketInformationProvider.GetSocketStateWithEntityUid (zEvent.entityUid);
 		
 		// Tapping an active socket behaves like a background tap, and no menu opens.
-		if (socketState == TowerSocketManager.eTowerSocketState.ACTIVE) 
+		if (socketState == eTowerSocketState.ACTIVE) 
 		{
 			HandleBackgroundTapEvent();
 		}
@@ -273,7 +273,7 @@ public class GameInputProcessor
 			// The socket id lets the permission rules allow only particular sockets.
 			additionalDataForUserEvent ["socketId"] = socketId;
 			// The third argument passes whether a scripted conversation is in progress.
-			if(InteractionPermissionInformationProvider.IsInteractionAllowed(InteractionPermissionController.eInteractionType.SELECT_TOWER_SOCKET, additionalDataForUserEvent, ScriptInfo.IsInConversation()))
+			if(InteractionPermissionInformationProvider.IsInteractionAllowed(eInteractionType.SELECT_TOWER_SOCKET, additionalDataForUserEvent, ScriptInfo.IsInConversation()))
 			{
 				onToggleVisibleTowerAttackRange.Trigger (TowerToggleAttackRangeVisibilityEvent.Hide);
 				onGameContextOpenRequestEvent.Trigger (new GameContextMenuEvent (GameContextMenuEvent.eGameMenuEventContext.SOCKET, zEvent.entityUid));
@@ -283,7 +283,7 @@ public class GameInputProcessor
 				HandleBackgroundTapEvent();
 				// The background sound plays only where background taps are allowed, so a blocked
 				// tap stays silent.
-				if(InteractionPermissionInformationProvider.IsInteractionAllowed(InteractionPermissionController.eInteractionType.SELECT_BACKGROUND,new Dictionary<string, object>(),false))
+				if(InteractionPermissionInformationProvider.IsInteractionAllowed(eInteractionType.SELECT_BACKGROUND,new Dictionary<string, object>(),false))
 				{
 					SingletonMonoBehaviour<SoundManager>.Instance.PlayRandomPitchOneShot ("backgroundTouch", string.Empty);
 				}
@@ -295,7 +295,7 @@ public class GameInputProcessor
 	{
 		Dictionary<string, object> additionalDataForUserEvent = new Dictionary<string, object>();
 
-		if(InteractionPermissionInformationProvider.IsInteractionAllowed (InteractionPermissionController.eInteractionType.SELECT_TOWER,additionalDataForUserEvent,ScriptInfo.IsInConversation()))
+		if(InteractionPermissionInformationProvider.IsInteractionAllowed (eInteractionType.SELECT_TOWER,additionalDataForUserEvent,ScriptInfo.IsInConversation()))
 		{
 			onGameContextOpenRequestEvent.Trigger(new GameContextMenuEvent(GameContextMenuEvent.eGameMenuEventContext.TOWER, zEvent.entityUid));
 			SingletonMonoBehaviour<SoundManager>.Instance.PlayOneShot ("towerSelect", string.Empty);
@@ -304,7 +304,7 @@ public class GameInputProcessor
 		{
 			HandleBackgroundTapEvent();
 			
-			if(InteractionPermissionInformationProvider.IsInteractionAllowed(InteractionPermissionController.eInteractionType.SELECT_BACKGROUND,additionalDataForUserEvent,false))
+			if(InteractionPermissionInformationProvider.IsInteractionAllowed(eInteractionType.SELECT_BACKGROUND,additionalDataForUserEvent,false))
 			{
 				SingletonMonoBehaviour<SoundManager>.Instance.PlayRandomPitchOneShot ("backgroundTouch", string.Empty);
 			}
@@ -312,7 +312,7 @@ public class GameInputProcessor
 
 		// When background taps are allowed, the tapped tower's range is shown after every other
 		// range is hidden, whether or not its menu opened.
-		if(InteractionPermissionInformationProvider.IsInteractionAllowed(InteractionPermissionController.eInteractionType.SELECT_BACKGROUND,additionalDataForUserEvent,false))
+		if(InteractionPermissionInformationProvider.IsInteractionAllowed(eInteractionType.SELECT_BACKGROUND,additionalDataForUserEvent,false))
 		{
 			onToggleVisibleTowerAttackRange.Trigger(TowerToggleAttackRangeVisibilityEvent.Hide);
 			onToggleVisibleTowerAttackRange.Trigger(new TowerToggleAttackRangeVisibilityEvent(zEvent.entityUid, true));
@@ -324,11 +324,11 @@ public class GameInputProcessor
 	{
 		// Clears the selection before checking the hub, so even a rejected tap closes open menus.
 		HandleBackgroundTapEvent ();
-		HubUpgradeController.eHubUpgradeType hubType = HubInformationProvider.GetHubUpgradeStateByEntityUid (zEvent.entityUid);
+		eHubUpgradeType hubType = HubInformationProvider.GetHubUpgradeStateByEntityUid (zEvent.entityUid);
 		
 		
 		// A hub at this upgrade state has no menu; the tap only plays the background sound.
-		if (hubType == HubUpgradeController.eHubUpgradeType.VIRTUALISATION) 
+		if (hubType == eHubUpgradeType.VIRTUALISATION) 
 		{
 			SingletonMonoBehaviour<SoundManager>.Instance.PlayRandomPitchOneShot ("backgroundTouch", string.Empty);
 			return;
@@ -338,12 +338,12 @@ public class GameInputProcessor
 		// The hub id lets the permission rules allow only particular hubs.
 		additionalDataForUserEvent["hubId"] = HubInformationProvider.GetHubIdByEntityUid (zEvent.entityUid);
 		
-		if(InteractionPermissionInformationProvider.IsInteractionAllowed (InteractionPermissionController.eInteractionType.SELECT_HUB, additionalDataForUserEvent,ScriptInfo.IsInConversation()))
+		if(InteractionPermissionInformationProvider.IsInteractionAllowed (eInteractionType.SELECT_HUB, additionalDataForUserEvent,ScriptInfo.IsInConversation()))
 		{
 			onGameContextOpenRequestEvent.Trigger(new GameContextMenuEvent(GameContextMenuEvent.eGameMenuEventContext.HUB, zEvent.entityUid));
 		}
 		else
-		if(InteractionPermissionInformationProvider.IsInteractionAllowed(InteractionPermissionController.eInteractionType.SELECT_BACKGROUND,new Dictionary<string, object>(),false))
+		if(InteractionPermissionInformationProvider.IsInteractionAllowed(eInteractionType.SELECT_BACKGROUND,new Dictionary<string, object>(),false))
 		{
 			SingletonMonoBehaviour<SoundManager>.Instance.PlayRandomPitchOneShot ("backgroundTouch", string.Empty);
 		}
@@ -356,26 +356,26 @@ public class GameInputProcessor
 		Dictionary<string, object> additionalDataForUserEvent = new Dictionary<string, object>();
 		// Permission is checked here without the upgrade level, and again in
 		// HandleUserPortalTapEvent with it.
-		if (InteractionPermissionInformationProvider.IsInteractionAllowed (InteractionPermissionController.eInteractionType.SELECT_USER_PORTAL, additionalDataForUserEvent, ScriptInfo.IsInConversation())) 
+		if (InteractionPermissionInformationProvider.IsInteractionAllowed (eInteractionType.SELECT_USER_PORTAL, additionalDataForUserEvent, ScriptInfo.IsInConversation())) 
 		{
 			onToggleVisibleTowerAttackRange.Trigger(TowerToggleAttackRangeVisibilityEvent.Hide);
 			
-			PortalController.ePortalType portalType = PortalInformationProvider.GetPortalTypeByEntityUid (zEvent.entityUid);
+			ePortalType portalType = PortalInformationProvider.GetPortalTypeByEntityUid (zEvent.entityUid);
 			// Only user portals open a menu; other portal types act as a background tap.
-			if(portalType == PortalController.ePortalType.USER)
+			if(portalType == ePortalType.USER)
 			{
 				HandleUserPortalTapEvent(zEvent);
 			}
 			else
 			{
 				HandleBackgroundTapEvent();
-				if(InteractionPermissionInformationProvider.IsInteractionAllowed(InteractionPermissionController.eInteractionType.SELECT_BACKGROUND,additionalDataForUserEvent,false))
+				if(InteractionPermissionInformationProvider.IsInteractionAllowed(eInteractionType.SELECT_BACKGROUND,additionalDataForUserEvent,false))
 				{
 					SingletonMonoBehaviour<SoundManager>.Instance.PlayRandomPitchOneShot ("backgroundTouch", string.Empty);
 				}
 			}
 		}
-		else if(InteractionPermissionInformationProvider.IsInteractionAllowed(InteractionPermissionController.eInteractionType.SELECT_BACKGROUND,additionalDataForUserEvent,false))
+		else if(InteractionPermissionInformationProvider.IsInteractionAllowed(eInteractionType.SELECT_BACKGROUND,additionalDataForUserEvent,false))
 		{
 			SingletonMonoBehaviour<SoundManager>.Instance.PlayRandomPitchOneShot ("backgroundTouch", string.Empty);
 		}
@@ -384,11 +384,11 @@ public class GameInputProcessor
 
 	public void HandleCollectableTapEvent(WorldEntityEvent zEvent)
 	{
-		CollectableController.eCollectableType collectableType = CollectableInformationProvider.GetCollectableType (zEvent.entityUid);
+		eCollectableType collectableType = CollectableInformationProvider.GetCollectableType (zEvent.entityUid);
 		Vector2 collectablePosition = CollectableInformationProvider.GetCollectiblePositionByUid (zEvent.entityUid);
 		Dictionary<string, object> additionalDataForUserEvent = new Dictionary<string, object>();
 		// Collecting ignores the conversation state and gives no feedback when it is refused.
-		if(InteractionPermissionInformationProvider.IsInteractionAllowed(InteractionPermissionController.eInteractionType.TAP_COLLECTABLE,additionalDataForUserEvent,false))
+		if(InteractionPermissionInformationProvider.IsInteractionAllowed(eInteractionType.TAP_COLLECTABLE,additionalDataForUserEvent,false))
 		{	
 			onToggleVisibleTowerAttackRange.Trigger(TowerToggleAttackRangeVisibilityEvent.Hide);
 			
@@ -406,7 +406,7 @@ public class GameInputProcessor
 	public void HandleBackgroundTapEvent ()
 	{
 		Dictionary<string, object> additionalDataForUserEvent = new Dictionary<string, object>();
-		if(InteractionPermissionInformationProvider.IsInteractionAllowed(InteractionPermissionController.eInteractionType.SELECT_BACKGROUND, additionalDataForUserEvent, false))
+		if(InteractionPermissionInformationProvider.IsInteractionAllowed(eInteractionType.SELECT_BACKGROUND, additionalDataForUserEvent, false))
 		{
 			onBackgroundTapRequestEvent.Trigger ();
 			onToggleVisibleTowerAttackRange.Trigger(TowerToggleAttackRangeVisibilityEvent.Hide);
@@ -418,7 +418,7 @@ public class GameInputProcessor
 		Dictionary<string, object> additionalDataForUserEvent = new Dictionary<string, object>();
 		// The tower type lets permissions allow only certain towers.
 		additionalDataForUserEvent["towerType"] = zEvent.towerType;
-		if(InteractionPermissionInformationProvider.IsInteractionAllowed (InteractionPermissionController.eInteractionType.BUILD_TOWER, additionalDataForUserEvent))
+		if(InteractionPermissionInformationProvider.IsInteractionAllowed (eInteractionType.BUILD_TOWER, additionalDataForUserEvent))
 		{
 			onTowerPurchaseRequestEvent.Trigger(zEvent);
 			onHudContextShouldClearEvent.Trigger ();
@@ -429,7 +429,7 @@ public class GameInputProcessor
 	{
 		Dictionary<string, object> additionalDataForUserEvent = new Dictionary<string, object>();
 		additionalDataForUserEvent ["upgradeType"] = zEvent.upgradeType;
-		if(InteractionPermissionInformationProvider.IsInteractionAllowed (InteractionPermissionController.eInteractionType.UPGRADE_TOWER, additionalDataForUserEvent))
+		if(InteractionPermissionInformationProvider.IsInteractionAllowed (eInteractionType.UPGRADE_TOWER, additionalDataForUserEvent))
 		{
 			onTowerUpgradeRequestEvent.Trigger(zEvent);
 			onHudContextShouldClearEvent.Trigger ();
@@ -442,7 +442,7 @@ public class GameInputProcessor
 	{
 		Dictionary<string, object> additionalDataForUserEvent = new Dictionary<string, object>();
 		additionalDataForUserEvent ["upgradeType"] = zEvent.upgradeType;
-		if(InteractionPermissionInformationProvider.IsInteractionAllowed (InteractionPermissionController.eInteractionType.UPGRADE_HUB, additionalDataForUserEvent))
+		if(InteractionPermissionInformationProvider.IsInteractionAllowed (eInteractionType.UPGRADE_HUB, additionalDataForUserEvent))
 		{
 			onHubUpgradeEventRequest.Trigger(zEvent);
 			onHudContextShouldClearEvent.Trigger ();
@@ -457,7 +457,7 @@ public class GameInputProcessor
 		Dictionary<string, object> additionalDataForUserEvent = new Dictionary<string, object>();
 		additionalDataForUserEvent["policyType"] = zEvent.policyType;
 		additionalDataForUserEvent["policyValue"] = zEvent.newPolicyValue;
-		if(InteractionPermissionInformationProvider.IsInteractionAllowed (InteractionPermissionController.eInteractionType.SET_ISE_POLICY, additionalDataForUserEvent))
+		if(InteractionPermissionInformationProvider.IsInteractionAllowed (eInteractionType.SET_ISE_POLICY, additionalDataForUserEvent))
 		{
 			onUserPortalPolicyChangeEventRequest.Trigger(zEvent);
 		}
@@ -466,7 +466,7 @@ public class GameInputProcessor
 	public void HandleUserPortalUpgradeEvent (UserPortalUpgradeEvent zEvent)
 	{
 		Dictionary<string, object> additionalDataForUserEvent = new Dictionary<string, object>();
-		if(InteractionPermissionInformationProvider.IsInteractionAllowed (InteractionPermissionController.eInteractionType.UPGRADE_PORTAL, additionalDataForUserEvent))
+		if(InteractionPermissionInformationProvider.IsInteractionAllowed (eInteractionType.UPGRADE_PORTAL, additionalDataForUserEvent))
 		{
 			onUserPortalUpgradeEventRequest.Trigger(zEvent);
 			onHudContextShouldClearEvent.Trigger ();
@@ -489,7 +489,7 @@ public class GameInputProcessor
 		}
 
 		Dictionary<string, object> additionalDataForUserEvent = new Dictionary<string, object>();
-		if(InteractionPermissionInformationProvider.IsInteractionAllowed (InteractionPermissionController.eInteractionType.SKIP_WAVE, additionalDataForUserEvent))
+		if(InteractionPermissionInformationProvider.IsInteractionAllowed (eInteractionType.SKIP_WAVE, additionalDataForUserEvent))
 		{
 			onWaveSkipEvent.Trigger (zEvent);
 		}
@@ -498,7 +498,7 @@ public class GameInputProcessor
 	public void HandleAchievementEarnedEvent(AchievementEarnedEvent zEvent)
 	{
 		Dictionary<string, object> additionalDataForUserEvent = new Dictionary<string, object> ();
-		if (InteractionPermissionInformationProvider.IsInteractionAllowed (InteractionPermissionController.eInteractionType.ACHIEVEMENT_POPUP, additionalDataForUserEvent)) 
+		if (InteractionPermissionInformationProvider.IsInteractionAllowed (eInteractionType.ACHIEVEMENT_POPUP, additionalDataForUserEvent)) 
 		{
 			onAchievementEarnedEvent.Trigger(zEvent);
 		}
@@ -514,7 +514,7 @@ public class GameInputProcessor
 	{
 		
 		Dictionary<string, object> additionalDataForUserEvent = new Dictionary<string, object> ();
-		if (InteractionPermissionInformationProvider.IsInteractionAllowed (InteractionPermissionController.eInteractionType.VIEW_ACHIEVEMENTS, additionalDataForUserEvent)) 
+		if (InteractionPermissionInformationProvider.IsInteractionAllowed (eInteractionType.VIEW_ACHIEVEMENTS, additionalDataForUserEvent)) 
 		{
 			onAchievementPopupClickedEvent.Trigger(zAchievementId);
 		}
@@ -529,7 +529,7 @@ public class GameInputProcessor
 	public void HandleWorldMovement(eScrollInteractionType zEvent)
 	{
 		Dictionary<string, object> additionalDataForUserEvent = new Dictionary<string, object>();
-		if (InteractionPermissionInformationProvider.IsInteractionAllowed (InteractionPermissionController.eInteractionType.SCROLL_WORLD, additionalDataForUserEvent)) 
+		if (InteractionPermissionInformationProvider.IsInteractionAllowed (eInteractionType.SCROLL_WORLD, additionalDataForUserEvent)) 
 		{
 			onWorldMovementEvent.Trigger (zEvent);			
 		}
@@ -538,10 +538,10 @@ public class GameInputProcessor
 
 	private void HandleUserPortalTapEvent(WorldEntityEvent zEvent)
 	{
-		PortalController.eUserPortalUpgradeType portalType = PortalInformationProvider.GetUserPortalUpgradeLevelByEntityUid (zEvent.entityUid);
+		eUserPortalUpgradeType portalType = PortalInformationProvider.GetUserPortalUpgradeLevelByEntityUid (zEvent.entityUid);
 		Dictionary<string, object> additionalDataForUserEvent = new Dictionary<string, object>();
 		additionalDataForUserEvent ["userPortalUpgradeType"] = portalType;
-		if(InteractionPermissionInformationProvider.IsInteractionAllowed (InteractionPermissionController.eInteractionType.SELECT_USER_PORTAL, additionalDataForUserEvent))
+		if(InteractionPermissionInformationProvider.IsInteractionAllowed (eInteractionType.SELECT_USER_PORTAL, additionalDataForUserEvent))
 		{
 			SingletonMonoBehaviour<SoundManager>.Instance.PlayOneShot ("userPortalSelect", string.Empty);
 				
@@ -549,10 +549,10 @@ public class GameInputProcessor
 				// other upgrade level opens nothing yet still plays the select sound.
 				switch (portalType) 
 			{
-			case PortalController.eUserPortalUpgradeType.NONE:
+			case eUserPortalUpgradeType.NONE:
 				onGameContextOpenRequestEvent.Trigger(new GameContextMenuEvent(GameContextMenuEvent.eGameMenuEventContext.USER_PORTAL_UPGRADE, zEvent.entityUid));
 				break;
-			case PortalController.eUserPortalUpgradeType.ISE:
+			case eUserPortalUpgradeType.ISE:
 				onGameContextOpenRequestEvent.Trigger(new GameContextMenuEvent(GameContextMenuEvent.eGameMenuEventContext.USER_PORTAL_POLICY_CHANGE, zEvent.entityUid));
 				break;
 			default:

@@ -104,7 +104,7 @@ public class GameScoreController : IScoreInformationProvider
 
         // Security is given for any delete of threat-bearing user traffic, whether or not deleting
         // was marked as the correct action.
-        if (zResolutionEvent.trafficType == eTrafficType.USER && zResolutionEvent.actionTaken == eTrafficPortalAction.DELETE &&
+        if (zResolutionEvent.trafficType == eTrafficType.USER && zResolutionEvent.actionTaken == eTrafficPortalAction.BLOCK &&
             zResolutionEvent.containedThreat != eThreatType.NONE)
         {
             this.AwardSecurity(SECURITY_POINTS_INCREMENT, zResolutionEvent.posInWorld);

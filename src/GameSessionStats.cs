@@ -299,7 +299,7 @@ public class GameSessionStats
                     Wave.numGoodUsersAllowed++;
                 }
             }
-            else if (zEvent.correctAction == eTrafficPortalAction.DELETE && zEvent.actionTaken == eTrafficPortalAction.DELETE &&
+            else if (zEvent.correctAction == eTrafficPortalAction.BLOCK && zEvent.actionTaken == eTrafficPortalAction.BLOCK &&
                 zEvent.containedThreat != eThreatType.NONE)
             {
                 Wave.threatsTrashed.Add(zEvent.containedThreat);

@@ -192,8 +192,8 @@ public class GameWorld : MonoBehaviour, IWorldCoordinateSystem
         threatManager.PreAllocate();
         // Forcing all performers active here means every tower and attack pool is created now, not
         // on first use.
-        towerManager.PreAllocate(forceActivateAllPerformers: true);
-        towerAttackManager.PreAllocate(forceActivateAllPerformers: true);
+        towerManager.PreAllocate(zPreallocation: true);
+        towerAttackManager.PreAllocate(zPreallocation: true);
         trafficManager.PreAllocate();
     }
 
@@ -465,7 +465,7 @@ public class GameWorld : MonoBehaviour, IWorldCoordinateSystem
     {
         // A purchase is only forwarded while the socket is IDLE. Otherwise it is logged, and no
         // event is raised.
-        if (towerSocketManager.GetSocketStateWithEntityUid(zEvent.socketUid) == eTowerSocketState.IDLE)
+        if (towerSocketManager.GetSocketStateWithEntityUid(zEvent.socketUid) == eTowerSocketState.INACTIVE)
         {
             // after adding cost information to TowerPurchaseEvent creation when the game starts,
             // we now have to recreate the TowerPurchaseEvent, since the UI doesn’t know the cost

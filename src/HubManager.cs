@@ -34,7 +34,7 @@ public class HubManager : WorldEntityManager<HubController>, IHubInformationProv
 		foreach ( HubController controller in AllEntities ) {
 			controller.HandleInfection(zEvent.infectionChange);
 
-			if(zEvent.threatType != eThreatType.UNDEFINED) {
+			if(zEvent.threatType != eThreatType.NONE) {
 				// Hot threat types share one sound; others select a sound by the type name.
 				if(Threat.IsThreatTypeHot(zEvent.threatType)) {
 					SingletonMonoBehaviour<SoundManager>.Instance.PlayRandomOneShotVariation ( "hubInfectionOneOff_HOT" );

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using AssemblyCSharp;
 using System.Xml;
 using System.Xml.Serialization;
 

@@ -79,7 +79,7 @@ public class ShareMessage : MonoBehaviour
     {
         foreach (eMapLocation location in Enum.GetValues(typeof(eMapLocation)))
         {
-            if (location == eMapLocation.TUTORIAL) continue;
+            if (location == eMapLocation.NONE) continue;
 
             MapLocationData locationData = SingletonMonoBehaviour<DataLibrary>.Instance.GetMapLocationData(location);
 

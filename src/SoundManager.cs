@@ -7,6 +7,8 @@ using System.Collections.Generic;
 /// </summary>
 public class SoundManager : SingletonMonoBehaviour<SoundManager>
 {
+    public const float kFULL_VOLUME = 1f;
+
     [SerializeField]
     private AudioSource backgroundSource;
     [SerializeField]

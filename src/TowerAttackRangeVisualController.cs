@@ -1,6 +1,3 @@
-using Messages;
-using QuavoMex.Field;
-using QuavoMex.Track;
 using UnityEngine;
 
 public class TowerAttackRangeVisualController : OwnedWorldEntityVisualController<TowerController>

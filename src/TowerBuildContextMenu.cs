@@ -94,10 +94,10 @@ public class TowerBuildContextMenu : GameContextMenu
 		List<TowerBuildOptions> list = new List<TowerBuildOptions>();;
 	
 		DefinitionData wDefinitions = SingletonMonoBehaviour<DataLibrary>.Instance.GetDefinitionData();
-		// NIL is a placeholder value, not a buildable tower, so it is skipped.
+		// NONE is a placeholder value, not a buildable tower, so it is skipped.
 		foreach(eTowerType value in Enum.GetValues(typeof(eTowerType)))
 		{
-			if(value == eTowerType.NIL)
+			if(value == eTowerType.NONE)
 			{
 				continue;
 			}

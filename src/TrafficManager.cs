@@ -1,8 +1,6 @@
 using System;
 using UnityEngine;
-using Game;
 using System.Collections.Generic;
-using enumz;
 
 
 public class TrafficManager : PooledWorldEntityManager<TrafficController>, ITrafficInformationProvider
@@ -306,7 +304,7 @@ public class TrafficManager : PooledWorldEntityManager<TrafficController>, ITraf
             {
                 if (userTrafficNumber > 3)
                 {
-                    SingletonMonoBehaviour<SoundManager>.Instance.PlayLoop("userMarching");
+                    SingletonMonoBehaviour<SoundManager>.Instance.PlayLoop("userMarching", string.Empty);
                     currentUserTrafficMovementAudioState = TrafficManager.eUserTrafficMovementAudioState.MARCHING;
                 }
                 else if (userTrafficNumber <= 0)
@@ -320,7 +318,7 @@ public class TrafficManager : PooledWorldEntityManager<TrafficController>, ITraf
                 {
                     if (userTrafficNumber > 6)
                 {
-                    SingletonMonoBehaviour<SoundManager>.Instance.PlayLoop("userHeavyMarching");
+                    SingletonMonoBehaviour<SoundManager>.Instance.PlayLoop("userHeavyMarching", string.Empty);
                     currentUserTrafficMovementAudioState = TrafficManager.eUserTrafficMovementAudioState.HEAVY_MARCHING;
                 }
                 else if (userTrafficNumber < 3)

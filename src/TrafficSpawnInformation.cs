@@ -45,7 +45,7 @@ public class TrafficSpawnInformation : SpawnInformation
     {
         get
         {
-            return concealedThreatType == eThreatType.NONE ? eTrafficPortalAction.ALLOW : eTrafficPortalAction.DENY;
+            return concealedThreatType == eThreatType.NONE ? eTrafficPortalAction.ALLOW : eTrafficPortalAction.BLOCK;
         }
     }
 }

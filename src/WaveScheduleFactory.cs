@@ -98,7 +98,7 @@ public static class WaveScheduleFactory
     private static List<WaveScheduleEntry> BuildSpawnUserEntries(LevelUserSubwave zSubwave)
     {
         //It is correct for user with concealed threat to be denied. Correct for users without threat to be allowed.
-        eTrafficPortalAction correctAction = (zSubwave.NumConcealedThreats > 0) ? eTrafficPortalAction.DENY : eTrafficPortalAction.ALLOW;
+        eTrafficPortalAction correctAction = (zSubwave.NumConcealedThreats > 0) ? eTrafficPortalAction.BLOCK : eTrafficPortalAction.ALLOW;
         List<int> lConcealedThreatIndices = RandomHelper.ChooseUniqueIndices(zSubwave.NumToSpawn, zSubwave.NumConcealedThreats);
         List<WaveScheduleEntry> lEntries = new List<WaveScheduleEntry>();
 
