@@ -1,0 +1,15 @@
+// Stand-in for the engine's WWW: never connects; done at once with the error "no network".
+namespace UnityEngine
+{
+	public class WWW
+	{
+		public WWW(string zUrl)
+		{
+			url = zUrl;
+		}
+
+		public string url { get; private set; }
+		public string error { get { return "no network"; } }
+		public bool isDone { get { return true; } }
+	}
+}
