@@ -10,17 +10,17 @@ using UnityEngine;
 public class AchievementDataEntry
 {		
 	[XmlAttribute("id")]
-	public int AchievementId {get; private set;}
+	public int AchievementId {get; set;}
 	
 	[XmlAttribute("name")]
-	public string Name {get; private set;}
+	public string Name {get; set;}
 	
 	[XmlAttribute("description")]
-	public string Description {get; private set;}
+	public string Description {get; set;}
 	
 	[XmlAttribute("function")]
-	public string AchievementLogicFunction {get; private set;}
+	public string AchievementLogicFunction {get; set;}
 	
 	[XmlAttribute("spriteName")]
-	public string SpriteName {get; private set;}
+	public string SpriteName {get; set;}
 }

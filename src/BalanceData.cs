@@ -19,7 +19,7 @@ public class BalanceData
 	public ThreatBalanceData[] Threats
 	{
 		get { return this.threats; }
-		private set { this.threats = value; }
+		set { this.threats = value; }
 	}
 	
 	/// <summary>
@@ -48,7 +48,7 @@ public class BalanceData
 	public TrafficBalanceData[] Traffic
 	{
 		get { return this.traffic; }
-		private set { this.traffic = value; }
+		set { this.traffic = value; }
 	}
 	
 	public TrafficBalanceData GetTraffic(eTrafficType zTrafficType)
@@ -73,7 +73,7 @@ public class BalanceData
 	public TowerBalanceData[] Tower
 	{
 		get { return this.tower; }
-		private set { this.tower = value; }
+		set { this.tower = value; }
 	}
 
 	public TowerBalanceData GetTower(eTowerType zTowerType)
@@ -103,7 +103,7 @@ public class BalanceData
 	public PortalBalanceData[] Portals
 	{
 		get { return this.portals; }
-		private set { this.portals = value; }
+		set { this.portals = value; }
 	}
 	
 	public PortalBalanceData GetPortal(ePortalType zType)
@@ -128,7 +128,7 @@ public class BalanceData
 	public HubUpgradeBalanceData[] HubUpgrades
 	{
 		get { return this.hubUpgrades; }
-		private set { this.hubUpgrades = value; }
+		set { this.hubUpgrades = value; }
 	}
 
 	/// <summary>

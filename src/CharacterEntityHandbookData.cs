@@ -10,5 +10,5 @@ using UnityEngine;
 public class CharacterEntityHandbookData : EntityHandbookData
 {
 	[XmlAttribute("characterType")]
-	public eDialogueCharacter DialogCharacter { get; private set; }
+	public eDialogueCharacter DialogCharacter { get; set; }
 }

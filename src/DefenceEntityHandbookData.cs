@@ -10,8 +10,8 @@ using UnityEngine;
 public class DefenceEntityHandbookData : EntityHandbookData
 {
 	[XmlAttribute("assetName")]
-	public string AssetName { get; private set; }
+	public string AssetName { get; set; }
 
 	[XmlElement("link")]
-	public string Link { get; private set; }
+	public string Link { get; set; }
 }

@@ -10,5 +10,5 @@ using UnityEngine;
 public class DefenceEntityTowerHandbookData : DefenceEntityHandbookData
 {
 	[XmlAttribute("towerType")]
-	public eTowerType TowerType { get; private set; }
+	public eTowerType TowerType { get; set; }
 }

@@ -10,5 +10,5 @@ using UnityEngine;
 public class DefenceEntityTowerUpgradeHandbookData : DefenceEntityHandbookData
 {
 	[XmlAttribute("towerUpgradeType")]
-	public eTowerUpgradeType TowerUpgradeType { get; private set; }
+	public eTowerUpgradeType TowerUpgradeType { get; set; }
 }

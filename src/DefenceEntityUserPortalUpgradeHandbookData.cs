@@ -10,5 +10,5 @@ using UnityEngine;
 public class DefenceEntityUserPortalUpgradeHandbookData : DefenceEntityHandbookData
 {
 	[XmlAttribute("userPortalUpgradeType")]
-	public eUserPortalUpgradeType UserPortalUpgradeType { get; private set; }
+	public eUserPortalUpgradeType UserPortalUpgradeType { get; set; }
 }

@@ -11,19 +11,19 @@ using System.Xml.Serialization;
 public class DefinitionData
 {
 	[XmlElement("uniformPolicy")]
-	public IsePolicyUniformDefinitionData[] UniformPolicies { get; private set; }
+	public IsePolicyUniformDefinitionData[] UniformPolicies { get; set; }
 
 	[XmlElement("devicePolicy")]
-	public IsePolicyDeviceDefinitionData[] DevicePolicies { get; private set; }
+	public IsePolicyDeviceDefinitionData[] DevicePolicies { get; set; }
 	
 	[XmlElement("portal")]
-	public PortalDefinitionData[] Portals { get; private set; }
+	public PortalDefinitionData[] Portals { get; set; }
 
 	[XmlElement("userPortal")]
-	public UserPortalDefinitionData UserPortal { get; private set; }
+	public UserPortalDefinitionData UserPortal { get; set; }
 
 	[XmlElement("tower")]
-	public TowerDefinitionData[] Towers { get; private set; }
+	public TowerDefinitionData[] Towers { get; set; }
 
 	/// <summary>
 	/// Linear scan. The first match wins, and a miss returns null without logging.
@@ -41,7 +41,7 @@ public class DefinitionData
 	}
 
 	[XmlElement("towerWeapon")]
-	public TowerWeaponDefinitionData[] Weapons { get; private set; }
+	public TowerWeaponDefinitionData[] Weapons { get; set; }
 
 	public TowerWeaponDefinitionData GetWeapon(eTowerWeaponType zType)
 	{
@@ -56,7 +56,7 @@ public class DefinitionData
 	}
 	
 	[XmlElement("hub")]
-	public HubDefinitionData[] Hubs { get; private set; }
+	public HubDefinitionData[] Hubs { get; set; }
 
 	/// <summary>
 	/// Returns null quietly when no hub of this type exists, so callers must check.
@@ -74,7 +74,7 @@ public class DefinitionData
 	}
 
 	[XmlElement("towerUpgrade")]
-	public TowerUpgradeDefinitionData[] TowerUpgrades { get; private set; }
+	public TowerUpgradeDefinitionData[] TowerUpgrades { get; set; }
 
 	/// <summary>
 	/// Unlike the other lookups here, a miss is logged before null is returned.

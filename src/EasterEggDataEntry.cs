@@ -8,5 +8,5 @@ using System.Xml.Serialization;
 public class EasterEggDataEntry
 {
 	[XmlAttribute("id")]
-	public int InfoId { get; private set; }
+	public int InfoId { get; set; }
 }

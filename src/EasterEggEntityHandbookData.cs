@@ -13,7 +13,7 @@ public class EasterEggEntityHandbookData : EntityHandbookData
 	public int EasterEggIndex
 	{
 		get;
-		private set;
+		set;
 	}
 
 	/// <summary>
@@ -24,14 +24,14 @@ public class EasterEggEntityHandbookData : EntityHandbookData
 	public string Name
 	{
 		get;
-		private set;
+		set;
 	}
 
     [XmlAttribute("description")]
     public string Description
     {
         get;
-        private set;
+        set;
     }
 
 	[XmlElement("extraInfo")]

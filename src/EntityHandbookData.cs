@@ -10,5 +10,5 @@ using UnityEngine;
 public class EntityHandbookData
 {
 	[XmlAttribute("type")]
-	public eEntityHandbookType Type { get; private set; }
+	public eEntityHandbookType Type { get; set; }
 }

@@ -11,7 +11,7 @@ public class FloatMustEqualInteractionPermissionCondition : ValueBasedInteractio
 {
 	#region Public interface
 	[XmlAttribute("value")]
-	public float Value { get; private set; }
+	public float Value { get; set; }
 	
 	public override bool IsSatisfied(Dictionary<string, object> zParams)
 	{

@@ -11,13 +11,13 @@ public class FrontendDialogueScriptCommand : FrontendScriptCommand
 	#region Public interface
 	
 	[XmlAttribute("character")]
-	public eDialogueCharacter Character { get; private set; }
+	public eDialogueCharacter Character { get; set; }
 	
 	[XmlText]
-	public string Text { get; private set; }
+	public string Text { get; set; }
 	
 	[XmlAttribute("side")]
-	public eDialogPortraitSide Side { get; private set; }
+	public eDialogPortraitSide Side { get; set; }
 	
 	#endregion
 	

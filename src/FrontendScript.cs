@@ -13,5 +13,5 @@ public class FrontendScript
 	/// </summary>
 	[XmlArray("commands")]
 	[XmlArrayItem("dialogue", typeof(FrontendDialogueScriptCommand))]
-	public FrontendScriptCommand[] Commands { get; private set; }
+	public FrontendScriptCommand[] Commands { get; set; }
 }

@@ -10,11 +10,11 @@ public class FrontendScriptMilestone
     #region Public Interface
     
     [XmlAttribute("frontendScript")]
-    public int ScriptID { get; private set; }
+    public int ScriptID { get; set; }
 
 	[XmlArray("prerequisiteLevels")]
 	[XmlArrayItem("prerequisiteLevel")]
-	public PrerequisiteLevels[] PreLevels { get; private set; }
+	public PrerequisiteLevels[] PreLevels { get; set; }
 
     #endregion
 }

@@ -17,7 +17,7 @@ public class FrontendScriptMilestones
 
     [XmlArray("scriptMilestones")]
 	[XmlArrayItem("milestone")]
-	public FrontendScriptMilestone[] Milestones { get; private set; }
+	public FrontendScriptMilestone[] Milestones { get; set; }
 
     #endregion
 }

@@ -11,26 +11,26 @@ using System.Xml.Serialization;
 public class HandbookData
 {
 	[XmlElement("threat")]
-	public ThreatEntityHandbookData[] Threats { get; private set; }
+	public ThreatEntityHandbookData[] Threats { get; set; }
 
 	[XmlElement("towerDefence")]
-	public DefenceEntityTowerHandbookData[] TowerDefences { get; private set; }
+	public DefenceEntityTowerHandbookData[] TowerDefences { get; set; }
 
 	[XmlElement("towerUpgradeDefence")]
-	public DefenceEntityTowerUpgradeHandbookData[] TowerUpgradeDefences { get; private set; }
+	public DefenceEntityTowerUpgradeHandbookData[] TowerUpgradeDefences { get; set; }
 
 	[XmlElement("userPortalUpgradeDefence")]
-	public DefenceEntityUserPortalUpgradeHandbookData[] UserPortalUpgradeDefences { get; private set; }
+	public DefenceEntityUserPortalUpgradeHandbookData[] UserPortalUpgradeDefences { get; set; }
 	
 	[XmlElement("character")]
-	public CharacterEntityHandbookData[] Characters { get; private set; }
+	public CharacterEntityHandbookData[] Characters { get; set; }
 	
 	[XmlElement("traffic")]
-	public TrafficEntityHandbookData[] Traffics { get; private set; }
+	public TrafficEntityHandbookData[] Traffics { get; set; }
 	
 	/// <summary>
 	/// An array whose element never appears in the file stays null, not empty.
 	/// </summary>
 	[XmlElement("easterEgg")]
-	public EasterEggEntityHandbookData[] EasterEggs { get; private set; }
+	public EasterEggEntityHandbookData[] EasterEggs { get; set; }
 }

@@ -9,14 +9,14 @@ using System.Xml.Serialization;
 public class HubDefinitionData
 {	
 	[XmlAttribute("type")]
-	public eHubType Type { get; private set; }
+	public eHubType Type { get; set; }
 
 	[XmlAttribute("name")]
-	public string Name { get; private set; }
+	public string Name { get; set; }
 
 	[XmlAttribute("upgrade")]
-	public eHubUpgradeType Upgrade { get; private set; }
+	public eHubUpgradeType Upgrade { get; set; }
 
 	[XmlAttribute("label")]
-	public string Label { get; private set; }
+	public string Label { get; set; }
 }

@@ -9,8 +9,8 @@ using System.Xml.Serialization;
 public class HubUpgradeBalanceData
 {	
 	[XmlAttribute("type")]
-	public eHubUpgradeType Type { get; private set; }
+	public eHubUpgradeType Type { get; set; }
 
 	[XmlAttribute("cost")]
-	public float Cost { get; private set; }
+	public float Cost { get; set; }
 }

@@ -9,9 +9,9 @@ public class IPSUpgradeTypeBalanceData : UpgradeTypeBalanceData
 {
 	#region XMl Tags
 	[XmlElement("attack")]
-	public TowerBalanceAttackData AttackData { get; private set; }
+	public TowerBalanceAttackData AttackData { get; set; }
 
 	[XmlElement("ipsAttack")]
-	public IpsAttackData IPSAttackData { get; private set; }
+	public IpsAttackData IPSAttackData { get; set; }
 	#endregion
 }

@@ -11,7 +11,7 @@ public class IntegerMustEqualInteractionPermissionCondition : ValueBasedInteract
 {
 	#region Public interface
 	[XmlAttribute("value")]
-	public int Value { get; private set; }
+	public int Value { get; set; }
 	
 	public override bool IsSatisfied(Dictionary<string, object> zParams)
 	{

@@ -10,11 +10,11 @@ using System.Xml.Serialization;
 public class InteractionPermissionDefinition
 {
     [XmlAttribute("defaultPermission")]
-    public eInteractionPermissionValue DefaultPermission { get; private set; }
+    public eInteractionPermissionValue DefaultPermission { get; set; }
 
     [XmlArray("rules")]
     [XmlArrayItem("rule")]
-    public InteractionPermissionRule[] Rules { get; private set; }
+    public InteractionPermissionRule[] Rules { get; set; }
 
     /// <summary>
     /// Returns the first rule with a matching type; duplicates after it are ignored.

@@ -9,13 +9,13 @@ using System.Xml.Serialization;
 public class InteractionPermissionRule
 {
 	[XmlAttribute("interaction")]
-	public eInteractionType InteractionType { get; private set; }
+	public eInteractionType InteractionType { get; set; }
 	
 	[XmlAttribute("permission")]
-	public eInteractionPermissionValue Permission { get; private set; }
+	public eInteractionPermissionValue Permission { get; set; }
 	
 	[XmlAttribute("conditionLogic")]
-	public eInteractionPermissionConditionLogic ConditionLogic { get; private set; }
+	public eInteractionPermissionConditionLogic ConditionLogic { get; set; }
 	
 	/// <summary>
 	/// Each element name picks the concrete condition subclass; unmapped names fail to deserialize.
@@ -24,5 +24,5 @@ public class InteractionPermissionRule
 	[XmlArrayItem("stringMustEqual", typeof(StringMustEqualInteractionPermissionCondition))]
 	[XmlArrayItem("floatMustEqual", typeof(FloatMustEqualInteractionPermissionCondition))]
 	[XmlArrayItem("integerMustEqual", typeof(IntegerMustEqualInteractionPermissionCondition))]
-	public InteractionPermissionCondition[] Conditions { get; private set; }
+	public InteractionPermissionCondition[] Conditions { get; set; }
 }

@@ -8,13 +8,13 @@ using System.Xml.Serialization;
 public class IsePolicyDefinitionData
 {
 	[XmlAttribute("name")]
-	public string Name { get; private set; }
+	public string Name { get; set; }
 
 	[XmlAttribute("policy")]
-	public eIsePolicySubType Policy { get; private set; }
+	public eIsePolicySubType Policy { get; set; }
 
 	[XmlAttribute("spriteName")]
-	public string SpriteName { get; private set; }
+	public string SpriteName { get; set; }
 }
 
 
@@ -24,7 +24,7 @@ public class IsePolicyDefinitionData
 public class IsePolicyUniformDefinitionData : IsePolicyDefinitionData
 {
 	[XmlAttribute("uniform")]
-	public eUserUniform Uniform { get; private set; }
+	public eUserUniform Uniform { get; set; }
 }
 
 
@@ -34,5 +34,5 @@ public class IsePolicyUniformDefinitionData : IsePolicyDefinitionData
 public class IsePolicyDeviceDefinitionData : IsePolicyDefinitionData
 {
 	[XmlAttribute("device")]
-	public eUserDevice Device { get; private set; }
+	public eUserDevice Device { get; set; }
 }

@@ -13,41 +13,41 @@ public class LevelData
 	#region Public Interface
 	
 	[XmlAttribute( "id" )]
-	public int Id { get; private set; }
+	public int Id { get; set; }
 		
 	[XmlAttribute( "name" )]
-	public string Name { get; private set; }
+	public string Name { get; set; }
 
 	[XmlAttribute( "background" )]
-	public string Background { get; private set; }
+	public string Background { get; set; }
 	
 	[XmlAttribute( "baseInteractionPermissionDefinition" )]
-	public string BaseInteractionPermissionDefinition { get; private set; }
+	public string BaseInteractionPermissionDefinition { get; set; }
 	
 	[XmlAttribute( "startingCurrency" )]
-    public float StartingCurrency { get; private set; }
+    public float StartingCurrency { get; set; }
 
     [XmlElement( "description" )]
-    public string Description { get; private set; }
+    public string Description { get; set; }
 
     [XmlArray( "prerequisiteLevels" )]
 	[XmlArrayItem( "level" )]
-	public LevelPrerequisites[] Prerequisites { get; private set; }
+	public LevelPrerequisites[] Prerequisites { get; set; }
 
 	[XmlArray( "waves" )]
 	[XmlArrayItem( "wave" )]
-	public LevelWave[] Waves { get { return waves; } private set { waves = value; } }
+	public LevelWave[] Waves { get { return waves; } set { waves = value; } }
 
 	[XmlElement( "portals" )]
-	public LevelPortalCollection Portals { get { return portals; } private set { portals = value; } }
+	public LevelPortalCollection Portals { get { return portals; } set { portals = value; } }
 	
 	[XmlArray( "hubs" )]
 	[XmlArrayItem( "hub" )]
-	public LevelHub[] Hubs { get; protected set; }
+	public LevelHub[] Hubs { get; set; }
 	
 	[XmlArray( "paths" )]
 	[XmlArrayItem( "path" )]
-	public LevelPath[] Paths { get { return paths; } private set { paths = value; } }
+	public LevelPath[] Paths { get { return paths; } set { paths = value; } }
 	/// <summary>
 	/// Linear search returning the first path whose id matches, or null if none does.
 	/// </summary>
@@ -65,15 +65,15 @@ public class LevelData
 	
 	[XmlArray( "sockets" )]
 	[XmlArrayItem( "socket" )]
-	public LevelTowerSocket[] Sockets { get { return sockets; } private set { sockets = value; } }
+	public LevelTowerSocket[] Sockets { get { return sockets; } set { sockets = value; } }
 
 	[XmlArray( "virtualisationData" )]
 	[XmlArrayItem( "virtualisation" )]
-	public LevelVirtualisationData[] VirtualisationData { get { return virtualisationData; } private set { virtualisationData = value; } }
+	public LevelVirtualisationData[] VirtualisationData { get { return virtualisationData; } set { virtualisationData = value; } }
 
 	[XmlArray( "portalPathData" )]
 	[XmlArrayItem( "portalPath" )]
-	public LevelPortalPathData[] PortalPathData { get { return portalPathData; } private set { portalPathData = value; } }
+	public LevelPortalPathData[] PortalPathData { get { return portalPathData; } set { portalPathData = value; } }
 
 	/// <summary>
 	/// Deep copy made by serializing to XML and reading it back, so members without XML mappings

@@ -10,10 +10,10 @@ public class LevelHackerSpawnWaveData
 	#region Public interface
 	
 	[XmlAttribute("threatType")]
-	public eThreatType ThreatType { get { return threatType; } private set { threatType = value; } }
+	public eThreatType ThreatType { get { return threatType; } set { threatType = value; } }
 	
 	[XmlAttribute("num")]
-	public int Num { get { return num; } private set { num = value; } }
+	public int Num { get { return num; } set { num = value; } }
 	#endregion
 	
 	#region Private members

@@ -26,10 +26,10 @@ public class LevelHub : SerializableVector2
 	#region Public interface
 	
 	[XmlAttribute("type")]
-	public eHubType HubType { get; private set; }
+	public eHubType HubType { get; set; }
 	
 	[XmlAttribute("index")]
-	public int Index { get; private set; }
+	public int Index { get; set; }
 	
 	public void SetType( eHubType zType ) { HubType = zType; }
 	

@@ -133,10 +133,10 @@ public class LevelPath : IFollowablePath
 	#region Public interface
 	
 	[XmlAttribute( "id" )]
-	public string Id { get { return id; } private set { id = value; } }
+	public string Id { get { return id; } set { id = value; } }
 	
 	[XmlElement( "node" )]
-	public SerializableVector2[] Nodes { get { return nodes; } private set { nodes = value; } }
+	public SerializableVector2[] Nodes { get { return nodes; } set { nodes = value; } }
 	
 	/// <summary>
 	/// Inserts after zNodeIndex; an out-of-range index leaves the path unchanged.

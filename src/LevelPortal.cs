@@ -25,13 +25,13 @@ public abstract class LevelPortal : SerializableVector2
 	}
 	
 	[XmlIgnore]
-	public ePortalType PortalType { get { return portalType; } private set { portalType = value; } }
+	public ePortalType PortalType { get { return portalType; } set { portalType = value; } }
 	
 	[XmlAttribute( "flipX" )]
-	public bool FlipX { get { return flipX; } private set { flipX = value; } }
+	public bool FlipX { get { return flipX; } set { flipX = value; } }
 
 	[XmlAttribute( "exitUpwards" )]
-	public bool ExitUpwards { get { return exitUpwards; } private set { exitUpwards = value; } }
+	public bool ExitUpwards { get { return exitUpwards; } set { exitUpwards = value; } }
 
 	#region Public interface
 	

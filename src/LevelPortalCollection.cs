@@ -12,16 +12,16 @@ public class LevelPortalCollection
 	#region Public interface
 	
 	[XmlElement( "userPortal" )]
-	public LevelUserPortal UserPortal { get; private set; }
+	public LevelUserPortal UserPortal { get; set; }
 		
 	[XmlElement( "webPortal" )]
-	public LevelWebPortal WebPortal { get; private set; }
+	public LevelWebPortal WebPortal { get; set; }
 	
 	[XmlElement( "emailPortal" )]
-	public LevelEmailPortal EmailPortal { get; private set; }
+	public LevelEmailPortal EmailPortal { get; set; }
 	
 	[XmlElement( "webmailPortal" )]
-	public LevelWebmailPortal WebmailPortal { get; private set; }
+	public LevelWebmailPortal WebmailPortal { get; set; }
 		
 	/// <summary>
 	/// Returns null both for an unknown type and for a known type with no portal.

@@ -16,7 +16,7 @@ public class LevelPortalPathData
 	public string PathId { get { return this.pathId; } set { this.pathId = value; } }
 
 	[XmlAttribute( "portalType" )]
-	public ePortalType PortalType { get { return this.portalType; } protected set { this.portalType = value; } }
+	public ePortalType PortalType { get { return this.portalType; } set { this.portalType = value; } }
 
 	#endregion
 	

@@ -7,6 +7,6 @@ public class LevelPrerequisites
     #region Public Interface
     
 	[XmlAttribute("id")]
-    public int Level { get; private set; }
+    public int Level { get; set; }
     #endregion
 }

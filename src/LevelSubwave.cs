@@ -11,15 +11,15 @@ public abstract class LevelSubwave
 	#region XMl Tags
 	
 	[XmlAttribute("timeInWave")]
-	public float TimeInWave { get; private set; }
+	public float TimeInWave { get; set; }
 	
 	[XmlAttribute("numToSpawn")]
-	public int NumToSpawn { get; private set; }
+	public int NumToSpawn { get; set; }
 	
 	[XmlAttribute("pathId")]
-	public string PathId { get; private set; }
+	public string PathId { get; set; }
 
 	[XmlAttribute("timeBetweenEach")]
-	public float TimeBetweenEach { get; private set; }
+	public float TimeBetweenEach { get; set; }
 	#endregion
 }

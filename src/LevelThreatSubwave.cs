@@ -10,7 +10,7 @@ public class LevelThreatSubwave : LevelSubwave
 {
 	public LevelThreatSubwave() {}
 	[XmlAttribute("threatType")]
-	public eThreatType ThreatType { get { return threatType; } private set { threatType = value; } }
+	public eThreatType ThreatType { get { return threatType; } set { threatType = value; } }
 	
 	#region Private members
 	private eThreatType threatType;

@@ -9,10 +9,10 @@ public class LevelTowerSocket : SerializableVector2
 {
     #region XMl Tags
     [XmlAttribute("type")]
-    public eTowerSocketType Type { get { return type; } private set { type = value; } }
+    public eTowerSocketType Type { get { return type; } set { type = value; } }
 
     [XmlAttribute("id")]
-    public int Id { get { return id; } private set { id = value; } }
+    public int Id { get { return id; } set { id = value; } }
     #endregion
 
     #region Constructors

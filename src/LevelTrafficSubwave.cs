@@ -9,17 +9,17 @@ using System.Xml.Serialization;
 public class LevelTrafficSubwave : LevelSubwave
 {
     [XmlAttribute("trafficType")]
-    public eTrafficType TrafficType { get { return trafficType; } private set { trafficType = value; } }
+    public eTrafficType TrafficType { get { return trafficType; } set { trafficType = value; } }
 	
 	// For hackers
 	[XmlAttribute("numConcealedThreats")]
-	public int NumConcealedThreats { get { return numConcealedThreats; } private set { numConcealedThreats = value; } }
+	public int NumConcealedThreats { get { return numConcealedThreats; } set { numConcealedThreats = value; } }
 	
 	[XmlAttribute("concealedThreatType")]
-	public eThreatType ConcealedThreatType { get { return concealedThreatType; } private set { concealedThreatType = value; } }
+	public eThreatType ConcealedThreatType { get { return concealedThreatType; } set { concealedThreatType = value; } }
 	
 	[XmlAttribute("concealedThreatPathId")]
-	public string ConcealedThreatPathId { get { return concealedThreatPathId; } private set { concealedThreatPathId = value; } }
+	public string ConcealedThreatPathId { get { return concealedThreatPathId; } set { concealedThreatPathId = value; } }
 	
 	#region Private members
 	private eTrafficType trafficType;

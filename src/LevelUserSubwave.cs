@@ -9,20 +9,20 @@ public class LevelUserSubwave : LevelSubwave
 {
 	// For hackers
 	[XmlAttribute( "numConcealedThreats" )]
-	public int NumConcealedThreats { get { return numConcealedThreats; } private set { numConcealedThreats = value; } }
+	public int NumConcealedThreats { get { return numConcealedThreats; } set { numConcealedThreats = value; } }
 
 	[XmlAttribute( "concealedThreatType" )]
-	public eThreatType ConcealedThreatType { get { return concealedThreatType; } private set { concealedThreatType = value; } }
+	public eThreatType ConcealedThreatType { get { return concealedThreatType; } set { concealedThreatType = value; } }
 
 	[XmlAttribute( "concealedThreatPathId" )]
-	public string ConcealedThreatPathId { get { return concealedThreatPathId; } private set { concealedThreatPathId = value; } }
+	public string ConcealedThreatPathId { get { return concealedThreatPathId; } set { concealedThreatPathId = value; } }
 
 
 	[XmlAttribute( "deviceType" )]
-	public eUserDevice DeviceType { get { return deviceType; } private set { deviceType = value; } }
+	public eUserDevice DeviceType { get { return deviceType; } set { deviceType = value; } }
 
 	[XmlAttribute( "uniformType" )]
-	public eUserUniform UniformType { get { return uniformType; } private set { uniformType = value; } }
+	public eUserUniform UniformType { get { return uniformType; } set { uniformType = value; } }
 
 	#region Private members
 	private int numConcealedThreats;

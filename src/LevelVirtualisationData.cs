@@ -18,19 +18,19 @@ public class LevelVirtualisationData
     public int HubIndex {get{return hubIndex;}set{hubIndex = value;}}
 
     [XmlAttribute("mobileHubPath")]
-    public string MobileHubPath { get { return mobileHubPath; } protected set { mobileHubPath = value; } }
+    public string MobileHubPath { get { return mobileHubPath; } set { mobileHubPath = value; } }
 
     [XmlAttribute("centralHubPath")]
-    public string CentralHubPath {get{return centralHubPath;}protected set{centralHubPath = value;}}
+    public string CentralHubPath {get{return centralHubPath;}set{centralHubPath = value;}}
     
     [XmlAttribute("centralHubConcealedThreatPath")]
-    public string CentralHubConcealedThreatPath { get { return centralHubConcealedThreatPath; } protected set { centralHubConcealedThreatPath = value; } }
+    public string CentralHubConcealedThreatPath { get { return centralHubConcealedThreatPath; } set { centralHubConcealedThreatPath = value; } }
     
     /// <summary>
     /// Where traffic starts along the central hub path; an unset attribute reads as 0.
     /// </summary>
     [XmlAttribute("centralHubPathStartingProgress")]
-    public float CentralHubPathStartingProgress { get { return centraHubPathStartingProgress; } protected set { centraHubPathStartingProgress = value; } }
+    public float CentralHubPathStartingProgress { get { return centraHubPathStartingProgress; } set { centraHubPathStartingProgress = value; } }
     #endregion
 
     #region Private members

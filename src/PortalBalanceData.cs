@@ -9,5 +9,5 @@ using System.Xml.Serialization;
 public class PortalBalanceData
 {	
 	[XmlAttribute("type")]
-	public ePortalType Type { get; private set; }
+	public ePortalType Type { get; set; }
 }

@@ -11,10 +11,10 @@ using UnityEngine;
 public class PortalDefinitionData
 {	
 	[XmlAttribute("type")]
-	public ePortalType Type { get; private set; }
+	public ePortalType Type { get; set; }
 
 	[XmlAttribute("name")]
-	public string Name { get; private set; }
+	public string Name { get; set; }
 }
 
 /// <summary>
@@ -24,10 +24,10 @@ public class PortalDefinitionData
 public class UserPortalBalanceData : PortalBalanceData
 {
 	[XmlAttribute("upgradeType")]
-	public eUserPortalUpgradeType UpgradeType { get; private set; }
+	public eUserPortalUpgradeType UpgradeType { get; set; }
 	
 	[XmlAttribute("upgradeCost")]
-	public int UpgradeCost { get; private set; }
+	public int UpgradeCost { get; set; }
 }
 
 /// <summary>
@@ -37,5 +37,5 @@ public class UserPortalBalanceData : PortalBalanceData
 public class UserPortalDefinitionData : PortalDefinitionData
 {
 	[XmlAttribute("upgradeLabel")]
-	public string UpgradeLabel { get; private set; }
+	public string UpgradeLabel { get; set; }
 }

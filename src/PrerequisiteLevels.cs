@@ -10,6 +10,6 @@ public class PrerequisiteLevels
     #region Public Interface
     
 	[XmlAttribute("id")]
-    public int PreLevel { get; private set; }
+    public int PreLevel { get; set; }
     #endregion
 }

@@ -11,7 +11,7 @@ public class StringMustEqualInteractionPermissionCondition : ValueBasedInteracti
 {
 	#region Public interface
 	[XmlAttribute("value")]
-	public string Value { get; private set; }
+	public string Value { get; set; }
 	
 	public override bool IsSatisfied(Dictionary<string, object> zParams)
 	{

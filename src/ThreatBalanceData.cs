@@ -10,16 +10,16 @@ public class ThreatBalanceData
 	private eThreatType threatType = default(eThreatType);
 
 	[XmlAttribute("type")]
-	public eThreatType ThreatType { get { return this.threatType; } private set { this.threatType = value; } }
+	public eThreatType ThreatType { get { return this.threatType; } set { this.threatType = value; } }
 	
 	[XmlAttribute("health")]
-	public float Health { get; private set; }
+	public float Health { get; set; }
 	
 	[XmlAttribute("speed")]
-	public float Speed { get; private set; }
+	public float Speed { get; set; }
 	
 	[XmlAttribute("infectionStrength")]
-	public float InfectionStrength { get; private set; }
+	public float InfectionStrength { get; set; }
 
 	/// <summary>
 	/// Kept for the serializer. Calling it from code raises an obsolete warning.

@@ -10,5 +10,5 @@ using System.Xml.Serialization;
 public class ThreatEntityHandbookData : EntityHandbookData
 {
 	[XmlAttribute("threatType")]
-	public eThreatType ThreatType { get; private set; }
+	public eThreatType ThreatType { get; set; }
 }

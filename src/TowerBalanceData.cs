@@ -10,7 +10,7 @@ using UnityEngine;
 public class TowerBalanceData
 {
 	/// <summary>
-	/// The setters here are public, unlike the private setters elsewhere, so gameplay code can
+	/// The setters here are public so gameplay code can
 	/// overwrite these values.
 	/// </summary>
 	private TowerBalanceWeaponData[] weapons = default(TowerBalanceWeaponData[]);
@@ -48,7 +48,7 @@ public class TowerBalanceData
 	private eTowerType towerType = default(eTowerType);
 
 	[XmlAttribute("type")]
-	public eTowerType TowerType { get { return this.towerType; } private set { this.towerType = value; } }
+	public eTowerType TowerType { get { return this.towerType; } set { this.towerType = value; } }
 
 
 
@@ -100,10 +100,10 @@ public class TowerBalanceData
 public class TowerBalanceWeaponData
 {
 	[XmlAttribute("type")]
-	public eTowerWeaponType WeaponType { get; private set; }
+	public eTowerWeaponType WeaponType { get; set; }
 
 	[XmlElement("attackData")]
-	public TowerBalanceAttackData AttackData { get; private set; }
+	public TowerBalanceAttackData AttackData { get; set; }
 }
 
 /// <summary>
@@ -112,13 +112,13 @@ public class TowerBalanceWeaponData
 public class FirewallWeaponData : TowerBalanceWeaponData
 {
 	[XmlElement("fwAttackData")]
-	public FirewallAttackData FirewallAttackData { get; private set; }
+	public FirewallAttackData FirewallAttackData { get; set; }
 }
 
 public class IpsWeaponData : TowerBalanceWeaponData
 {
 	[XmlElement("ipsAttackData")]
-	public IpsAttackData IPSAttackData { get; private set; }
+	public IpsAttackData IPSAttackData { get; set; }
 }
 
 /// <summary>
@@ -127,42 +127,42 @@ public class IpsWeaponData : TowerBalanceWeaponData
 public class TowerBalanceAttackData
 {
 	[XmlAttribute("preShotTime")]
-	public float PreShotTime { get; private set; }
+	public float PreShotTime { get; set; }
 
 	[XmlAttribute("reloadTime")]
-	public float ReloadTime { get; private set; }
+	public float ReloadTime { get; set; }
 
 	[XmlAttribute("attackRange")]
-	public float AttackRange { get; private set; }
+	public float AttackRange { get; set; }
 
 	[XmlAttribute("attackDuration")]
-	public float AttackDuration { get; private set; }
+	public float AttackDuration { get; set; }
 }
 
 public class FirewallAttackData
 {
 	[XmlAttribute("damagePerBlastHit")]
-	public float DamagePerBlastHit { get; private set; }
+	public float DamagePerBlastHit { get; set; }
 
 	
 	[XmlAttribute("timePerBlastHit")]
-	public float TimePerBlastHit { get; private set; }
+	public float TimePerBlastHit { get; set; }
 
 	[XmlAttribute("slowFactor")]
-	public float SlowdownFactor { get; private set; }
+	public float SlowdownFactor { get; set; }
 
 	[XmlAttribute("slowTimer")]
-	public float SlowdownTimer{ get; private set; }
+	public float SlowdownTimer{ get; set; }
 
 	[XmlAttribute("fadeTime")]
-	public float FadeTime{ get; private set; }
+	public float FadeTime{ get; set; }
 }
 
 public class IpsAttackData
 {
 	[XmlAttribute("damage")]
-	public float Damage { get; private set; }
+	public float Damage { get; set; }
 
 	[XmlAttribute("projectileElevation")]
-	public float ProjectileElevation { get; private set; }
+	public float ProjectileElevation { get; set; }
 }

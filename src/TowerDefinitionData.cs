@@ -9,17 +9,17 @@ using System.Xml.Serialization;
 public class TowerDefinitionData
 {		
 	[XmlAttribute("type")]
-	public eTowerType Type { get; private set; }
+	public eTowerType Type { get; set; }
 
 	[XmlAttribute("menuName")]
-	public string MenuName { get; private set; }
+	public string MenuName { get; set; }
 
 	[XmlAttribute("socketType")]
-	public eTowerSocketType SocketType { get; private set; }
+	public eTowerSocketType SocketType { get; set; }
 	
 	[XmlAttribute("menuPosition")]
-	public eGameContextMenuButtonPosition MenuPosition { get; private set; }
+	public eGameContextMenuButtonPosition MenuPosition { get; set; }
 
 	[XmlAttribute("reloadAnimationLength")]
-	public float ReloadAnimationLength { get; private set; }
+	public float ReloadAnimationLength { get; set; }
 }

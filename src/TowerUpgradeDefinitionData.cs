@@ -8,8 +8,8 @@ using System.Xml.Serialization;
 public class TowerUpgradeDefinitionData
 {		
 	[XmlAttribute("type")]
-	public eTowerUpgradeType Type { get; private set; }
+	public eTowerUpgradeType Type { get; set; }
 
 	[XmlAttribute("label")]
-	public string Label { get; private set; }
+	public string Label { get; set; }
 }

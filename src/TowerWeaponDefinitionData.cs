@@ -8,8 +8,8 @@ using System.Xml.Serialization;
 public class TowerWeaponDefinitionData
 {		
 	[XmlAttribute("type")]
-	public eTowerWeaponType WeaponType { get; private set; }
+	public eTowerWeaponType WeaponType { get; set; }
 
 	[XmlAttribute("attackType")]
-	public eTowerAttackType AttackType { get; private set; }
+	public eTowerAttackType AttackType { get; set; }
 }

@@ -26,10 +26,10 @@ public class TrafficBalanceData
 	#region Public interface
 
 	[XmlAttribute("type")]
-	public eTrafficType TrafficType { get { return this.trafficType; } private set { this.trafficType = value; } }
+	public eTrafficType TrafficType { get { return this.trafficType; } set { this.trafficType = value; } }
 
 	[XmlAttribute("speed")]
-	public float Speed { get { return this.speed; } private set { this.speed = value; } }
+	public float Speed { get { return this.speed; } set { this.speed = value; } }
 
 	#endregion
 

@@ -10,5 +10,5 @@ using UnityEngine;
 public class TrafficEntityHandbookData : EntityHandbookData
 {
 	[XmlAttribute("trafficType")]
-	public eTrafficType TrafficType { get; private set; }
+	public eTrafficType TrafficType { get; set; }
 }

@@ -10,6 +10,6 @@ public abstract class ValueBasedInteractionPermissionCondition : InteractionPerm
 {
 	#region Public interface
 	[XmlAttribute("valueName")]
-	public string ValueName { get; private set; }
+	public string ValueName { get; set; }
 	#endregion
 }

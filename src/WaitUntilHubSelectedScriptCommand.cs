@@ -1,0 +1,29 @@
+using System;
+using System.Xml.Serialization;
+
+/// <summary>
+/// Script command that waits until the hub with the given id is selected.
+/// </summary>
+[Serializable]
+public class WaitUntilHubSelectedScriptCommand : LevelScriptCommand
+{
+	#region Public interface
+	
+	[XmlAttribute("hubId")]
+	public int HubId { get; set; }
+	
+	#endregion
+	
+	/// <summary>
+	/// Double dispatch: the executor picks its overload from this object's static type.
+	/// </summary>
+	public override void PerformExecutionHandshake(GameScriptExecutor zGameScriptExecutor)
+	{
+		zGameScriptExecutor.ExecuteCommand(this);
+	}
+	
+	public override bool PerformSatisfactionHandshake(GameScriptExecutor zGameScriptExecutor)
+	{
+		return zGameScriptExecutor.IsCommandSatisfied(this);
+	}
+}
