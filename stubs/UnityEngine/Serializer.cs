@@ -27,7 +27,7 @@ namespace UnityEngine
 				{
 					if (pair.Key is Component && !(pair.Key is Transform))
 					{
-						CopyFields(pair.Key, pair.Value, map);
+						CopyFields(pair.Key, pair.Value, map, 0);
 					}
 				}
 				EngineLoop.s_Behaviours.AddRange(behaviours);
@@ -39,7 +39,7 @@ namespace UnityEngine
 			}
 			Object copy = (Object)New(zOriginal.GetType());
 			copy.name = zOriginal.name + "(Clone)";
-			CopyFields(zOriginal, copy, new Dictionary<Object, Object>());
+			CopyFields(zOriginal, copy, new Dictionary<Object, Object>(), 0);
 			return copy;
 		}
 
@@ -78,16 +78,17 @@ namespace UnityEngine
 			return clone;
 		}
 
-		private static void CopyFields(object zFrom, object zTo, Dictionary<Object, Object> zMap)
+		private static void CopyFields(object zFrom, object zTo, Dictionary<Object, Object> zMap, int zDepth)
 		{
 			foreach (FieldInfo field in Fields(zFrom.GetType()))
 			{
-				field.SetValue(zTo, CopyValue(field.GetValue(zFrom), zMap));
+				field.SetValue(zTo, CopyValue(field.GetValue(zFrom), zMap, zDepth));
 			}
 		}
 
-		// References into the copied tree point at the copies; arrays and lists element-wise; plain classes deep.
-		private static object CopyValue(object zValue, Dictionary<Object, Object> zMap)
+		// References into the copied tree point at the copies; arrays and lists element-wise; plain classes deep
+		// (seven levels, as the engine's serializer goes).
+		private static object CopyValue(object zValue, Dictionary<Object, Object> zMap, int zDepth)
 		{
 			if (zValue == null)
 			{
@@ -110,7 +111,7 @@ namespace UnityEngine
 				Array arrayCopy = Array.CreateInstance(type.GetElementType(), array.Length);
 				for (int i = 0; i < array.Length; ++i)
 				{
-					arrayCopy.SetValue(CopyValue(array.GetValue(i), zMap), i);
+					arrayCopy.SetValue(CopyValue(array.GetValue(i), zMap, zDepth), i);
 				}
 				return arrayCopy;
 			}
@@ -119,12 +120,16 @@ namespace UnityEngine
 				IList listCopy = (IList)Activator.CreateInstance(type);
 				foreach (object item in (IList)zValue)
 				{
-					listCopy.Add(CopyValue(item, zMap));
+					listCopy.Add(CopyValue(item, zMap, zDepth));
 				}
 				return listCopy;
 			}
+			if (zDepth >= 7)
+			{
+				return null;
+			}
 			object plainCopy = New(type);
-			CopyFields(zValue, plainCopy, zMap);
+			CopyFields(zValue, plainCopy, zMap, zDepth + 1);
 			return plainCopy;
 		}
 
