@@ -88,12 +88,8 @@ public class UICamera : MonoBehaviour
 
 		Type[] parameterTypes = zArgument == null ? Type.EmptyTypes : new Type[] { zArgument.GetType() };
 		object[] arguments = zArgument == null ? null : new object[] { zArgument };
-		foreach (MonoBehaviour behaviour in zTarget.transform.GetComponentsInChildren<MonoBehaviour>(true))
+		foreach (MonoBehaviour behaviour in zTarget.GetComponents<MonoBehaviour>())
 		{
-			if (behaviour.gameObject != zTarget)
-			{
-				continue;
-			}
 			MethodInfo method = FindMethod(behaviour.GetType(), zMessage, parameterTypes);
 			if (method != null)
 			{
