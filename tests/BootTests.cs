@@ -1,0 +1,21 @@
+using Xunit;
+
+public class BootTests
+{
+	[Fact]
+	public void FreshSaveBootsIntoTheTutorialAndFrontendTargetWithFinishedTutorialShowsTheMap()
+	{
+		using (Play lPlay = new Play(zFrontend: true))
+		{
+			Assert.True(lPlay.IsOn("Overlord/2Game"));
+			Assert.False(lPlay.IsOn("Overlord/1Frontend"));
+			Assert.Equal(0, Play.Field<GameSession>(lPlay.Get<Game>("Overlord/2Game"), "gameSession").CurrentLevelId);
+		}
+		using (Play lPlay = new Play(zFrontend: true, zSave: Play.SaveWith((0, "ONE_STAR"))))
+		{
+			Assert.True(lPlay.IsOn("Overlord/1Frontend"));
+			Assert.False(lPlay.IsOn("Overlord/2Game"));
+			Assert.True(lPlay.IsOn(Play.Map + "Main/Office"));
+		}
+	}
+}

@@ -1,0 +1,98 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Starts the game as the start does, with a save folder of its own, and acts as a player would.
+/// </summary>
+public sealed class Play : IDisposable
+{
+	public const string Hud = "Overlord/2Game/Hud/";
+	public const string World = "Overlord/2Game/World/";
+	public const string Map = "Overlord/1Frontend/Map/";
+	public const string Overlay = "Overlord/3SharedOverlay/";
+
+	public readonly string SaveFolder = Path.Combine(Path.GetTempPath(), "td-test-" + Guid.NewGuid().ToString("N"));
+
+	public Play(bool zFrontend = false, int? zLevel = null, string zSave = null)
+	{
+		Directory.CreateDirectory(SaveFolder);
+		if (zSave != null)
+		{
+			File.WriteAllText(Path.Combine(SaveFolder, "save.xml"), zSave);
+		}
+		GameHost.Start(new HostOptions { Frontend = zFrontend, Level = zLevel, SaveFolder = SaveFolder });
+		GameHost.Boot();
+	}
+
+	/// <summary>A save in which the given levels hold the given results.</summary>
+	public static string SaveWith(params (int level, string result)[] zScores)
+	{
+		string lScores = "";
+		foreach (var lScore in zScores)
+		{
+			lScores += "<levelScoreEntry levelId=\"" + lScore.level + "\" result=\"" + lScore.result + "\" />";
+		}
+		return "<playerData><versionNumber>2</versionNumber><progress><levelScores>" + lScores + "</levelScores></progress></playerData>";
+	}
+
+	public string SaveText
+	{
+		get { return File.ReadAllText(Path.Combine(SaveFolder, "save.xml")); }
+	}
+
+	public void Frames(int zCount)
+	{
+		GameHost.RunFrames(zCount);
+	}
+
+	public bool Until(Func<bool> zCondition, int zMaxFrames = 3000)
+	{
+		return GameHost.RunUntil(zCondition, zMaxFrames);
+	}
+
+	public void Click(string zPath)
+	{
+		GameHost.Click(zPath);
+		GameHost.RunFrames(1);
+	}
+
+	public bool IsOn(string zPath)
+	{
+		return GameHost.IsOn(zPath);
+	}
+
+	public string Label(string zPath)
+	{
+		return GameHost.Get<UILabel>(zPath).text;
+	}
+
+	public T Get<T>(string zPath) where T : Component
+	{
+		return GameHost.Get<T>(zPath);
+	}
+
+	public static T Field<T>(object zOwner, string zName)
+	{
+		Type lType = zOwner.GetType();
+		while (lType != null)
+		{
+			var lField = lType.GetField(zName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+			if (lField != null)
+			{
+				return (T)lField.GetValue(zOwner);
+			}
+			lType = lType.BaseType;
+		}
+		throw new ArgumentException(zName);
+	}
+
+	public void Dispose()
+	{
+		EngineLoop.Reset();
+		try { Directory.Delete(SaveFolder, true); } catch (IOException) { }
+	}
+}
