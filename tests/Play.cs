@@ -26,6 +26,8 @@ public sealed class Play : IDisposable
 		}
 		GameHost.Start(new HostOptions { Frontend = zFrontend, Level = zLevel, SaveFolder = SaveFolder });
 		GameHost.Boot();
+		// the fade-in before a level starts
+		GameHost.RunFrames(30);
 	}
 
 	/// <summary>A save in which the given levels hold the given results.</summary>
@@ -37,6 +39,41 @@ public sealed class Play : IDisposable
 			lScores += "<levelScoreEntry levelId=\"" + lScore.level + "\" result=\"" + lScore.result + "\" />";
 		}
 		return "<playerData><versionNumber>2</versionNumber><progress><levelScores>" + lScores + "</levelScores></progress></playerData>";
+	}
+
+	public Game Game
+	{
+		get { return Get<Game>("Overlord/2Game"); }
+	}
+
+	public GameSession Session
+	{
+		get { return Field<GameSession>(Game, "gameSession"); }
+	}
+
+	public float Currency
+	{
+		get { return Session.ScoreInformationProvider.Currency; }
+	}
+
+	/// <summary>Clicks through the dialogue that is showing, if any (a click ends the typing, the next closes it).</summary>
+	public void SkipDialogue()
+	{
+		Frames(2);
+		while (IsOn(Hud + "Script/Conversation/Continue"))
+		{
+			Click(Hud + "Script/Conversation/Continue");
+			Frames(2);
+		}
+	}
+
+	/// <summary>Taps a socket and buys the build menu's first tower.</summary>
+	public void BuildTower(string zSocket)
+	{
+		Click(World + "TowerSockets/" + zSocket);
+		Frames(2);
+		Click(Hud + "ContextMenus/TowerBuild/Buttons4/Button0");
+		Frames(2);
 	}
 
 	public string SaveText
