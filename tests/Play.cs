@@ -8,7 +8,7 @@ using Xunit;
 /// <summary>
 /// Starts the game as the start does, with a save folder of its own, and acts as a player would.
 /// </summary>
-public sealed class Play : IDisposable
+public sealed partial class Play : IDisposable
 {
 	public const string Hud = "Overlord/2Game/Hud/";
 	public const string World = "Overlord/2Game/World/";
