@@ -298,11 +298,14 @@ public static class OverlayScene
 		OptionsBackButton lBack = ContextButton<OptionsBackButton>(lCredits.gameObject, "Back", lOptionsPage, lMain);
 		ContextButton<OptionsBackButton>(lLegal.gameObject, "Back", lOptionsPage, lMain);
 
-		lOptionsObject.AddComponent<Options>()
+		Options lOptions = lOptionsObject.AddComponent<Options>()
 			.Set("musicSlider", lMusic)
 			.Set("sfxSlider", lSfx)
 			.Set("optionsBackButton", lBack)
 			.Set("pageContainer", lOptionsPage);
+		// The sliders' On Value Change, as set in the inspector.
+		lMusic.onChange.Add(new EventDelegate(lOptions, "ChangeMusicVolume"));
+		lSfx.onChange.Add(new EventDelegate(lOptions, "ChangeSfxVolume"));
 	}
 
 	//--------------------------------------------------
