@@ -288,7 +288,7 @@ public static class GameHost
 
 	/// <summary>
 	/// The GAME target on the given level (the code's default 0), or the FRONTEND target; the
-	/// frontend opens on the map either way.
+	/// frontend opens on the map either way; with the boot flags the options set.
 	/// </summary>
 	private static void RegisterBootProfile(HostOptions zOptions)
 	{
@@ -300,7 +300,9 @@ public static class GameHost
 		BootProfile lProfile = Add<BootProfile>(null, "DefaultBoot")
 			.Set("bootTarget", zOptions.Frontend ? BootProfile.eBootTarget.FRONTEND : BootProfile.eBootTarget.GAME)
 			.Set("gameSetup", lGameSetup)
-			.Set("frontendSetup", lFrontendSetup);
+			.Set("frontendSetup", lFrontendSetup)
+			.Set("unlockAllLevels", zOptions.UnlockAllLevels)
+			.Set("cheatDeath", zOptions.CheatDeath);
 		Prefab("BootProfile/DefaultBoot", lProfile.gameObject);
 	}
 

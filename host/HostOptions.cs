@@ -21,6 +21,13 @@ public class HostOptions
 	/// </summary>
 	public string SaveFolder;
 
+	/// <summary>
+	/// The boot profile's unlockAllLevels and cheatDeath flags (off by default, as the code's).
+	/// </summary>
+	public bool UnlockAllLevels;
+
+	public bool CheatDeath;
+
 	public static string DefaultSaveFolder
 	{
 		get
