@@ -288,7 +288,7 @@ public static class GameHost
 
 	/// <summary>
 	/// The GAME target on the given level (the code's default 0), or the FRONTEND target; the
-	/// frontend opens on the map either way; with the boot flags the options set.
+	/// frontend opens on the map either way; with the unlockAllLevels flag the options set.
 	/// </summary>
 	private static void RegisterBootProfile(HostOptions zOptions)
 	{
@@ -301,8 +301,7 @@ public static class GameHost
 			.Set("bootTarget", zOptions.Frontend ? BootProfile.eBootTarget.FRONTEND : BootProfile.eBootTarget.GAME)
 			.Set("gameSetup", lGameSetup)
 			.Set("frontendSetup", lFrontendSetup)
-			.Set("unlockAllLevels", zOptions.UnlockAllLevels)
-			.Set("cheatDeath", zOptions.CheatDeath);
+			.Set("unlockAllLevels", zOptions.UnlockAllLevels);
 		Prefab("BootProfile/DefaultBoot", lProfile.gameObject);
 	}
 

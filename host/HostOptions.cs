@@ -22,11 +22,9 @@ public class HostOptions
 	public string SaveFolder;
 
 	/// <summary>
-	/// The boot profile's unlockAllLevels and cheatDeath flags (off by default, as the code's).
+	/// The boot profile's unlockAllLevels flag (off by default, as the code's).
 	/// </summary>
 	public bool UnlockAllLevels;
-
-	public bool CheatDeath;
 
 	public static string DefaultSaveFolder
 	{

@@ -35,30 +35,4 @@ public class CheatTests
 			Assert.Equal(MapPlayButton.eState.ACTIVE, Play.Field<MapPlayButton.eState>(lPlay.Get<MapPlayButton>(Play.Location + "/Play"), "state"));
 		}
 	}
-
-	/// <summary>
-	/// No level's waves bring the hub to the limit of 50 (level 3 reaches 40), so the threats'
-	/// arrival is handed to the session as the world hands it.
-	/// </summary>
-	[Fact]
-	public void CheatDeathKeepsTheGamePastTheInfectionLimitUntilGodModeIsTurnedOff()
-	{
-		using (Play lPlay = new Play(new HostOptions { Level = 3, CheatDeath = true }))
-		{
-			ThreatInfectingHubEvent lThreat = new ThreatInfectingHubEvent();
-			lThreat.threatType = eThreatType.HOT_TROJAN;
-			lThreat.threatInfectionStrength = 40;
-			lPlay.Session.HandleThreatReachedHubEvent(lThreat);
-			lPlay.Session.HandleThreatReachedHubEvent(lThreat);
-			lPlay.Frames(5);
-			Assert.Equal(80, lPlay.Session.ScoreInformationProvider.HubInfection);
-			Assert.False(lPlay.IsOn(Play.Hud + "Fail"));
-
-			// W: GodMode off.
-			GameHost.Key(KeyCode.W);
-			lPlay.Session.HandleThreatReachedHubEvent(lThreat);
-			lPlay.Frames(5);
-			Assert.True(lPlay.IsOn(Play.Hud + "Fail"));
-		}
-	}
 }
