@@ -148,29 +148,7 @@ public static class FrontendScene
 	private static FrontendScriptManager BuildConversation(GameObject zRoot, out GameObject zConversation)
 	{
 		GameObject lScript = Node(zRoot, "Script");
-		GameObject lConversation = Node(lScript, "Conversation");
-		zConversation = lConversation;
-
-		List<FrontendConversationContext.ConversationSide> lSides = new List<FrontendConversationContext.ConversationSide>();
-		foreach (eDialogPortraitSide lSideType in new eDialogPortraitSide[] { eDialogPortraitSide.LEFT, eDialogPortraitSide.RIGHT })
-		{
-			GameObject lSideObject = Node(lConversation, lSideType == eDialogPortraitSide.LEFT ? "Left" : "Right");
-			FrontendConversationContext.ConversationSide lSide = new FrontendConversationContext.ConversationSide();
-			lSide.side = lSideType;
-			lSide.gameobject = lSideObject;
-			lSide.portrait = Sprite(lSideObject, "Portrait");
-			lSide.name = Label(lSideObject, "Name");
-			lSides.Add(lSide);
-		}
-		UILabel lText = Label(lConversation, "Text");
-		ConversationContinueButton lContinue = Add<ConversationContinueButton>(lConversation, "Continue");
-		lContinue.gameObject.AddComponent<BoxCollider>();
-		lConversation.AddComponent<FrontendConversationContext>()
-			.Set("type", eFrontendScriptContextType.CONVERSATION_OVERLAY)
-			.Set("sides", lSides)
-			.Set("typingSpeed", 60f)
-			.Set("continueButton", lContinue)
-			.Set("conversationLabel", lText);
+		zConversation = Conversation<FrontendConversationContext, FrontendConversationContext.ConversationSide>(lScript, eFrontendScriptContextType.CONVERSATION_OVERLAY).gameObject;
 
 		return lScript.AddComponent<FrontendScriptManager>();
 	}

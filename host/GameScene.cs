@@ -195,27 +195,7 @@ public static class GameScene
 	{
 		GameObject lScript = Node(zHud, "Script");
 
-		GameObject lConversation = Node(lScript, "Conversation");
-		List<GameHudConversationContext.ConversationSide> lSides = new List<GameHudConversationContext.ConversationSide>();
-		foreach (eDialogPortraitSide lSideType in new eDialogPortraitSide[] { eDialogPortraitSide.LEFT, eDialogPortraitSide.RIGHT })
-		{
-			GameObject lSideObject = Node(lConversation, lSideType == eDialogPortraitSide.LEFT ? "Left" : "Right");
-			GameHudConversationContext.ConversationSide lSide = new GameHudConversationContext.ConversationSide();
-			lSide.side = lSideType;
-			lSide.gameobject = lSideObject;
-			lSide.portrait = Sprite(lSideObject, "Portrait");
-			lSide.name = Label(lSideObject, "Name");
-			lSides.Add(lSide);
-		}
-		UILabel lText = Label(lConversation, "Text");
-		ConversationContinueButton lContinue = Add<ConversationContinueButton>(lConversation, "Continue");
-		lContinue.gameObject.AddComponent<BoxCollider>();
-		lConversation.AddComponent<GameHudConversationContext>()
-			.Set("type", eGameHudScriptContextType.CONVERSATION_OVERLAY)
-			.Set("sides", lSides)
-			.Set("typingSpeed", 60f)
-			.Set("continueButton", lContinue)
-			.Set("conversationLabel", lText);
+		Conversation<GameHudConversationContext, GameHudConversationContext.ConversationSide>(lScript, eGameHudScriptContextType.CONVERSATION_OVERLAY);
 
 		GameObject lInfo = Node(lScript, "Information");
 		GameObject lBars = Node(lInfo, "BlackBars");
