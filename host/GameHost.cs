@@ -371,6 +371,9 @@ public static class GameHost
 		roots.Add(lOverlord);
 		lOverlord.AddComponent<SceneLoader>();
 		lOverlord.AddComponent<Overlord>();
+
+		// What the boot scene shows until the app is initialised.
+		Root<InitialSceneTemporaryObject>("Loading");
 	}
 
 	private static T Root<T>(string zName) where T : Component

@@ -8,6 +8,7 @@ public class BootTests
 		using (Play lPlay = new Play(zFrontend: true))
 		{
 			Assert.True(lPlay.IsOn("Overlord/2Game"));
+			Assert.True(GameHost.Find("Loading") == null);
 			Assert.False(lPlay.IsOn("Overlord/1Frontend"));
 			Assert.Equal(0, Play.Field<GameSession>(lPlay.Get<Game>("Overlord/2Game"), "gameSession").CurrentLevelId);
 		}
