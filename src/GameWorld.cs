@@ -463,7 +463,7 @@ public class GameWorld : MonoBehaviour, IWorldCoordinateSystem
 
     public void HandleTowerPurchaseRequest(TowerPurchaseEvent zEvent)
     {
-        // A purchase is only forwarded while the socket is IDLE. Otherwise it is logged, and no
+        // A purchase is only forwarded while the socket is empty (INACTIVE). Otherwise it is logged, and no
         // event is raised.
         if (towerSocketManager.GetSocketStateWithEntityUid(zEvent.socketUid) == eTowerSocketState.INACTIVE)
         {
