@@ -24,7 +24,7 @@ public class CheatTests
 	{
 		using (Play lPlay = new Play(new HostOptions { Frontend = true, UnlockAllLevels = true }, Play.SaveWith((0, "ONE_STAR"))))
 		{
-			lPlay.SkipMapDialogue();
+			lPlay.SkipDialogue(Play.Conversation);
 			// Level 2 needs level 1, level 3 needs level 2; neither is done.
 			Assert.True(lPlay.IsOn(Play.Map + "Main/DataCenter"));
 			Assert.True(lPlay.IsOn(Play.Map + "Main/MobileWorkforce"));

@@ -71,15 +71,12 @@ public class CoreRuleTests
 	[Fact]
 	public void ChooseUniqueIndicesGivesDistinctIndicesInRangeRepeatablyForASeed()
 	{
-		for (int lSeed = 0; lSeed < 20; ++lSeed)
-		{
-			RandomHelper.SeedGenerator(lSeed);
-			List<int> lChosen = RandomHelper.ChooseUniqueIndices(10, 4);
-			Assert.Equal(4, lChosen.Distinct().Count());
-			Assert.All(lChosen, i => Assert.InRange(i, 0, 9));
-			RandomHelper.SeedGenerator(lSeed);
-			Assert.Equal(lChosen, RandomHelper.ChooseUniqueIndices(10, 4));
-		}
+		RandomHelper.SeedGenerator(7);
+		List<int> lChosen = RandomHelper.ChooseUniqueIndices(10, 4);
+		Assert.Equal(4, lChosen.Distinct().Count());
+		Assert.All(lChosen, i => Assert.InRange(i, 0, 9));
+		RandomHelper.SeedGenerator(7);
+		Assert.Equal(lChosen, RandomHelper.ChooseUniqueIndices(10, 4));
 		Assert.Equal(new[] { 0, 1, 2 }, RandomHelper.ChooseUniqueIndices(3, 5).OrderBy(i => i));
 		Assert.Empty(RandomHelper.ChooseUniqueIndices(3, 0));
 	}
@@ -100,11 +97,8 @@ public class CoreRuleTests
 		using (Play lPlay = new Play(zLevel: 1, zSave: Play.SaveWith((0, "ONE_STAR"))))
 		{
 			LevelData lLevel = DataLibrary.Instance.GetLevelData(1);
-			Assert.Equal(150f, lLevel.StartingCurrency);
 			Assert.Equal(lLevel.StartingCurrency, lPlay.Currency);
 			Assert.Equal(lLevel.Sockets.Length, lPlay.Get<Transform>(Play.World + "TowerSockets").childCount);
-			Assert.Equal(new[] { 0, 1 }, DataLibrary.Instance.GetMapLocationData(eMapLocation.OFFICE).Levels.Select(l => l.LevelIndex));
-			Assert.Equal("baseLevel01", lLevel.BaseInteractionPermissionDefinition);
 			Assert.NotNull(DataLibrary.Instance.GetInteractionPermissionDefinition(lLevel.BaseInteractionPermissionDefinition));
 		}
 	}

@@ -11,7 +11,7 @@ public class HandbookTests
 		string lSave = Play.SaveWith((0, "ONE_STAR")).Replace("</progress>", "<threatSightings><threat type=\"WORM\" /></threatSightings></progress>");
 		using (Play lPlay = new Play(zFrontend: true, zSave: lSave))
 		{
-			lPlay.SkipMapDialogue();
+			lPlay.SkipDialogue(Play.Conversation);
 			lPlay.Click(Play.Map + "Main/Handbook");
 			Assert.True(lPlay.IsOn(Handbook + "Main"));
 			lPlay.Click(Handbook + "Main/Threats");

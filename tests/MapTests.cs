@@ -8,7 +8,7 @@ public class MapTests
 	{
 		using (Play lPlay = new Play(zFrontend: true, zSave: Play.SaveWith((0, "ONE_STAR"))))
 		{
-			lPlay.SkipMapDialogue();
+			lPlay.SkipDialogue(Play.Conversation);
 			// Office holds levels 0 and 1 (1 needs 0); the data centre's level 2 needs level 1.
 			Assert.True(lPlay.IsOn(Play.Map + "Main/Office"));
 			Assert.False(lPlay.IsOn(Play.Map + "Main/DataCenter"));
@@ -67,7 +67,7 @@ public class MapTests
 			Assert.Equal("portrait_CALRANEX_TO_PLAYER", lPlay.Get<UISprite>(Play.Conversation + "Left/Portrait").spriteName);
 			Assert.DoesNotContain("<milestone>1</milestone>", lPlay.SaveText);
 
-			lPlay.SkipMapDialogue();
+			lPlay.SkipDialogue(Play.Conversation);
 			Assert.False(lPlay.IsOn(Play.Conversation + "Continue"));
 			lPlay.Frames(5);
 			lSave = lPlay.SaveText;
@@ -78,6 +78,7 @@ public class MapTests
 		{
 			lPlay.Frames(60);
 			Assert.True(lPlay.IsOn(Play.Map + "Main/Office"));
+			Assert.Equal(eLevelResult.ONE_STAR, Player.GetResultForLevel(0));
 			Assert.False(lPlay.IsOn(Play.Conversation + "Continue"));
 		}
 	}

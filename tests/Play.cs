@@ -18,13 +18,40 @@ public sealed partial class Play : IDisposable
 	public readonly string SaveFolder = Path.Combine(Path.GetTempPath(), "td-test-" + Guid.NewGuid().ToString("N"));
 
 	public Play(bool zFrontend = false, int? zLevel = null, string zSave = null)
+		: this(new HostOptions { Frontend = zFrontend, Level = zLevel }, zSave)
+	{
+	}
+
+	/// <summary>
+	/// As the start does with zOptions (its SaveFolder is this Play's), on a save holding zSave if given.
+	/// </summary>
+	public Play(HostOptions zOptions, string zSave = null)
 	{
 		Directory.CreateDirectory(SaveFolder);
 		if (zSave != null)
 		{
 			File.WriteAllText(Path.Combine(SaveFolder, "save.xml"), zSave);
 		}
-		GameHost.Start(new HostOptions { Frontend = zFrontend, Level = zLevel, SaveFolder = SaveFolder });
+		zOptions.SaveFolder = SaveFolder;
+		Launch(zOptions, null);
+	}
+
+	/// <summary>
+	/// Starts the program again on this save folder, as a second launch would. zBeforeFirstFrame
+	/// runs once the boot objects are made and awake, before the first frame.
+	/// </summary>
+	public void Restart(bool zFrontend, Action zBeforeFirstFrame = null)
+	{
+		Launch(new HostOptions { Frontend = zFrontend, SaveFolder = SaveFolder }, zBeforeFirstFrame);
+	}
+
+	private static void Launch(HostOptions zOptions, Action zBeforeFirstFrame)
+	{
+		GameHost.Start(zOptions);
+		if (zBeforeFirstFrame != null)
+		{
+			zBeforeFirstFrame();
+		}
 		GameHost.Boot();
 		// the fade-in before a level starts
 		GameHost.RunFrames(30);
@@ -56,13 +83,16 @@ public sealed partial class Play : IDisposable
 		get { return Session.ScoreInformationProvider.Currency; }
 	}
 
-	/// <summary>Clicks through the dialogue that is showing, if any (a click ends the typing, the next closes it).</summary>
-	public void SkipDialogue()
+	/// <summary>
+	/// Clicks through the dialogue that is showing in the level's HUD, or in the conversation zConversation
+	/// names, if any (a click ends the typing, the next closes it).
+	/// </summary>
+	public void SkipDialogue(string zConversation = Hud + "Script/Conversation/")
 	{
 		Frames(2);
-		while (IsOn(Hud + "Script/Conversation/Continue"))
+		while (IsOn(zConversation + "Continue"))
 		{
-			Click(Hud + "Script/Conversation/Continue");
+			Click(zConversation + "Continue");
 			Frames(2);
 		}
 	}
@@ -76,9 +106,14 @@ public sealed partial class Play : IDisposable
 		Frames(2);
 	}
 
+	public string SaveFile(string zName)
+	{
+		return Path.Combine(SaveFolder, zName);
+	}
+
 	public string SaveText
 	{
-		get { return File.ReadAllText(Path.Combine(SaveFolder, "save.xml")); }
+		get { return File.ReadAllText(SaveFile("save.xml")); }
 	}
 
 	public void Frames(int zCount)

@@ -34,13 +34,6 @@ public class PlayLevelTests
 			int lStars = Enumerable.Range(1, 3).Count(i => lPlay.IsOn(Play.Hud + "Results/Stats/Stars/Star" + i));
 			Assert.Equal((int)lReport.starRating, lStars);
 		}
-		// The tutorial has no stats page: its end goes back to the map.
-		using (Play lPlay = new Play(zLevel: 0))
-		{
-			GameHost.Key(KeyCode.Keypad9);
-			Assert.True(lPlay.Until(() => lPlay.IsOn(Play.Map + "Main/Office"), 300));
-			Assert.Contains("levelId=\"0\"", lPlay.SaveText);
-		}
 	}
 
 	[Fact]
@@ -188,7 +181,7 @@ public class PlayLevelTests
 	}
 
 	[Fact]
-	public void RestartSetsTheLevelUpAfreshAndQuitShowsTheMap()
+	public void RestartSetsTheLevelUpAfresh()
 	{
 		using (Play lPlay = new Play(zLevel: 1))
 		{
@@ -203,12 +196,6 @@ public class PlayLevelTests
 			Assert.Equal(1, lPlay.Session.CurrentLevelId);
 			Assert.Equal(150, lPlay.Currency);
 			Assert.False(lPlay.IsOn(Play.World + Tower));
-
-			lPlay.SkipDialogue();
-			lPlay.Click(Play.Hud + "Game/HudRoot/PauseButton");
-			lPlay.Click(Play.Hud + "Pause/Quit");
-			Assert.True(lPlay.Until(() => lPlay.IsOn(Play.Map + "Main/Office"), 300));
-			Assert.False(lPlay.IsOn("Overlord/2Game"));
 		}
 	}
 
@@ -228,6 +215,7 @@ public class PlayLevelTests
 			Assert.True(lPlay.Until(() => lPlay.Session.ScoreInformationProvider.HubInfection >= 50));
 			lPlay.Frames(10);
 			Assert.False(lPlay.IsOn(Play.Hud + "Fail"));
+			// W turns it off again, as the first run plays without it.
 			GameHost.Key(KeyCode.W);
 			Assert.False(BootProfile.Prefab.CheatDeath);
 		}

@@ -3,30 +3,6 @@ using Xunit;
 
 public class SaveTests
 {
-	private const string Conversation = "Overlord/1Frontend/Script/Conversation/";
-
-	[Fact]
-	public void ProgressWrittenInOneStartIsReadBackByTheNext()
-	{
-		using (Play lPlay = new Play(zFrontend: true, zSave: Play.SaveWith((0, "ONE_STAR"))))
-		{
-			// The milestone conversation that finishing level 0 brings, read to its end.
-			Assert.True(lPlay.IsOn(Conversation + "Continue"));
-			while (lPlay.IsOn(Conversation + "Continue"))
-			{
-				lPlay.Click(Conversation + "Continue");
-				lPlay.Frames(2);
-			}
-			lPlay.Frames(2);
-
-			lPlay.Restart(zFrontend: true);
-			Assert.True(lPlay.IsOn(Play.Map + "Main/Office"));
-			Assert.Equal(eLevelResult.ONE_STAR, Player.GetResultForLevel(0));
-			Assert.True(Player.Data.progress.FindMilestoneReached(1));
-			Assert.False(lPlay.IsOn(Conversation + "Continue"));
-		}
-	}
-
 	[Fact]
 	public void ASaveOfAnotherVersionIsDiscardedAndTheBackupStandsInForAnUnreadableSave()
 	{
