@@ -71,10 +71,7 @@ public static class GameHost
 	/// </summary>
 	public static void RunFrames(int zCount)
 	{
-		for (int i = 0; i < zCount && !EngineLoop.QuitRequested; ++i)
-		{
-			EngineLoop.RunFrame();
-		}
+		EngineLoop.RunFrames(zCount);
 	}
 
 	/// <summary>

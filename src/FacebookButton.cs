@@ -19,9 +19,6 @@ public class FacebookButton : MenuButton
 
 	protected override void OnButtonClick()
 	{
-		if( !SingletonMonoBehaviour<FacebookShare>.Instance.IsLoggedIn )
-		{
-			sharePopupVisual.OpenConnectionFailedPage( "SHARE_FAILED" );
-		}
+		sharePopupVisual.OpenConnectionFailedPage( "SHARE_FAILED" );
 	}
 }

@@ -6,11 +6,6 @@ using UnityEngine;
 /// </summary>
 public class FacebookShare : SingletonMonoBehaviour<FacebookShare>
 {
-	public bool IsLoggedIn
-	{
-		get{ return false; }
-	}
-
 	/// <summary>
 	/// Called once at boot, beside the other share service. There is nothing to connect to.
 	/// </summary>

@@ -102,7 +102,7 @@ public class GameScoreController : IScoreInformationProvider
             }
         }
 
-        // Security is given for any delete of threat-bearing user traffic, whether or not deleting
+        // Security is given for any block of threat-bearing user traffic, whether or not blocking
         // was marked as the correct action.
         if (zResolutionEvent.trafficType == eTrafficType.USER && zResolutionEvent.actionTaken == eTrafficPortalAction.BLOCK &&
             zResolutionEvent.containedThreat != eThreatType.NONE)

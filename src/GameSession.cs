@@ -559,7 +559,7 @@ public class GameSession : IGameSessionInformationProvider
 		bool allowWSA = InteractionPermissionInfo.IsBaseInteractionAllowed(eInteractionType.BUILD_TOWER, extraInfo);
 		
 		extraInfo = new Dictionary<string, object>();
-		extraInfo["userPortalUpgradeType"] = eUserPortalUpgradeType.ISE;
+		extraInfo["UserPortalUpgradeType"] = eUserPortalUpgradeType.ISE;
 		bool allowISE = InteractionPermissionInfo.IsBaseInteractionAllowed(eInteractionType.UPGRADE_PORTAL, extraInfo);	
 
 		// Permissions are recorded before WaveEnd, presumably so the wave's closing record

@@ -32,11 +32,9 @@ public static class PlatformAnimations
 	public const float LOGIC_FIXED_TIME_STEP = 1f / LOGIC_TARGET_FRAME_RATE;
 	public const int LOGIC_MAX_NUM_STEPS_PER_ADVANCE = 4;
 
-	// Animations below this priority are sampled instead of played.
-	private const eAnimationPriority MIN_PLAYED_PRIORITY = eAnimationPriority.IDLE;
-
+	// Every animation of every source plays here.
 	public static bool CanPlayAnim(eAnimationSource zSource, eAnimationPriority zPriority)
 	{
-		return zPriority >= MIN_PLAYED_PRIORITY;
+		return true;
 	}
 }

@@ -72,7 +72,7 @@ public class ShareMessage : MonoBehaviour
 
     /// <summary>
     /// Maps a global level index to its location name and a 1-based position within that location.
-    /// For example, the third level of a location gives 3. The tutorial is skipped. With no match,
+    /// For example, the third level of a location gives 3. NONE, no location, is skipped. With no match,
     /// the method returns an empty string and 0.
     /// </summary>
     private string ConvertLevelID(int zLevelID, out int localLevelID)

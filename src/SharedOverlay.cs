@@ -36,7 +36,7 @@ public class SharedOverlay : SingletonMonoBehaviour<SharedOverlay>
 	}
 
 	/// <summary>
-	/// Found on first use; the base class owns the engine messages, so there is no Awake here.
+	/// Found on first use.
 	/// </summary>
 	private MenuPage PopupPage
 	{

@@ -10,7 +10,7 @@ public static class UnityVectorHelper
 	{
 		float lCross = zFrom.x * zTo.y - zFrom.y * zTo.x;
 		float lDot = zFrom.x * zTo.x + zFrom.y * zTo.y;
-		return (float)System.Math.Atan2(lCross, lDot);
+		return Mathf.Atan2(lCross, lDot);
 	}
 
 	/// <summary>

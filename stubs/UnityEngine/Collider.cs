@@ -25,18 +25,6 @@ namespace UnityEngine
 		[SerializeField] private Vector3 m_Center;
 		[SerializeField] private Vector3 m_Size = Vector3.one;
 
-		public Vector3 center
-		{
-			get { return m_Center; }
-			set { m_Center = value; }
-		}
-
-		public Vector3 size
-		{
-			get { return m_Size; }
-			set { m_Size = value; }
-		}
-
 		// The ray against the box in world space (rotation ignored), by slabs.
 		public override bool Raycast(Ray zRay, out RaycastHit zHit, float zMaxDistance)
 		{

@@ -7,7 +7,6 @@ namespace UnityEngine
 	{
 		public const float PI = (float)Math.PI;
 		public const float Rad2Deg = 360f / (PI * 2f);
-		public const float Deg2Rad = PI * 2f / 360f;
 
 		public static int Min(int zA, int zB) { return zA < zB ? zA : zB; }
 		public static float Min(float zA, float zB) { return zA < zB ? zA : zB; }

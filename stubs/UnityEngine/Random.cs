@@ -4,14 +4,6 @@ namespace UnityEngine
 	public static class Random
 	{
 		private static System.Random s_Random = new System.Random();
-		private static int s_Seed;
-
-		public static int seed
-		{
-			get { return s_Seed; }
-			set { s_Seed = value; s_Random = new System.Random(value); }
-		}
-
 		public static float value { get { return (float)s_Random.NextDouble(); } }
 
 		// The max is excluded; an empty range gives the min.
