@@ -1,25 +1,30 @@
 using UnityEngine;
 
 /// <summary>
-/// Plays a touch as a held mouse button: pressed at once at the point given as fractions of the
-/// screen from its bottom left corner, and released by a hidden object at its first update once
-/// the duration has passed.
+/// Plays a touch at a point given as fractions of the screen from its bottom left corner: what
+/// NGUI finds there is pressed at once, then released and clicked by a hidden object at its first
+/// update once the duration has passed.
 /// </summary>
 public class AutomatedInput : MonoBehaviour
 {
-	private Vector3 screenPosition;
+	private GameObject target;
 	private float timeLeft;
 
 	public static void PerformTouch(float zX, float zY, float zDuration)
 	{
+		if (!UICamera.Raycast(new Vector3(zX * Screen.width, zY * Screen.height, 0f)))
+		{
+			return;
+		}
+
 		GameObject lGameObject = new GameObject();
 		lGameObject.name = "AutomatedInput";
 
 		AutomatedInput lTouch = lGameObject.AddComponent<AutomatedInput>();
-		lTouch.screenPosition = new Vector3(zX * Screen.width, zY * Screen.height, 0f);
+		lTouch.target = UICamera.hoveredObject;
 		lTouch.timeLeft = zDuration;
 
-		Input.SetMouse(lTouch.screenPosition, true);
+		UICamera.Notify(lTouch.target, "OnPress", true);
 	}
 
 	private void Update()
@@ -27,7 +32,8 @@ public class AutomatedInput : MonoBehaviour
 		timeLeft -= Time.deltaTime;
 		if (timeLeft <= 0f)
 		{
-			Input.SetMouse(screenPosition, false);
+			UICamera.Notify(target, "OnPress", false);
+			UICamera.Notify(target, "OnClick", null);
 			Destroy(gameObject);
 		}
 	}

@@ -7,6 +7,7 @@ using UnityEngine;
 public class UICamera : MonoBehaviour
 {
 	public static RaycastHit lastHit;
+	public static GameObject hoveredObject;
 
 	private static List<UICamera> list = new List<UICamera>();
 	private static Camera fallbackCamera;
@@ -61,6 +62,26 @@ public class UICamera : MonoBehaviour
 		Notify(zTarget, "OnClick", null);
 	}
 
+	//--------------------------------------------------
+	// As NGUI's: the nearest active collider under the screen point becomes hoveredObject, and
+	// where it was hit lastHit.
+	//--------------------------------------------------
+	public static bool Raycast(Vector3 zScreenPosition)
+	{
+		Ray ray = mainCamera.ScreenPointToRay(zScreenPosition);
+		hoveredObject = null;
+		foreach (Collider collider in UnityEngine.Object.FindObjectsOfType<Collider>())
+		{
+			RaycastHit hit;
+			if (collider.Raycast(ray, out hit, float.MaxValue) && (hoveredObject == null || hit.distance < lastHit.distance))
+			{
+				hoveredObject = collider.gameObject;
+				lastHit = hit;
+			}
+		}
+		return hoveredObject != null;
+	}
+
 	// Where the mouse ray meets the target's collider; else the target's own position.
 	private static RaycastHit HitOn(GameObject zTarget)
 	{
@@ -79,7 +100,7 @@ public class UICamera : MonoBehaviour
 	// As NGUI's SendMessage: an active target's components each get the message if they declare it,
 	// whatever its access, on their type or a base type (the most derived wins).
 	//--------------------------------------------------
-	private static void Notify(GameObject zTarget, string zMessage, object zArgument)
+	public static void Notify(GameObject zTarget, string zMessage, object zArgument)
 	{
 		if (zTarget == null || !zTarget.activeInHierarchy)
 		{
