@@ -351,6 +351,8 @@ public static class GameHost
 			.Set("curve", Curve())
 			.Set("dismissButton", Add<ScrollHintPopupDismissButton>(lScrollHint.gameObject, "Dismiss"));
 		Label(lScrollHint.gameObject, "Text");
+		// Placed out of view, where it slides in from.
+		lScrollHint.transform.localPosition = new Vector3(0f, -900f, 0f);
 
 		Root<PlayerDataContainer>("PlayerDataContainer");
 		Root<AchievementPopupManager>("AchievementPopupManager");

@@ -67,7 +67,8 @@ public static class GameScene
 
 		GameObject lBackground = Node(lWorld, "Background");
 		GameBackgroundCollider lCollider = Add<GameBackgroundCollider>(lBackground, "Collider");
-		lCollider.gameObject.AddComponent<BoxCollider>();
+		// The background's collider covers the background, for the taps and drags on it.
+		lCollider.gameObject.AddComponent<BoxCollider>().Set("m_Size", new Vector3(2048f, 1536f, 1f));
 		UIWidget lSafeArea = Widget(lBackground, "SafeArea", 2048, 1536);
 		SafeAreaSettableWidget lSafe = lSafeArea.gameObject.AddComponent<SafeAreaSettableWidget>();
 		lBackground.AddComponent<GameBackgroundContainer>().Set("coll", lCollider).Set("worldSafeWidget", lSafe);

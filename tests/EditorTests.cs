@@ -28,7 +28,7 @@ public class EditorTests
 			lEditor.levelDataAssetList = Resources.Load<TextAsset>("AssetLists/levelData");
 			lEditor.LoadLevels();
 			Assert.Equal(eLevelEditorState.CHOOSING_LEVEL, lEditor.CurrentState);
-			Assert.Equal(new[] { 0, 1, 2, 3 }, lEditor.GetLoadedLevels().Select(l => l.Id));
+			Assert.Equal(new[] { 0, 1, 2, 3, 4 }, lEditor.GetLoadedLevels().Select(l => l.Id));
 
 			lEditor.StartEditingLevel(lEditor.GetLoadedLevels()[1]);
 			lEditor.AddSocket();

@@ -1,4 +1,5 @@
-// Stand-in for the engine's Input, Touch and KeyCode: states the host sets (no touches).
+// Stand-in for the engine's Input, Touch and KeyCode: states the host sets. The one pointer is a touch
+// screen's finger: while it is down it is touch 0 as well as mouse button 0, as the engine reports them.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -13,8 +14,8 @@ namespace UnityEngine
 		public static bool GetKeyDown(KeyCode zKey) { return s_KeysDown.Contains(zKey); }
 		public static bool GetMouseButton(int zButton) { return zButton == 0 && s_MouseButton; }
 		public static Vector3 mousePosition { get { return s_MousePosition; } }
-		public static int touchCount { get { return 0; } }
-		public static Touch[] touches { get { return new Touch[0]; } }
+		public static int touchCount { get { return s_MouseButton ? 1 : 0; } }
+		public static Touch[] touches { get { return s_MouseButton ? new Touch[] { new Touch { m_Position = s_MousePosition } } : new Touch[0]; } }
 		public static Touch GetTouch(int zIndex) { return touches[zIndex]; }
 
 		// Down during the next RunFrame only.
