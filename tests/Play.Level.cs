@@ -30,6 +30,18 @@ public sealed partial class Play
 		Frames(2);
 	}
 
+	/// <summary>
+	/// Taps a world entity and presses button zIndex of the zCount its menu zMenu shows, which must
+	/// offer zName.
+	/// </summary>
+	public void Choose(string zEntity, string zMenu, int zCount, int zIndex, string zName)
+	{
+		Tap(zEntity);
+		Xunit.Assert.Equal(zName, Label(MenuButton(zMenu, zCount, zIndex) + "/Name"));
+		Click(MenuButton(zMenu, zCount, zIndex));
+		Frames(2);
+	}
+
 	/// <summary>The path of the first shown child of zParent, or null.</summary>
 	public string FirstShown(string zParent)
 	{

@@ -44,10 +44,7 @@ public class PlayLevelTests
 			lPlay.SkipDialogue();
 			lPlay.BuildTower(InnerSocket);
 			float lBefore = lPlay.Currency;
-			lPlay.Tap(Tower);
-			Assert.Equal("AMP", lPlay.Label(Play.MenuButton("TowerUpgrade", 1, 0) + "/Name"));
-			lPlay.Click(Play.MenuButton("TowerUpgrade", 1, 0));
-			lPlay.Frames(2);
+			lPlay.Choose(Tower, "TowerUpgrade", 1, 0, "AMP");
 
 			Assert.Equal(lBefore - 40, lPlay.Currency);
 			int lTower = lPlay.Get<TowerController>(Play.World + Tower).UniqueId;
@@ -66,17 +63,11 @@ public class PlayLevelTests
 			lPlay.GameWorld.OnTrafficResolvedAtPortal.AddListener(lResolved.Add);
 
 			float lBefore = lPlay.Currency;
-			lPlay.Tap(UserPortal);
-			Assert.Equal("ISE", lPlay.Label(Play.MenuButton("UserPortalUpgrade", 1, 0) + "/Name"));
-			lPlay.Click(Play.MenuButton("UserPortalUpgrade", 1, 0));
-			lPlay.Frames(2);
+			lPlay.Choose(UserPortal, "UserPortalUpgrade", 1, 0, "ISE");
 			Assert.Equal(lBefore - 80, lPlay.Currency);
 
 			// The upgraded portal offers the policies of the wave's users: the laptop, then the office uniform.
-			lPlay.Tap(UserPortal);
-			Assert.Equal("Laptop", lPlay.Label(Play.MenuButton("UserPortalPolicy", 2, 0) + "/Name"));
-			lPlay.Click(Play.MenuButton("UserPortalPolicy", 2, 0));
-			lPlay.Frames(2);
+			lPlay.Choose(UserPortal, "UserPortalPolicy", 2, 0, "Laptop");
 			Assert.False(lPlay.GameWorld.UserPortalInformationProvider.UserPortalAllowsDevice(eUserDevice.LAPTOP));
 			Assert.True(lPlay.GameWorld.UserPortalInformationProvider.UserPortalAllowsUniform(eUserUniform.OFFICE));
 
@@ -100,10 +91,7 @@ public class PlayLevelTests
 			lPlay.GameWorld.OnTrafficTeleportedEvent.AddListener(lTeleported.Add);
 
 			float lBefore = lPlay.Currency;
-			lPlay.Tap("Hubs/hub_MOBILE(Clone)");
-			Assert.Equal("Virtualise", lPlay.Label(Play.MenuButton("HubUpgrade", 1, 0) + "/Name"));
-			lPlay.Click(Play.MenuButton("HubUpgrade", 1, 0));
-			lPlay.Frames(2);
+			lPlay.Choose("Hubs/hub_MOBILE(Clone)", "HubUpgrade", 1, 0, "Virtualise");
 
 			Assert.Equal(lBefore - 100, lPlay.Currency);
 			Assert.Equal(eHubUpgradeType.VIRTUALISATION, lPlay.GameWorld.HubInformationProvider.GetHubUpgradeState(0));

@@ -112,10 +112,7 @@ public class ScriptTests
 			Assert.True(lPlay.Until(() => lPlay.Waves.CurrentWaveIndex == 1 && lPlay.Waves.CurrentWaveTime > 0f));
 			Assert.Equal(8, Step(lScript));
 			Assert.False(lScript.IsComplete);
-			lPlay.Tap("Portals/portal_USER(Clone)");
-			Assert.Equal("Laptop", lPlay.Label(Play.MenuButton("UserPortalPolicy", 2, 0) + "/Name"));
-			lPlay.Click(Play.MenuButton("UserPortalPolicy", 2, 0));
-			lPlay.Frames(2);
+			lPlay.Choose("Portals/portal_USER(Clone)", "UserPortalPolicy", 2, 0, "Laptop");
 			Assert.True(lScript.IsComplete);
 			Assert.False(lPlay.GameWorld.UserPortalInformationProvider.UserPortalAllowsDevice(eUserDevice.LAPTOP));
 		}
