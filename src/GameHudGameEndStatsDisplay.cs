@@ -21,8 +21,6 @@ public class GameHudGameEndStatsDisplay : MonoBehaviour {
 
 	private List<UILabel> results = new List<UILabel>();
 
-	public GameSessionStatsWaveReport report;
-
 	public eLevelResult levelResult;
 	public int levelID;
 
@@ -32,7 +30,6 @@ public class GameHudGameEndStatsDisplay : MonoBehaviour {
 	/// </summary>
 	public void Activate(GameSessionStatsWaveReport zReport)
 	{
-		report = zReport;
 		levelResult = zReport.starRating;
 		levelID = zReport.levelIndex;
 
