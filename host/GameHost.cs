@@ -320,12 +320,8 @@ public static class GameHost
 			lAssets.Set(lList.Key, AssetLists.Load(lList.Value));
 		}
 
-		Language lLanguage = new Language();
-		lLanguage.language = Languages.EnglishUK;
-		lLanguage.keys = new string[0];
-		lLanguage.translations = new string[0];
 		LocalisationData lLocalisation = ScriptableObject.CreateInstance<LocalisationData>();
-		lLocalisation.languages = new Language[] { lLanguage };
+		lLocalisation.languages = new Language[] { LoadLanguage(Languages.EnglishUK) };
 		LocalisationManager lLocaliser = Root<LocalisationManager>("Localisation");
 		lLocaliser.localisationData = lLocalisation;
 		lLocaliser.allowedLanguages.Add(Languages.EnglishUK);
@@ -350,7 +346,7 @@ public static class GameHost
 			.Set("endPos", new Vector3(0f, -600f, 0f))
 			.Set("curve", Curve())
 			.Set("dismissButton", Add<ScrollHintPopupDismissButton>(lScrollHint.gameObject, "Dismiss"));
-		Label(lScrollHint.gameObject, "Text");
+		LocalisedLabel(lScrollHint.gameObject, "Text", "SCROLL_HINT");
 		// Placed out of view, where it slides in from.
 		lScrollHint.transform.localPosition = new Vector3(0f, -900f, 0f);
 
@@ -373,6 +369,35 @@ public static class GameHost
 
 		// What the boot scene shows until the app is initialised.
 		Root<InitialSceneTemporaryObject>("Loading");
+	}
+
+	/// <summary>
+	/// zLanguage's rows of the language table (Resources/Localisation/localisationData: key,
+	/// language and text a line, tab-separated, the text CSV-quoted where it needs to be).
+	/// </summary>
+	private static Language LoadLanguage(Languages zLanguage)
+	{
+		List<string> lKeys = new List<string>();
+		List<string> lTranslations = new List<string>();
+		foreach (string lLine in Resources.Load<TextAsset>("Localisation/localisationData").text.Split('\n'))
+		{
+			if (lLine.Trim().Length == 0)
+			{
+				continue;
+			}
+			string lKey, lLanguage, lText;
+			ImportCSVHelper.BreakThreePieceLine(lLine, out lKey, out lLanguage, out lText);
+			if (lLanguage == zLanguage.ToString())
+			{
+				lKeys.Add(lKey);
+				lTranslations.Add(ImportCSVHelper.StripCSVString(lText));
+			}
+		}
+		Language lResult = new Language();
+		lResult.language = zLanguage;
+		lResult.keys = lKeys.ToArray();
+		lResult.translations = lTranslations.ToArray();
+		return lResult;
 	}
 
 	private static T Root<T>(string zName) where T : Component

@@ -295,6 +295,8 @@ public static class OverlayScene
 		Add<OptionsLinkButton>(lMainObject, "Terms").Set("linkType", OptionsLinkButton.eOptionsLink.TERMS);
 		CloseButton(lMainObject);
 
+		LocalisedLabel(lCredits.gameObject, "Text", "OPTIONS_CREDITS");
+		LocalisedLabel(lLegal.gameObject, "Text", "OPTIONS_LEGAL");
 		OptionsBackButton lBack = ContextButton<OptionsBackButton>(lCredits.gameObject, "Back", lOptionsPage, lMain);
 		ContextButton<OptionsBackButton>(lLegal.gameObject, "Back", lOptionsPage, lMain);
 
