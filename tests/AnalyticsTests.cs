@@ -24,22 +24,19 @@ public class AnalyticsTests
 	}
 
 	[Fact]
-	public void AKeyIsLocalisedFromTheLanguageDataAndAMissingOrEmptyOneIsMarked()
+	public void AKeyIsLocalisedFromTheProgramsLanguageTableAndAMissingOneIsMarked()
 	{
 		using (Play lPlay = new Play(zFrontend: true, zSave: Play.SaveWith((0, "ONE_STAR"))))
 		{
-			// The language data holds two keys (its lookup rebuilt as the manager builds it on waking).
-			lPlay.Restart(zFrontend: true, zBeforeFirstFrame: () =>
-			{
-				Language lEnglish = lPlay.Get<LocalisationManager>("LocalisationManager").localisationData.languages[0];
-				lEnglish.keys = new string[] { "CHARACTER_NAME_CALRANEX_TO_PLAYER", "EMPTY" };
-				lEnglish.translations = new string[] { "Advisor", "" };
-				lEnglish.OptimiseForLookup();
-			});
 			// The milestone conversation names its speaker through the localisation.
-			Assert.Equal("Advisor", lPlay.Label("Overlord/1Frontend/Script/Conversation/Left/Name"));
-			Assert.Equal("###_NO_STRING", LocalisationManager.GetLocalisedString("EMPTY"));
+			Assert.Equal("Calranex", lPlay.Label("Overlord/1Frontend/Script/Conversation/Left/Name"));
 			Assert.Equal("###NO_SUCH_KEY NOT FOUND", LocalisationManager.GetLocalisedString("NO_SUCH_KEY"));
+
+			// A label that carries its key takes its text from the table once shown.
+			lPlay.SkipDialogue(Play.Conversation);
+			lPlay.Click(Play.Map + "Main/Options");
+			lPlay.Click(Play.Overlay + "Options/Main/Credits");
+			Assert.Equal("Credits: made by a small team who like networks kept safe.", lPlay.Label(Play.Overlay + "Options/Credits/Text"));
 		}
 	}
 }

@@ -26,7 +26,7 @@ public class HandbookTests
 
 			lPlay.Click(Threats + "Buttons/HandbookEntry[0]");
 			Assert.True(lPlay.IsOn(Threats + "Description"));
-			Assert.Equal(LocalisationManager.GetLocalisedString("THREAT_DESCRIPTION_WORM"), lPlay.Label(Threats + "Description"));
+			Assert.Equal("A worm copies itself from machine to machine and heads straight for the hub.", lPlay.Label(Threats + "Description"));
 			Assert.True(lPlay.IsOn(Threats + "Asset/threat_WORM"));
 		}
 	}

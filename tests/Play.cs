@@ -33,25 +33,20 @@ public sealed partial class Play : IDisposable
 			File.WriteAllText(Path.Combine(SaveFolder, "save.xml"), zSave);
 		}
 		zOptions.SaveFolder = SaveFolder;
-		Launch(zOptions, null);
+		Launch(zOptions);
 	}
 
 	/// <summary>
-	/// Starts the program again on this save folder, as a second launch would. zBeforeFirstFrame
-	/// runs once the boot objects are made and awake, before the first frame.
+	/// Starts the program again on this save folder, as a second launch would.
 	/// </summary>
-	public void Restart(bool zFrontend, Action zBeforeFirstFrame = null)
+	public void Restart(bool zFrontend)
 	{
-		Launch(new HostOptions { Frontend = zFrontend, SaveFolder = SaveFolder }, zBeforeFirstFrame);
+		Launch(new HostOptions { Frontend = zFrontend, SaveFolder = SaveFolder });
 	}
 
-	private static void Launch(HostOptions zOptions, Action zBeforeFirstFrame)
+	private static void Launch(HostOptions zOptions)
 	{
 		GameHost.Start(zOptions);
-		if (zBeforeFirstFrame != null)
-		{
-			zBeforeFirstFrame();
-		}
 		GameHost.Boot();
 		// the fade-in before a level starts
 		GameHost.RunFrames(30);

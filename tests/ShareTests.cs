@@ -17,7 +17,7 @@ public class ShareTests
 			// The login never comes; it times out after 15 s.
 			Assert.True(lPlay.Until(() => lPlay.IsOn(Share + "Connection/Page/Ok"), 900));
 			Assert.Equal(eShareState.FAILED, TwitterShare.Instance.loginSucceeded);
-			Assert.Equal(LocalisationManager.GetLocalisedString("SHARE_FAILED"), lPlay.Label(Share + "Connection/Page/Text"));
+			Assert.Equal("Sharing failed. Please try again later.", lPlay.Label(Share + "Connection/Page/Text"));
 			Assert.False(lPlay.IsOn(Share + "Connection/Page/Loading"));
 			Assert.False(lPlay.IsOn(Share + "Tweeted"));
 		}
