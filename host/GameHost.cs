@@ -382,7 +382,10 @@ public static class GameHost
 		return lComponent;
 	}
 
-	private static string FindRepoRoot()
+	/// <summary>
+	/// The folder holding Game.slnx, above the working folder or the program's.
+	/// </summary>
+	public static string FindRepoRoot()
 	{
 		foreach (string lStart in new string[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
 		{

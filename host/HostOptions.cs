@@ -26,6 +26,13 @@ public class HostOptions
 	/// </summary>
 	public bool UnlockAllLevels;
 
+	/// <summary>
+	/// --editor-example LEVEL DIR: the level the editor example edits and the folder it works in
+	/// (see EditorExample); null runs the game.
+	/// </summary>
+	public int? EditorLevel;
+	public string EditorFolder;
+
 	public static string DefaultSaveFolder
 	{
 		get
@@ -40,7 +47,7 @@ public class HostOptions
 	}
 
 	/// <summary>
-	/// --frontend, --level N, --save DIR. Throws ArgumentException on anything else.
+	/// --frontend, --level N, --save DIR, --editor-example LEVEL DIR. Throws ArgumentException on anything else.
 	/// </summary>
 	public static HostOptions Parse(string[] zArgs)
 	{
@@ -57,6 +64,10 @@ public class HostOptions
 					break;
 				case "--save":
 					lOptions.SaveFolder = Value(zArgs, ref i);
+					break;
+				case "--editor-example":
+					lOptions.EditorLevel = int.Parse(Value(zArgs, ref i));
+					lOptions.EditorFolder = Value(zArgs, ref i);
 					break;
 				default:
 					throw new ArgumentException("unknown argument " + zArgs[i]);

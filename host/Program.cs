@@ -10,6 +10,7 @@ using UnityEngine;
 ///   print         the active hierarchy, with labels' texts and sprites' names
 ///   quit
 /// It ends on quit, at the end of the input, or when the game quits (Escape).
+/// "--editor-example LEVEL DIR" runs the editor tools instead (see EditorExample).
 /// </summary>
 public static class Program
 {
@@ -23,8 +24,14 @@ public static class Program
 		catch (Exception lError)
 		{
 			Console.Error.WriteLine(lError.Message);
-			Console.Error.WriteLine("usage: Host [--frontend] [--level N] [--save DIR]");
+			Console.Error.WriteLine("usage: Host [--frontend] [--level N] [--save DIR] | --editor-example LEVEL DIR");
 			return 2;
+		}
+
+		if (lOptions.EditorLevel != null)
+		{
+			EditorExample.Run(lOptions.EditorLevel.Value, lOptions.EditorFolder);
+			return 0;
 		}
 
 		GameHost.Start(lOptions);
