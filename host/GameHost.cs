@@ -8,7 +8,8 @@ using static SceneKit;
 /// <summary>
 /// The start: does what the engine and the editor's scenes and prefabs would do. Creates the boot
 /// objects, registers the boot profile, the three scenes and the asset-list prefabs, then lets a
-/// caller (the console program or a test) run frames, press keys and click objects by path.
+/// caller (the console program or a test) run frames, press keys, click objects by path, move
+/// sliders and drag or pinch with fingers on the screen.
 /// </summary>
 public static class GameHost
 {
@@ -105,21 +106,109 @@ public static class GameHost
 
 	/// <summary>
 	/// NGUI's press, release and click on the object at zPath (see Find), which must be shown
-	/// (active in the hierarchy). Runs no frame.
+	/// (active in the hierarchy) and, if it has a collider, have it enabled. Runs no frame.
 	/// </summary>
 	public static void Click(string zPath)
+	{
+		UICamera.Click(Reachable(zPath));
+	}
+
+	/// <summary>
+	/// The slider at zPath (reachable as for Click) set to zValue, as a drag on it would: its
+	/// onChange runs. Runs no frame.
+	/// </summary>
+	public static void Slide(string zPath, float zValue)
+	{
+		UISlider lSlider = Reachable(zPath).GetComponent<UISlider>();
+		if (lSlider == null)
+		{
+			throw new ArgumentException("no slider at " + zPath);
+		}
+		lSlider.value = zValue;
+	}
+
+	/// <summary>
+	/// A finger pressed at screen point zFrom, moved evenly to zTo over zFrames frames and lifted
+	/// there, then one frame.
+	/// </summary>
+	public static void Drag(Vector3 zFrom, Vector3 zTo, int zFrames)
+	{
+		MoveFingers(new Vector3[] { zFrom }, new Vector3[] { zTo }, zFrames);
+	}
+
+	/// <summary>
+	/// Two fingers pressed side by side about screen point zCentre, zFrom apart, moved evenly to
+	/// zTo apart over zFrames frames and lifted, then one frame.
+	/// </summary>
+	public static void Pinch(Vector3 zCentre, float zFrom, float zTo, int zFrames)
+	{
+		Vector3 lFrom = new Vector3(zFrom / 2f, 0f, 0f);
+		Vector3 lTo = new Vector3(zTo / 2f, 0f, 0f);
+		MoveFingers(new Vector3[] { zCentre - lFrom, zCentre + lFrom }, new Vector3[] { zCentre - lTo, zCentre + lTo }, zFrames);
+	}
+
+	/// <summary>
+	/// One or two fingers down at zFrom together; each presses (NGUI's OnPress) what NGUI's
+	/// raycast finds under it, the fingers move evenly to zTo over zFrames frames, are lifted,
+	/// and what they pressed is released.
+	/// </summary>
+	private static void MoveFingers(Vector3[] zFrom, Vector3[] zTo, int zFrames)
+	{
+		SetFingers(zFrom, true);
+		List<GameObject> lPressed = new List<GameObject>();
+		foreach (Vector3 lPoint in zFrom)
+		{
+			if (UICamera.Raycast(lPoint))
+			{
+				lPressed.Add(UICamera.hoveredObject);
+				UICamera.Press(UICamera.hoveredObject, true);
+			}
+		}
+		for (int i = 1; i <= zFrames; ++i)
+		{
+			Vector3[] lAt = new Vector3[zFrom.Length];
+			for (int lFinger = 0; lFinger < zFrom.Length; ++lFinger)
+			{
+				lAt[lFinger] = Vector3.Lerp(zFrom[lFinger], zTo[lFinger], (float)i / zFrames);
+			}
+			SetFingers(lAt, true);
+			RunFrames(1);
+		}
+		SetFingers(zTo, false);
+		foreach (GameObject lTarget in lPressed)
+		{
+			UICamera.Press(lTarget, false);
+		}
+		RunFrames(1);
+	}
+
+	private static void SetFingers(Vector3[] zPoints, bool zDown)
+	{
+		Input.SetMouse(zPoints[0], zDown);
+		Input.SetSecondTouch(zDown && zPoints.Length > 1 ? zPoints[1] : (Vector3?)null);
+	}
+
+	/// <summary>
+	/// The object at zPath, if NGUI could hit it: shown, and its collider, if any, enabled.
+	/// </summary>
+	private static GameObject Reachable(string zPath)
 	{
 		GameObject lTarget = Find(zPath);
 		if (lTarget == null)
 		{
 			throw new ArgumentException("nothing at " + zPath);
 		}
-		// As NGUI, which only hits what is shown.
+		// As NGUI, which only hits what is shown, through an enabled collider.
 		if (!lTarget.activeInHierarchy)
 		{
 			throw new ArgumentException("not shown: " + zPath);
 		}
-		UICamera.Click(lTarget);
+		Collider lCollider = lTarget.GetComponent<Collider>();
+		if (lCollider != null && !lCollider.enabled)
+		{
+			throw new ArgumentException("collider disabled: " + zPath);
+		}
+		return lTarget;
 	}
 
 	//--------------------------------------------------
@@ -183,8 +272,8 @@ public static class GameHost
 	}
 
 	/// <summary>
-	/// The active hierarchy, one object a line, indented; with each label's text, each sprite's
-	/// name, and a '*' on what reacts to a click.
+	/// The active hierarchy, one object a line, indented; with a '*' on what reacts to a click,
+	/// each local position not zero and scale not one, each label's text and each sprite's name.
 	/// </summary>
 	public static string Print()
 	{
@@ -204,9 +293,19 @@ public static class GameHost
 		}
 
 		zText.Append(' ', zDepth * 2).Append(zObject.name);
-		if (zObject.GetComponent<MenuButton>() != null || zObject.GetComponent<WorldEntity>() != null || zObject.GetComponent<SpeedButton>() != null)
+		Collider lCollider = zObject.GetComponent<Collider>();
+		if ((zObject.GetComponent<MenuButton>() != null || zObject.GetComponent<WorldEntity>() != null || zObject.GetComponent<SpeedButton>() != null) && (lCollider == null || lCollider.enabled))
 		{
 			zText.Append(" *");
+		}
+		Transform lTransform = zObject.transform;
+		if (lTransform.localPosition != Vector3.zero)
+		{
+			zText.Append(" at ").Append(lTransform.localPosition);
+		}
+		if (lTransform.localScale != Vector3.one)
+		{
+			zText.Append(" scale ").Append(lTransform.localScale);
 		}
 		UILabel lLabel = zObject.GetComponent<UILabel>();
 		if (lLabel != null && !string.IsNullOrEmpty(lLabel.text))

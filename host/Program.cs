@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -7,7 +8,10 @@ using UnityEngine;
 ///   frames N      run N frames (1/30 s each)
 ///   key KEYCODE   hold a key (e.g. Escape, Keypad9) during one frame
 ///   click PATH    press and click the object at a hierarchy path (e.g. Overlord/2Game/Hud/...), then one frame
-///   print         the active hierarchy, with labels' texts and sprites' names
+///   drag X0 Y0 X1 Y1 N   a finger from screen point (X0, Y0) to (X1, Y1) over N frames
+///   pinch X Y D0 D1 N    two fingers about screen point (X, Y) from D0 to D1 apart over N frames
+///   slide PATH VALUE     the slider at a hierarchy path set to VALUE (0 to 1) as a drag would, then one frame
+///   print         the active hierarchy, with positions, scales, labels' texts and sprites' names
 ///   quit
 /// It ends on quit, at the end of the input, or when the game quits (Escape).
 /// </summary>
@@ -55,6 +59,19 @@ public static class Program
 						GameHost.Click(lArgument);
 						GameHost.RunFrames(1);
 						break;
+					case "drag":
+						float[] lDrag = Numbers(lArgument, 5);
+						GameHost.Drag(new Vector3(lDrag[0], lDrag[1]), new Vector3(lDrag[2], lDrag[3]), (int)lDrag[4]);
+						break;
+					case "pinch":
+						float[] lPinch = Numbers(lArgument, 5);
+						GameHost.Pinch(new Vector3(lPinch[0], lPinch[1]), lPinch[2], lPinch[3], (int)lPinch[4]);
+						break;
+					case "slide":
+						int lSpace = lArgument.LastIndexOf(' ');
+						GameHost.Slide(lArgument.Substring(0, Math.Max(lSpace, 0)).Trim(), float.Parse(lArgument.Substring(lSpace + 1), CultureInfo.InvariantCulture));
+						GameHost.RunFrames(1);
+						break;
 					case "print":
 						Console.Write(GameHost.Print());
 						break;
@@ -77,5 +94,15 @@ public static class Program
 			Console.WriteLine("> the game quit");
 		}
 		return 0;
+	}
+
+	private static float[] Numbers(string zArgument, int zCount)
+	{
+		string[] lWords = zArgument.Split(new char[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+		if (lWords.Length != zCount)
+		{
+			throw new ArgumentException(zCount + " numbers wanted");
+		}
+		return Array.ConvertAll(lWords, lWord => float.Parse(lWord, CultureInfo.InvariantCulture));
 	}
 }

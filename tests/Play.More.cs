@@ -1,8 +1,7 @@
 using System.Collections.Generic;
-using UnityEngine;
 
 /// <summary>
-/// The threats shown in the world, scrolling the world by a drag.
+/// The threats shown in the world.
 /// </summary>
 public sealed partial class Play
 {
@@ -15,24 +14,5 @@ public sealed partial class Play
 			lThreats.Add(lThreat.Threat);
 		}
 		return lThreats;
-	}
-
-	/// <summary>
-	/// A finger pressed on the world's background at screen point zFrom, moved evenly to zTo over
-	/// zFrames frames and lifted there.
-	/// </summary>
-	public void Drag(Vector3 zFrom, Vector3 zTo, int zFrames)
-	{
-		GameObject lBackground = GameHost.Find(World + "Background/Collider");
-		Input.SetMouse(zFrom, true);
-		UICamera.Press(lBackground, true);
-		for (int i = 1; i <= zFrames; ++i)
-		{
-			Input.SetMouse(Vector3.Lerp(zFrom, zTo, (float)i / zFrames), true);
-			Frames(1);
-		}
-		Input.SetMouse(zTo, false);
-		UICamera.Press(lBackground, false);
-		Frames(1);
 	}
 }

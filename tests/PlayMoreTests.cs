@@ -24,9 +24,9 @@ public class PlayMoreTests
 
 			// The grabbed point follows the finger, up to the bounds: the 1536 high background
 			// shows 1152 of its height on the 16:9 screen.
-			lPlay.Drag(new Vector3(500f, 300f), new Vector3(500f, 400f), 45);
+			GameHost.Drag(new Vector3(500f, 300f), new Vector3(500f, 400f), 45);
 			Assert.Equal(new Vector3(0f, 100f, 0f), lWorld.localPosition);
-			lPlay.Drag(new Vector3(500f, 300f), new Vector3(500f, 500f), 10);
+			GameHost.Drag(new Vector3(500f, 300f), new Vector3(500f, 500f), 10);
 			Assert.Equal(new Vector3(0f, 192f, 0f), lWorld.localPosition);
 
 			// More than a second of it is proof: the hint goes, and the time is saved once the wave ends.
@@ -49,8 +49,19 @@ public class PlayMoreTests
 			lPlay.SkipDialogue();
 			lPlay.Frames(150);
 			Vector3 lAt = lPlay.GameWorld.transform.localPosition;
-			lPlay.Drag(new Vector3(500f, 300f), new Vector3(500f, 400f), 45);
+			GameHost.Drag(new Vector3(500f, 300f), new Vector3(500f, 400f), 45);
 			Assert.Equal(lAt, lPlay.GameWorld.transform.localPosition);
+		}
+	}
+
+	[Fact]
+	public void APinchZoomsTheWorldByTheRatioOfTheFingersSpacing()
+	{
+		using (Play lPlay = new Play(zLevel: 1))
+		{
+			lPlay.SkipDialogue();
+			GameHost.Pinch(new Vector3(640f, 360f), 200f, 260f, 15);
+			Assert.Equal(1.3f, lPlay.GameWorld.transform.localScale.x, 0.001f);
 		}
 	}
 

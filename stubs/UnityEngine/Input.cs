@@ -1,5 +1,6 @@
 // Stand-in for the engine's Input, Touch and KeyCode: states the host sets. The one pointer is a touch
-// screen's finger: while it is down it is touch 0 as well as mouse button 0, as the engine reports them.
+// screen's finger: while it is down it is touch 0 as well as mouse button 0, as the engine reports them;
+// a second finger, down beside it, is touch 1.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -10,12 +11,24 @@ namespace UnityEngine
 		private static HashSet<KeyCode> s_KeysDown = new HashSet<KeyCode>();
 		private static Vector3 s_MousePosition;
 		private static bool s_MouseButton;
+		private static Vector3? s_SecondTouch;
 
 		public static bool GetKeyDown(KeyCode zKey) { return s_KeysDown.Contains(zKey); }
 		public static bool GetMouseButton(int zButton) { return zButton == 0 && s_MouseButton; }
 		public static Vector3 mousePosition { get { return s_MousePosition; } }
-		public static int touchCount { get { return s_MouseButton ? 1 : 0; } }
-		public static Touch[] touches { get { return s_MouseButton ? new Touch[] { new Touch { m_Position = s_MousePosition } } : new Touch[0]; } }
+		public static int touchCount { get { return touches.Length; } }
+		public static Touch[] touches
+		{
+			get
+			{
+				if (!s_MouseButton)
+				{
+					return new Touch[0];
+				}
+				Touch lFirst = new Touch { m_Position = s_MousePosition };
+				return s_SecondTouch.HasValue ? new Touch[] { lFirst, new Touch { m_Position = s_SecondTouch.Value } } : new Touch[] { lFirst };
+			}
+		}
 		public static Touch GetTouch(int zIndex) { return touches[zIndex]; }
 
 		// Down during the next RunFrame only.
@@ -28,6 +41,12 @@ namespace UnityEngine
 		{
 			s_MousePosition = zPosition;
 			s_MouseButton = zButtonDown;
+		}
+
+		// Null lifts the second finger.
+		public static void SetSecondTouch(Vector3? zPosition)
+		{
+			s_SecondTouch = zPosition;
 		}
 
 		internal static void BeginFrame()
@@ -47,6 +66,7 @@ namespace UnityEngine
 			s_KeysDown.Clear();
 			s_MousePosition = Vector3.zero;
 			s_MouseButton = false;
+			s_SecondTouch = null;
 		}
 	}
 
