@@ -4,7 +4,7 @@ using UnityEngine;
 using static SceneKit;
 
 /// <summary>
-/// The prefabs that the AssetLibrary's lists name, registered at the paths the lists give them.
+/// The prefabs and audio clips that the AssetLibrary's lists name, registered at the paths the lists give them.
 /// Each is a GameObject carrying the component its factory asks for (chosen by the key's prefix),
 /// the visual controllers that its entity ticks (WorldEntity collects them from its tree at Awake),
 /// and the children and references that those look up; there is no art.
@@ -49,9 +49,24 @@ public static class AssetPrefabs
 		RegisterList(AssetLists.GameBackgrounds, (p, k) => p.AddComponent<LevelBackground>().Set("width", 2048).Set("height", 1536));
 		// Handbook entities are only shown: a plain object is enough.
 		RegisterList(AssetLists.HandbookEntities, (p, k) => { });
+		// There is no audio: one blank clip a line.
+		ForEachLine(AssetLists.Audio, (p, k) => EngineLoop.RegisterAsset(p, new AudioClip { name = k }));
 	}
 
 	private static void RegisterList(string zListPath, Action<GameObject, string> zBuild)
+	{
+		ForEachLine(zListPath, (lPath, lKey) =>
+		{
+			GameObject lPrefab = Node(null, lKey);
+			zBuild(lPrefab, lKey);
+			Prefab(lPath, lPrefab);
+		});
+	}
+
+	/// <summary>
+	/// zRegister takes each line's path and key.
+	/// </summary>
+	private static void ForEachLine(string zListPath, Action<string, string> zRegister)
 	{
 		TextAsset lFile = AssetLists.Load(zListPath);
 		if (lFile == null)
@@ -62,9 +77,7 @@ public static class AssetPrefabs
 		AssetList lList = new AssetList(lFile);
 		foreach (string lKey in lList.Keys)
 		{
-			GameObject lPrefab = Node(null, lKey);
-			zBuild(lPrefab, lKey);
-			Prefab(lList.GetPath(lKey), lPrefab);
+			zRegister(lList.GetPath(lKey), lKey);
 		}
 	}
 

@@ -7,8 +7,8 @@ using static SceneKit;
 
 /// <summary>
 /// The start: does what the engine and the editor's scenes and prefabs would do. Creates the boot
-/// objects, registers the boot profile, the three scenes and the asset-list prefabs, then lets a
-/// caller (the console program or a test) run frames, press keys and click objects by path.
+/// objects, registers the boot profile, the three scenes and the asset-list prefabs and clips, then
+/// lets a caller (the console program or a test) run frames, press keys and click objects by path.
 /// </summary>
 public static class GameHost
 {
@@ -184,7 +184,7 @@ public static class GameHost
 
 	/// <summary>
 	/// The active hierarchy, one object a line, indented; with each label's text, each sprite's
-	/// name, and a '*' on what reacts to a click.
+	/// name, each playing sound source's clip, and a '*' on what reacts to a click.
 	/// </summary>
 	public static string Print()
 	{
@@ -217,6 +217,13 @@ public static class GameHost
 		if (lSprite != null && !string.IsNullOrEmpty(lSprite.spriteName))
 		{
 			zText.Append(" [").Append(lSprite.spriteName).Append(']');
+		}
+		foreach (AudioSource lSource in zObject.GetComponents<AudioSource>())
+		{
+			if (lSource.isPlaying)
+			{
+				zText.Append(" (plays ").Append(lSource.clip.name).Append(" at ").Append(lSource.volume).Append(lSource.mute ? ", muted)" : ")");
+			}
 		}
 		zText.Append('\n');
 

@@ -7,7 +7,7 @@ using UnityEngine;
 ///   frames N      run N frames (1/30 s each)
 ///   key KEYCODE   hold a key (e.g. Escape, Keypad9) during one frame
 ///   click PATH    press and click the object at a hierarchy path (e.g. Overlord/2Game/Hud/...), then one frame
-///   print         the active hierarchy, with labels' texts and sprites' names
+///   print         the active hierarchy, with labels' texts, sprites' names and playing sources' clips
 ///   quit
 /// It ends on quit, at the end of the input, or when the game quits (Escape).
 /// </summary>

@@ -11,7 +11,7 @@ namespace UnityEngine
 		internal static List<MonoBehaviour> s_Behaviours = new List<MonoBehaviour>(); // scene behaviours, creation order
 		internal static List<Coroutine> s_Coroutines = new List<Coroutine>();
 		internal static List<Object> s_PendingDestroy = new List<Object>();
-		internal static Dictionary<string, GameObject> s_Prefabs = new Dictionary<string, GameObject>();
+		internal static Dictionary<string, Object> s_Assets = new Dictionary<string, Object>();        // prefabs and clips, by resource path
 		private static Dictionary<string, Action> s_Scenes = new Dictionary<string, Action>();
 		private static List<KeyValuePair<string, AsyncOperation>> s_PendingLoads = new List<KeyValuePair<string, AsyncOperation>>();
 		private static int s_BuildDepth;
@@ -34,18 +34,21 @@ namespace UnityEngine
 			{
 				MarkDestroyed(gameObject);
 			}
-			foreach (GameObject prefab in s_Prefabs.Values)
+			foreach (Object asset in s_Assets.Values)
 			{
-				foreach (Transform t in prefab.GetComponentsInChildren<Transform>(true))
+				if (asset is GameObject)
 				{
-					MarkDestroyed(t.gameObject);
+					foreach (Transform t in ((GameObject)asset).GetComponentsInChildren<Transform>(true))
+					{
+						MarkDestroyed(t.gameObject);
+					}
 				}
 			}
 			s_Objects.Clear();
 			s_Behaviours.Clear();
 			s_Coroutines.Clear();
 			s_PendingDestroy.Clear();
-			s_Prefabs.Clear();
+			s_Assets.Clear();
 			s_Scenes.Clear();
 			s_PendingLoads.Clear();
 			s_BuildDepth = 0;
@@ -94,7 +97,12 @@ namespace UnityEngine
 			}
 			s_Objects.RemoveAll(x => !x.m_InScene);
 			s_Behaviours.RemoveAll(x => !x.m_GameObject.m_InScene);
-			s_Prefabs[zResourcePath] = zPrefab;
+			RegisterAsset(zResourcePath, zPrefab);
+		}
+
+		public static void RegisterAsset(string zResourcePath, Object zAsset)
+		{
+			s_Assets[zResourcePath] = zAsset;
 		}
 
 		public static void RegisterScene(string zSceneName, Action zBuild)

@@ -1,4 +1,4 @@
-// Stand-in for the engine's Resources: text files from Application.dataPath/Resources, registered prefabs, blank clips.
+// Stand-in for the engine's Resources: text files from Application.dataPath/Resources, the prefabs and clips the host registered.
 using System;
 using System.IO;
 
@@ -6,8 +6,8 @@ namespace UnityEngine
 {
 	public static class Resources
 	{
-		// TextAsset: the first file <path>.* (name order); GameObject: the prefab the host registered;
-		// AudioClip / Texture: a blank placeholder named by the path (there is no art or audio here).
+		// TextAsset: the first file <path>.* (name order); anything else: the asset the host registered
+		// under the path (a prefab, a blank clip). Null when there is none, as the engine answers.
 		public static T Load<T>(string zPath) where T : Object
 		{
 			Type type = typeof(T);
@@ -29,18 +29,8 @@ namespace UnityEngine
 				textAsset.name = Path.GetFileName(zPath);
 				return textAsset as T;
 			}
-			if (type == typeof(GameObject))
-			{
-				GameObject prefab;
-				return EngineLoop.s_Prefabs.TryGetValue(zPath, out prefab) ? prefab as T : null;
-			}
-			if (type == typeof(AudioClip) || type == typeof(Texture))
-			{
-				Object placeholder = (Object)Activator.CreateInstance(type);
-				placeholder.name = zPath;
-				return placeholder as T;
-			}
-			return null;
+			Object asset;
+			return EngineLoop.s_Assets.TryGetValue(zPath, out asset) ? asset as T : null;
 		}
 
 		public static AsyncOperation UnloadUnusedAssets()
