@@ -1,3 +1,4 @@
+using UnityEngine;
 using Xunit;
 
 public class OptionsTests
@@ -5,7 +6,7 @@ public class OptionsTests
 	private const string Options = Play.Overlay + "Options/Main/";
 
 	[Fact]
-	public void MuteAndMusicVolumeAreSavedAndErasingTheSaveEmptiesTheProgress()
+	public void MuteAndMusicVolumeActOnTheMusicAndAreSavedAndErasingTheSaveEmptiesTheProgress()
 	{
 		using (Play lPlay = new Play(zFrontend: true, zSave: Play.SaveWith((0, "ONE_STAR"), (1, "TWO_STARS"))))
 		{
@@ -16,6 +17,12 @@ public class OptionsTests
 			lPlay.Get<UISlider>(Options + "MusicVolume").value = 0.25f;
 			lPlay.Frames(2);
 			Assert.True(PlayerOptions.Instance.Mute);
+			// The map's music plays on, muted and at the slider's volume.
+			AudioSource lMusic = lPlay.Get<AudioSource>("SoundManager");
+			Assert.True(lMusic.isPlaying);
+			Assert.Equal("frontend_BACKGROUND", lMusic.clip.name);
+			Assert.True(lMusic.mute);
+			Assert.Equal(0.25f, lMusic.volume);
 			Assert.Contains("<options mute=\"true\" muiscVolume=\"0.25\" sfxVolume=\"1\"", lPlay.SaveText);
 
 			lPlay.Click(Options + "EraseSave");
