@@ -7,7 +7,7 @@ using static SceneKit;
 
 /// <summary>
 /// The start: does what the engine and the editor's scenes and prefabs would do. Creates the boot
-/// objects, registers the boot profile, the three scenes and the asset-list prefabs, then lets a
+/// objects, registers the boot profile, the three scenes and the asset-list prefabs and clips, then lets a
 /// caller (the console program or a test) run frames, press keys, click objects by path, move
 /// sliders and drag or pinch with fingers on the screen.
 /// </summary>
@@ -273,7 +273,8 @@ public static class GameHost
 
 	/// <summary>
 	/// The active hierarchy, one object a line, indented; with a '*' on what reacts to a click,
-	/// each local position not zero and scale not one, each label's text and each sprite's name.
+	/// each local position not zero and scale not one, each label's text, each sprite's name
+	/// and each playing sound source's clip.
 	/// </summary>
 	public static string Print()
 	{
@@ -316,6 +317,13 @@ public static class GameHost
 		if (lSprite != null && !string.IsNullOrEmpty(lSprite.spriteName))
 		{
 			zText.Append(" [").Append(lSprite.spriteName).Append(']');
+		}
+		foreach (AudioSource lSource in zObject.GetComponents<AudioSource>())
+		{
+			if (lSource.isPlaying)
+			{
+				zText.Append(" (plays ").Append(lSource.clip.name).Append(" at ").Append(lSource.volume).Append(lSource.mute ? ", muted)" : ")");
+			}
 		}
 		zText.Append('\n');
 

@@ -11,7 +11,7 @@ using UnityEngine;
 ///   drag X0 Y0 X1 Y1 N   a finger from screen point (X0, Y0) to (X1, Y1) over N frames
 ///   pinch X Y D0 D1 N    two fingers about screen point (X, Y) from D0 to D1 apart over N frames
 ///   slide PATH VALUE     the slider at a hierarchy path set to VALUE (0 to 1) as a drag would, then one frame
-///   print         the active hierarchy, with positions, scales, labels' texts and sprites' names
+///   print         the active hierarchy, with positions, scales, labels' texts, sprites' names and playing sources' clips
 ///   quit
 /// It ends on quit, at the end of the input, or when the game quits (Escape).
 /// "--editor-example LEVEL DIR" runs the editor tools instead (see EditorExample).
