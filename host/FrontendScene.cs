@@ -4,9 +4,9 @@ using static SceneKit;
 
 /// <summary>
 /// The scene "1Frontend": the Frontend root page with one top-level context, the map. The map is a
-/// page of its own (MapScreen) with the contexts Main (the three location buttons and the buttons
-/// that open the shared popups), Location (MapLocationInfoScreen: level buttons, description,
-/// preview, play, close) and Share; the frontend conversation overlay (Script) sits beside the map.
+/// page of its own (MapScreen) with the contexts Main (the three location buttons, the buttons
+/// that open the shared popups, Share and ContactUs), Location (MapLocationInfoScreen: level
+/// buttons, description, preview, play, close) and Share; the frontend conversation overlay (Script) sits beside the map.
 /// </summary>
 public static class FrontendScene
 {
@@ -17,13 +17,6 @@ public static class FrontendScene
 		("Office", eMapLocation.OFFICE),
 		("DataCenter", eMapLocation.DATA_CENTER),
 		("MobileWorkforce", eMapLocation.MOBILE_WORKFORCE),
-	};
-
-	private static readonly (string name, eMenuPageIdentity page)[] popupButtons =
-	{
-		("Profile", eMenuPageIdentity.PROFILE_SCREEN),
-		("Handbook", eMenuPageIdentity.HANDBOOK_SCREEN),
-		("Options", eMenuPageIdentity.OPTIONS_SCREEN),
 	};
 
 	public static void Register()
@@ -54,23 +47,16 @@ public static class FrontendScene
 			lButton.Set("location", lLocation2.location).Set("screen", lInfo);
 			lLocationButtons.Add(lLocation2.location, lButton);
 		}
-		foreach (var lPopup in popupButtons)
-		{
-			Add<OpenSharedPopup>(lMain.gameObject, lPopup.name).Set("pageIdentity", lPopup.page);
-		}
+		OverlayScene.PopupButtons(lMain.gameObject);
 
 		GameObject lConversation;
 		// Beside the pages, so that it wakes at load, before the map's first OnEnable asks for a dialogue.
 		FrontendScriptManager lScript = BuildConversation(lRoot, out lConversation);
 
-		OpenSharePage.Pair lSlide = new OpenSharePage.Pair();
-		lSlide.min = new Vector2(0f, -200f);
-		lSlide.max = Vector2.zero;
-		ContextButton<OpenSharePage>(lMain.gameObject, "Share", lMap, lShare)
-			.Set("slideTime", 0.3f)
-			.Set("slideCurve", Curve())
-			.Set("transition", lSlide)
-			.Set("conversationContext", lConversation);
+		Sliding(ContextButton<OpenSharePage>(lMain.gameObject, "Share", lMap, lShare),
+			new OpenSharePage.Pair { min = new Vector2(0f, -200f) }, lConversation);
+		Sliding(Add<MapContactUsButton>(lMain.gameObject, "ContactUs"),
+			new MapContactUsButton.Pair { min = new Vector2(0f, -200f) }, lConversation);
 
 		lMap.gameObject.AddComponent<MapScreen>()
 			.Set("scriptManager", lScript)
@@ -80,6 +66,17 @@ public static class FrontendScene
 
 		// Added last, so its Awake finds the location page's listeners ready.
 		lRoot.AddComponent<Frontend>();
+	}
+
+	/// <summary>
+	/// A button that slides in from zTransition's min to its max while no conversation shows.
+	/// </summary>
+	private static void Sliding(MenuButton zButton, object zTransition, GameObject zConversation)
+	{
+		zButton.Set("slideTime", 0.3f)
+			.Set("slideCurve", Curve())
+			.Set("transition", zTransition)
+			.Set("conversationContext", zConversation);
 	}
 
 	/// <summary>

@@ -285,7 +285,7 @@ public static class GameHost
 
 	/// <summary>
 	/// The GAME target on the given level (the code's default 0), or the FRONTEND target; the
-	/// frontend opens on the map either way; with the unlockAllLevels flag the options set.
+	/// frontend opens on the map either way; with the flags the options set.
 	/// </summary>
 	private static void RegisterBootProfile(HostOptions zOptions)
 	{
@@ -297,8 +297,11 @@ public static class GameHost
 		BootProfile lProfile = Add<BootProfile>(null, "DefaultBoot")
 			.Set("bootTarget", zOptions.Frontend ? BootProfile.eBootTarget.FRONTEND : BootProfile.eBootTarget.GAME)
 			.Set("gameSetup", lGameSetup)
-			.Set("frontendSetup", lFrontendSetup)
-			.Set("unlockAllLevels", zOptions.UnlockAllLevels);
+			.Set("frontendSetup", lFrontendSetup);
+		foreach (string lFlag in zOptions.Flags)
+		{
+			lProfile.Set(lFlag, true);
+		}
 		Prefab("BootProfile/DefaultBoot", lProfile.gameObject);
 	}
 
@@ -358,6 +361,8 @@ public static class GameHost
 		Root<AchievementPopupManager>("AchievementPopupManager");
 		Root<AnalyticsLogic>("AnalyticsLogic").Set("system", eAnalyticsSystem.DEBUG_LOG);
 		Root<TwitterShare>("TwitterShare");
+		Root<UnlockAllMap>("UnlockAllMap").Set("cheatLevels", LevelIds()).Set("cheatResult", eLevelResult.ONE_STAR);
+		Root<UnlockAllHandbook>("UnlockAllHandbook");
 		Root<FacebookShare>("FacebookShare");
 
 		GameObject lPanel = Node(null, "GamePanel");
@@ -373,6 +378,19 @@ public static class GameHost
 
 		// What the boot scene shows until the app is initialised.
 		Root<InitialSceneTemporaryObject>("Loading");
+	}
+
+	/// <summary>
+	/// The ids of the levels that the level list holds (its keys end in the id).
+	/// </summary>
+	private static List<int> LevelIds()
+	{
+		List<int> lIds = new List<int>();
+		foreach (string lKey in new AssetList(AssetLists.Load(AssetLists.Data["levelDataAssetListFile"])).Keys)
+		{
+			lIds.Add(int.Parse(lKey.Substring(lKey.LastIndexOf('_') + 1)));
+		}
+		return lIds;
 	}
 
 	private static T Root<T>(string zName) where T : Component

@@ -130,10 +130,11 @@ public static class GameScene
 		Add<SpeedButton>(lFullHud, "SpeedNormal").Set("type", eGameSpeedType.NORMAL);
 		Add<SpeedButton>(lFullHud, "SpeedFast").Set("type", eGameSpeedType.SPEED_UP);
 
-		// Pause: resume, restart, quit.
+		// Pause: resume, restart, quit, and the shared popups (profile, handbook, options).
 		ContextButton<PauseButton>(lPause.gameObject, "Resume", lPage, lGame).Set("pause", false);
 		ContextButton<RestartButton>(lPause.gameObject, "Restart", lPage, lGame);
 		ContextButton<QuitButton>(lPause.gameObject, "Quit", lPage, lGame);
+		OverlayScene.PopupButtons(lPause.gameObject);
 
 		// Results: the end-of-level report with its stars, restart, quit (to the map).
 		GameObject lStats = Node(lResults.gameObject, "Stats");
@@ -268,7 +269,8 @@ public static class GameScene
 			.Set("buttonSprite", Sprite(lButton, "Sprite"))
 			.Set("nameLabel", Label(lButton, "Name"))
 			.Set("costLabel", Label(lButton, "Cost"))
-			.Set("cantAffordOverlay", Sprite(lButton, "CantAfford"));
+			.Set("cantAffordOverlay", Sprite(lButton, "CantAfford"))
+			.Set("blockedOverlay", Sprite(lButton, "Blocked"));
 	}
 
 	private static TowerBuildButton TowerBuildButton(GameObject zParent, string zName, eGameContextMenuButtonPosition zPosition)

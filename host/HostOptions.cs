@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 
 /// <summary>
-/// What the command line can choose: the boot target and level, and the folder of the save.
+/// What the command line can choose: the boot target and level, the boot profile's flags, and the
+/// folder of the save.
 /// </summary>
 public class HostOptions
 {
@@ -22,9 +24,17 @@ public class HostOptions
 	public string SaveFolder;
 
 	/// <summary>
-	/// The boot profile's unlockAllLevels flag (off by default, as the code's).
+	/// The boot profile's flags that are set (each is off by default, as the code's).
 	/// </summary>
-	public bool UnlockAllLevels;
+	public List<string> Flags = new List<string>();
+
+	/// <summary>
+	/// The boot profile's flags that --flag can set (startFresh works only in the editor).
+	/// </summary>
+	public static readonly string[] FlagNames =
+	{
+		"cheatDeath", "allTheMonies", "allowSpeedButtons", "debugDisableEffects", "unlockAllLevels", "debugForceScrollHint",
+	};
 
 	public static string DefaultSaveFolder
 	{
@@ -40,7 +50,8 @@ public class HostOptions
 	}
 
 	/// <summary>
-	/// --frontend, --level N, --save DIR. Throws ArgumentException on anything else.
+	/// --frontend, --level N, --save DIR, --flag NAME (once a flag). Throws ArgumentException on
+	/// anything else.
 	/// </summary>
 	public static HostOptions Parse(string[] zArgs)
 	{
@@ -57,6 +68,14 @@ public class HostOptions
 					break;
 				case "--save":
 					lOptions.SaveFolder = Value(zArgs, ref i);
+					break;
+				case "--flag":
+					string lFlag = Value(zArgs, ref i);
+					if (Array.IndexOf(FlagNames, lFlag) < 0)
+					{
+						throw new ArgumentException("unknown flag " + lFlag);
+					}
+					lOptions.Flags.Add(lFlag);
 					break;
 				default:
 					throw new ArgumentException("unknown argument " + zArgs[i]);

@@ -5,7 +5,8 @@ using static SceneKit;
 /// <summary>
 /// The scene "3SharedOverlay": the SharedOverlay root page with the contexts None (nothing shown),
 /// Profile, Handbook and Options, and beside them the achievement popup and the reminder icon.
-/// Also the share page that the map and the results page carry.
+/// Also the share page that the map and the results page carry, and the buttons that open the
+/// popups, which the map and the pause page carry.
 /// </summary>
 public static class OverlayScene
 {
@@ -16,6 +17,13 @@ public static class OverlayScene
 		("Experience", ePlayerAchievementCategory.EXPERIENCE, eMenuPageIdentity.PROFILE_SCREEN_EXPERIENCE),
 		("Specialization", ePlayerAchievementCategory.SPECIALIZATION, eMenuPageIdentity.PROFILE_SCREEN_SPECIALIZATION),
 		("CustomerSatisfaction", ePlayerAchievementCategory.CUSTOMER_SATISFACTION, eMenuPageIdentity.PROFILE_SCREEN_CUSTOMER_SATISFACTION),
+	};
+
+	private static readonly (string name, eMenuPageIdentity page)[] popupButtons =
+	{
+		("Profile", eMenuPageIdentity.PROFILE_SCREEN),
+		("Handbook", eMenuPageIdentity.HANDBOOK_SCREEN),
+		("Options", eMenuPageIdentity.OPTIONS_SCREEN),
 	};
 
 	public static void Register()
@@ -38,6 +46,17 @@ public static class OverlayScene
 		BuildAchievementPopup(lRoot);
 
 		lRoot.AddComponent<SharedOverlay>();
+	}
+
+	/// <summary>
+	/// The buttons that open the overlay's popups, which the map and the pause page carry.
+	/// </summary>
+	public static void PopupButtons(GameObject zParent)
+	{
+		foreach (var lPopup in popupButtons)
+		{
+			Add<OpenSharedPopup>(zParent, lPopup.name).Set("pageIdentity", lPopup.page);
+		}
 	}
 
 	/// <summary>
@@ -354,11 +373,14 @@ public static class OverlayScene
 
 		GameObject lVisualObject = Node(zContext, "Connection");
 		GameObject lFailed = Node(lVisualObject, "Page");
+		GenericEventButton lOk = Add<GenericEventButton>(lFailed, "Ok");
 		SharePopupVisual lVisual = lVisualObject.AddComponent<SharePopupVisual>()
 			.Set("connectionFailedPage", lFailed)
 			.Set("connectionFailedPageLabel", Label(lFailed, "Text"))
-			.Set("okButton", Node(lFailed, "Ok"))
+			.Set("okButton", lOk.gameObject)
 			.Set("loadingSign", Node(lFailed, "Loading"));
+		// Ok closes the failure page.
+		lOk.OnClicked.AddListener(lVisual.CloseConnectionFailedPage);
 
 		FacebookButton lFacebook = Add<FacebookButton>(zContext, "Facebook").Set("sharePopupVisual", lVisual);
 		GameObject lTweeted = Node(zContext, "Tweeted");

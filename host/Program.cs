@@ -2,7 +2,8 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// The console start: "dotnet run --project host -- [--frontend] [--level N] [--save DIR]". Boots,
+/// The console start: "dotnet run --project host -- [--frontend] [--level N] [--save DIR] [--flag NAME]...".
+/// --flag sets a boot-profile flag (HostOptions.FlagNames) and may be given again. Boots,
 /// then reads commands from standard input, one a line:
 ///   frames N      run N frames (1/30 s each)
 ///   key KEYCODE   hold a key (e.g. Escape, Keypad9) during one frame
@@ -23,7 +24,7 @@ public static class Program
 		catch (Exception lError)
 		{
 			Console.Error.WriteLine(lError.Message);
-			Console.Error.WriteLine("usage: Host [--frontend] [--level N] [--save DIR]");
+			Console.Error.WriteLine("usage: Host [--frontend] [--level N] [--save DIR] [--flag NAME]...\n  NAME: " + string.Join(", ", HostOptions.FlagNames));
 			return 2;
 		}
 

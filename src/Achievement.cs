@@ -34,6 +34,7 @@ public class Achievement
 	private int achievementId;
 	private float completionRatio;
 	private Func<AchievementProgress> logicFunction;
+	private bool forced;
 
 	public Achievement( int zAchievementId, Func<AchievementProgress> zLogicFunction )
 	{
@@ -49,16 +50,16 @@ public class Achievement
 	{
 		AchievementProgress progress = logicFunction();
 
-		completionRatio = Mathf.Clamp01( progress.completionRatio );
+		completionRatio = forced ? 1f : Mathf.Clamp01( progress.completionRatio );
 		progressCounter = progress.progressCounter;
 		completionNum = progress.completionNum;
 	}
 
 	/// <summary>
-	/// Completes the achievement at once, without polling its logic.
+	/// The next poll completes the achievement, whatever its logic measures.
 	/// </summary>
 	public void ForceCompletion()
 	{
-		completionRatio = 1f;
+		forced = true;
 	}
 }

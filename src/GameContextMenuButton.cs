@@ -23,6 +23,9 @@ public class GameContextMenuButton : MenuButton
 	protected UISprite cantAffordOverlay;
 
 	[SerializeField]
+	protected UISprite blockedOverlay;
+
+	[SerializeField]
 	protected UIWidgetContainer allowed;
 	
 	[SerializeField]
@@ -50,11 +53,19 @@ public class GameContextMenuButton : MenuButton
 	protected virtual void ParseData ()
 	{
 		nameLabel.text = data.name;
+		if (!string.IsNullOrEmpty(data.spriteName))
+		{
+			buttonSprite.spriteName = data.spriteName;
+		}
 
+		// An option without a cost (an ISE policy change) shows none.
 		if (costLabel != null)
 		{
-			costLabel.text = data.cost.ToString();
+			costLabel.text = data.cost > 0 ? data.cost.ToString() : string.Empty;
 		}
+
+		// Shown while the ISE policy that the button flips is blocked.
+		blockedOverlay.gameObject.SetActive( data.isePolicyValue == eIsePolicyValue.BLOCKED );
 
 		// The overlay shows only when the option is unaffordable. The click is still passed to the
 		// callback.

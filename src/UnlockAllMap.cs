@@ -31,6 +31,6 @@ public class UnlockAllMap : MonoBehaviour
         // Refresh the Map Screen with unlocked buttons.
         FrontendSetup setup = new FrontendSetup();
         setup.InitialTopLevelPage = eMenuPageIdentity.MAP_SCREEN;
-        SingletonMonoBehaviour<Overlord>.Instance.SwitchToFrontend(setup);
+        SingletonMonoBehaviour<Overlord>.Instance.SwitchToFrontend(setup, true);
     }
 }

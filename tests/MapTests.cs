@@ -36,6 +36,17 @@ public class MapTests
 	}
 
 	[Fact]
+	public void TheContactButtonOpensTheVendorsSecurityPage()
+	{
+		using (Play lPlay = new Play(zFrontend: true, zSave: Play.SaveWith((0, "ONE_STAR"))))
+		{
+			lPlay.SkipDialogue(Play.Conversation);
+			string lLog = Play.Logged(() => lPlay.Click(Play.Map + "Main/ContactUs"));
+			Assert.Contains("OpenURL: http://www.vendor.example/go/security", lLog);
+		}
+	}
+
+	[Fact]
 	public void AQuitFromALevelReturnsToTheMapWhereALockedLevelCannotBeChosen()
 	{
 		// A fresh save: level 0 has no result, so level 1 is locked.

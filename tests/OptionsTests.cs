@@ -26,4 +26,19 @@ public class OptionsTests
 			Assert.Contains("<versionNumber>2</versionNumber>", lPlay.SaveText);
 		}
 	}
+
+	[Fact]
+	public void ErasingTheSaveFromThePausePageRestartsAtTheTutorial()
+	{
+		using (Play lPlay = new Play(zLevel: 1, zSave: Play.SaveWith((0, "ONE_STAR"))))
+		{
+			lPlay.SkipDialogue();
+			lPlay.Click(Play.Hud + "Game/HudRoot/PauseButton");
+			lPlay.Click(Play.Hud + "Pause/Options");
+			lPlay.Click(Options + "EraseSave");
+			lPlay.Click(Options + "DeleteSaveOverlay/Confirm");
+			Assert.True(lPlay.Until(() => lPlay.Session.CurrentLevelId == 0, 300));
+			Assert.DoesNotContain("levelScoreEntry", lPlay.SaveText);
+		}
+	}
 }

@@ -106,6 +106,23 @@ public sealed partial class Play : IDisposable
 		Frames(2);
 	}
 
+	/// <summary>What zAction writes to the console (the log, the stand-in's OpenURL).</summary>
+	public static string Logged(Action zAction)
+	{
+		TextWriter lConsole = Console.Out;
+		StringWriter lLog = new StringWriter();
+		Console.SetOut(lLog);
+		try
+		{
+			zAction();
+		}
+		finally
+		{
+			Console.SetOut(lConsole);
+		}
+		return lLog.ToString();
+	}
+
 	public string SaveFile(string zName)
 	{
 		return Path.Combine(SaveFolder, zName);

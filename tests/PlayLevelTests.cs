@@ -70,6 +70,10 @@ public class PlayLevelTests
 			lPlay.Choose(UserPortal, "UserPortalPolicy", 2, 0, "Laptop");
 			Assert.False(lPlay.GameWorld.UserPortalInformationProvider.UserPortalAllowsDevice(eUserDevice.LAPTOP));
 			Assert.True(lPlay.GameWorld.UserPortalInformationProvider.UserPortalAllowsUniform(eUserUniform.OFFICE));
+			// The menu stays open, showing each policy's sprite and that the laptop's is blocked now.
+			Assert.Equal("device_laptop", lPlay.Get<UISprite>(Play.MenuButton("UserPortalPolicy", 2, 0) + "/Sprite").spriteName);
+			Assert.True(lPlay.IsOn(Play.MenuButton("UserPortalPolicy", 2, 0) + "/Blocked"));
+			Assert.False(lPlay.IsOn(Play.MenuButton("UserPortalPolicy", 2, 1) + "/Blocked"));
 
 			Assert.True(lPlay.Until(() => lResolved.Count(e => e.trafficType == eTrafficType.USER) == 3));
 			Assert.All(lResolved.Where(e => e.trafficType == eTrafficType.USER), e =>

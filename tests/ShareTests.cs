@@ -20,6 +20,9 @@ public class ShareTests
 			Assert.Equal(LocalisationManager.GetLocalisedString("SHARE_FAILED"), lPlay.Label(Share + "Connection/Page/Text"));
 			Assert.False(lPlay.IsOn(Share + "Connection/Page/Loading"));
 			Assert.False(lPlay.IsOn(Share + "Tweeted"));
+
+			lPlay.Click(Share + "Connection/Page/Ok");
+			Assert.False(lPlay.IsOn(Share + "Connection/Page"));
 		}
 	}
 }
