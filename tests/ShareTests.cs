@@ -20,6 +20,9 @@ public class ShareTests
 			Assert.Equal("Sharing failed. Please try again later.", lPlay.Label(Share + "Connection/Page/Text"));
 			Assert.False(lPlay.IsOn(Share + "Connection/Page/Loading"));
 			Assert.False(lPlay.IsOn(Share + "Tweeted"));
+
+			lPlay.Click(Share + "Connection/Page/Ok");
+			Assert.False(lPlay.IsOn(Share + "Connection/Page"));
 		}
 	}
 }
