@@ -119,4 +119,25 @@ public class PlayMoreTests
 			Assert.Equal(1, lPlay.Session.GetGameReport().threatsTrashed);
 		}
 	}
+
+	[Fact]
+	public void AWsaTrashesTheWebTrafficThatHidesAThreatAndOnceUpgradedWithAmpTheOneThatHidesAHotThreat()
+	{
+		using (Play lPlay = new Play(zLevel: 2))
+		{
+			lPlay.SkipDialogue();
+			List<TrafficTrashedByTowerEvent> lTrashed = new List<TrafficTrashedByTowerEvent>();
+			lPlay.GameWorld.OnTrafficTrashedByTower.AddListener(lTrashed.Add);
+			lPlay.Tap("TowerSockets/towerSocket_OUTER_NETWORK(Clone)");
+			lPlay.Click(Play.MenuButton("TowerBuild", 4, 3));
+			Assert.True(lPlay.Until(() => lTrashed.Count == 1));
+			Assert.Equal(eThreatType.SPYWARE, lTrashed[0].concealedThreatType);
+
+			lPlay.Choose("Towers/tower_WSA", "TowerUpgrade", 1, 0, "AMP");
+			lPlay.SkipDialogue();
+			Assert.True(lPlay.Until(() => lTrashed.Count == 2));
+			Assert.Equal(eThreatType.HOT_SPYWARE, lTrashed[1].concealedThreatType);
+			Assert.All(lTrashed, e => Assert.Equal(eTrafficType.WEB, e.trafficType));
+		}
+	}
 }

@@ -72,49 +72,61 @@ public class ScriptTests
 		{
 			GameScriptExecutor lScript = lPlay.Session.ScriptExecutor;
 			lPlay.SkipDialogue();
-			Assert.Equal(1, Step(lScript));
-
-			// waitUntilAnySocketSelected: a portal is not a socket.
-			lPlay.Tap("Portals/portal_USER(Clone)");
-			Assert.Equal(1, Step(lScript));
-			lPlay.Tap("TowerSockets/towerSocket_INNER_NETWORK(Clone)");
 			Assert.Equal(2, Step(lScript));
+
+			// waitUntilAnySocketSelected: a portal is not a socket, and its ISE is held back until the AMP.
+			float lStart = lPlay.Currency;
+			lPlay.Tap("Portals/portal_USER(Clone)");
+			lPlay.Click(Play.MenuButton("UserPortalUpgrade", 1, 0));
+			lPlay.Frames(2);
+			Assert.Equal(lStart, lPlay.Currency);
+			Assert.Equal(2, Step(lScript));
+			lPlay.Tap("TowerSockets/towerSocket_OUTER_NETWORK(Clone)");
+			Assert.Equal(3, Step(lScript));
 
 			// waitUntilAnyTowerSelected: building the tower is not selecting it.
-			lPlay.Click(BuildMenu + "/Button0");
+			lPlay.Click(BuildMenu + "/Button3");
 			lPlay.Frames(2);
-			Assert.True(lPlay.IsOn(Play.World + "Towers/tower_IPS"));
-			Assert.Equal(2, Step(lScript));
-			lPlay.Tap("Towers/tower_IPS");
+			Assert.True(lPlay.IsOn(Play.World + "Towers/tower_WSA"));
 			Assert.Equal(3, Step(lScript));
+			lPlay.Tap("Towers/tower_WSA");
+			Assert.Equal(4, Step(lScript));
 
 			// waitUntilAnyTowerUpgraded AMP, then 30 are awarded towards the ISE.
 			float lBefore = lPlay.Currency;
 			lPlay.Click(Play.MenuButton("TowerUpgrade", 1, 0));
 			lPlay.Frames(2);
-			Assert.Equal(5, Step(lScript));
+			Assert.Equal(7, Step(lScript));
 			Assert.Equal(lBefore - 40 + 30, lPlay.Currency);
 			lPlay.SkipDialogue();
 
-			// waitUntilUserPortalSelected: a tower is not the portal.
-			Assert.Equal(6, Step(lScript));
-			lPlay.Tap("Towers/tower_IPS");
-			Assert.Equal(6, Step(lScript));
+			// waitUntilUserPortalSelected: a socket is not the portal, and towers are held back until the ISE.
+			Assert.Equal(8, Step(lScript));
+			lPlay.Tap("TowerSockets/towerSocket_INNER_NETWORK(Clone)");
+			lPlay.Click(BuildMenu + "/Button0");
+			lPlay.Frames(2);
+			Assert.False(lPlay.IsOn(Play.World + "Towers/tower_IPS"));
+			Assert.Equal(8, Step(lScript));
 			lPlay.Tap("Portals/portal_USER(Clone)");
-			Assert.Equal(7, Step(lScript));
+			Assert.Equal(9, Step(lScript));
 
 			// waitUntilIseBuilt: the portal's menu open is not enough; buying the ISE is.
 			lPlay.Click(Play.MenuButton("UserPortalUpgrade", 1, 0));
 			lPlay.Frames(2);
-			Assert.Equal(8, Step(lScript));
+			Assert.Equal(11, Step(lScript));
 
 			// waitUntilIsePolicySet: the users come in the second wave, whose policies are offered once it has started.
 			Assert.True(lPlay.Until(() => lPlay.Waves.CurrentWaveIndex == 1 && lPlay.Waves.CurrentWaveTime > 0f));
-			Assert.Equal(8, Step(lScript));
+			Assert.Equal(11, Step(lScript));
 			Assert.False(lScript.IsComplete);
-			lPlay.Choose("Portals/portal_USER(Clone)", "UserPortalPolicy", 2, 0, "Laptop");
+			lPlay.Choose("Portals/portal_USER(Clone)", "UserPortalPolicy", 4, 0, "Laptop");
 			Assert.True(lScript.IsComplete);
 			Assert.False(lPlay.GameWorld.UserPortalInformationProvider.UserPortalAllowsDevice(eUserDevice.LAPTOP));
+
+			// The level ends; the clean users, on verified laptops, pass the ISE as legitimate.
+			GameSessionStatsWaveReport lReport = lPlay.PlayToEnd();
+			Assert.Equal(2, lReport.goodUsersSeen);
+			Assert.Equal(2, lReport.goodUsersAllowed);
 		}
 	}
 
