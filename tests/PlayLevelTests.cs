@@ -90,11 +90,16 @@ public class PlayLevelTests
 			List<TrafficTeleportedEvent> lTeleported = new List<TrafficTeleportedEvent>();
 			lPlay.GameWorld.OnTrafficTeleportedEvent.AddListener(lTeleported.Add);
 
+			// The level's script holds towers back until the hub is virtualised.
+			lPlay.BuildTower(InnerSocket);
+			Assert.False(lPlay.IsOn(Play.World + Tower));
 			float lBefore = lPlay.Currency;
 			lPlay.Choose("Hubs/hub_MOBILE(Clone)", "HubUpgrade", 1, 0, "Virtualise");
 
 			Assert.Equal(lBefore - 100, lPlay.Currency);
 			Assert.Equal(eHubUpgradeType.VIRTUALISATION, lPlay.GameWorld.HubInformationProvider.GetHubUpgradeState(0));
+			lPlay.BuildTower(InnerSocket);
+			Assert.True(lPlay.IsOn(Play.World + Tower));
 			Assert.True(lPlay.Until(() => lTeleported.Count == 2));
 			Assert.All(lTeleported, e =>
 			{
