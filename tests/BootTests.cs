@@ -1,9 +1,10 @@
+using UnityEngine;
 using Xunit;
 
 public class BootTests
 {
 	[Fact]
-	public void FreshSaveBootsIntoTheTutorialAndFrontendTargetWithFinishedTutorialShowsTheMap()
+	public void FreshSaveBootsIntoTheTutorialTheDefaultStartWithFinishedTutorialShowsTheMapAndEscapeQuits()
 	{
 		using (Play lPlay = new Play(zFrontend: true))
 		{
@@ -12,11 +13,14 @@ public class BootTests
 			Assert.False(lPlay.IsOn("Overlord/1Frontend"));
 			Assert.Equal(0, Play.Field<GameSession>(lPlay.Get<Game>("Overlord/2Game"), "gameSession").CurrentLevelId);
 		}
-		using (Play lPlay = new Play(zFrontend: true, zSave: Play.SaveWith((0, "ONE_STAR"))))
+		using (Play lPlay = new Play(zSave: Play.SaveWith((0, "ONE_STAR"))))
 		{
 			Assert.True(lPlay.IsOn("Overlord/1Frontend"));
 			Assert.False(lPlay.IsOn("Overlord/2Game"));
 			Assert.True(lPlay.IsOn(Play.Map + "Main/Office"));
+			Assert.False(GameHost.QuitRequested);
+			GameHost.Key(KeyCode.Escape);
+			Assert.True(GameHost.QuitRequested);
 		}
 	}
 }
