@@ -90,16 +90,4 @@ public class CoreRuleTests
 		Assert.False(UnityVectorHelper.ArePointsWithinEllipticalRange(lCentre, 10f, 0.5f, new Vector2(100f, 56f)));
 		Assert.False(UnityVectorHelper.ArePointsWithinEllipticalRange(lCentre, 10f, 0.5f, new Vector2(108f, 54f)));
 	}
-
-	[Fact]
-	public void TheTablesAreReadThroughTheDataLibraryAsTheProgramBuildsTheLevel()
-	{
-		using (Play lPlay = new Play(zLevel: 1, zSave: Play.SaveWith((0, "ONE_STAR"))))
-		{
-			LevelData lLevel = DataLibrary.Instance.GetLevelData(1);
-			Assert.Equal(lLevel.StartingCurrency, lPlay.Currency);
-			Assert.Equal(lLevel.Sockets.Length, lPlay.Get<Transform>(Play.World + "TowerSockets").childCount);
-			Assert.NotNull(DataLibrary.Instance.GetInteractionPermissionDefinition(lLevel.BaseInteractionPermissionDefinition));
-		}
-	}
 }

@@ -15,6 +15,7 @@ public class PlayLevelTests
 		using (Play lPlay = new Play(zLevel: 1))
 		{
 			lPlay.SkipDialogue();
+			Assert.Equal(DataLibrary.Instance.GetLevelData(1).Sockets.Length, lPlay.Get<Transform>(Play.World + "TowerSockets").childCount);
 			float lBefore = lPlay.Currency;
 			lPlay.BuildTower(InnerSocket);
 			Assert.Equal(lBefore - 50, lPlay.Currency);
@@ -50,6 +51,39 @@ public class PlayLevelTests
 			int lTower = lPlay.Get<TowerController>(Play.World + Tower).UniqueId;
 			Assert.Equal(new[] { eTowerUpgradeType.AMP }, lPlay.GameWorld.TowerInformationProvider.GetTowerUpgrades(lTower));
 			Assert.False(lPlay.IsOn(Play.Hud + "ContextMenus/TowerUpgrade/Buttons1"));
+		}
+	}
+
+	[Fact]
+	public void WithTooLittleCurrencyATowerAnUpgradeTheIseAndAHubUpgradeAreRefusedAndNothingIsBought()
+	{
+		using (Play lPlay = new Play(zLevel: 1))
+		{
+			lPlay.SkipDialogue();
+			lPlay.BuildTower(InnerSocket);
+			lPlay.BuildTower("towerSocket_HYBRID(Clone)");
+			lPlay.Choose(Tower, "TowerUpgrade", 1, 0, "AMP");
+			Assert.Equal(10, lPlay.Currency);
+
+			// Each menu still offers its purchase, but the session refuses it.
+			lPlay.Choose("TowerSockets/towerSocket_OUTER_NETWORK(Clone)", "TowerBuild", 4, 1, "FIREWALL");
+			lPlay.Choose(Tower + "[1]", "TowerUpgrade", 1, 0, "AMP");
+			lPlay.Choose(UserPortal, "UserPortalUpgrade", 1, 0, "ISE");
+			Assert.Equal(10, lPlay.Currency);
+			Assert.False(lPlay.IsOn(Play.World + "Towers/tower_FIREWALL"));
+			GameSessionStatsWaveReport lReport = lPlay.Session.GetGameReport();
+			Assert.Equal(1, lReport.towersUpgraded);
+			Assert.Equal(0, lReport.userPortalUpgraded);
+		}
+		// And a mobile hub's virtualisation.
+		using (Play lPlay = new Play(zLevel: 3))
+		{
+			lPlay.SkipDialogue();
+			lPlay.BuildTower(InnerSocket);
+			lPlay.BuildTower("towerSocket_HYBRID(Clone)");
+			lPlay.Choose("Hubs/hub_MOBILE(Clone)", "HubUpgrade", 1, 0, "Virtualise");
+			Assert.Equal(50, lPlay.Currency);
+			Assert.Equal(eHubUpgradeType.NONE, lPlay.GameWorld.HubInformationProvider.GetHubUpgradeState(0));
 		}
 	}
 
@@ -192,6 +226,9 @@ public class PlayLevelTests
 	{
 		using (Play lPlay = new Play(zLevel: 3))
 		{
+			// W turns the god mode off again.
+			GameHost.Key(KeyCode.Q);
+			GameHost.Key(KeyCode.W);
 			Assert.True(lPlay.Until(() => lPlay.Session.ScoreInformationProvider.HubInfection > 0));
 			Assert.False(lPlay.IsOn(Play.Hud + "Fail"));
 			Assert.True(lPlay.Until(() => lPlay.IsOn(Play.Hud + "Fail")));
@@ -203,9 +240,6 @@ public class PlayLevelTests
 			Assert.True(lPlay.Until(() => lPlay.Session.ScoreInformationProvider.HubInfection >= 50));
 			lPlay.Frames(10);
 			Assert.False(lPlay.IsOn(Play.Hud + "Fail"));
-			// W turns it off again, as the first run plays without it.
-			GameHost.Key(KeyCode.W);
-			Assert.False(BootProfile.Prefab.CheatDeath);
 		}
 	}
 

@@ -107,7 +107,8 @@ public class PlayMoreTests
 
 			Threat lHacker = null;
 			Assert.True(lPlay.Until(() => (lHacker = lPlay.Threats().FirstOrDefault(t => t.ThreatType == eThreatType.HACKER && t.Health < t.MaxHealth)) != null));
-			Assert.Equal(0f, (lHacker.MaxHealth - lHacker.Health) % 10f);
+			FirewallWeaponData lFirewall = (FirewallWeaponData)DataLibrary.Instance.GetBalanceData().GetTower(eTowerType.FIREWALL).GetWeapon(eTowerWeaponType.FIREWALL);
+			Assert.Equal(lFirewall.FirewallAttackData.DamagePerBlastHit, lHacker.MaxHealth - lHacker.Health);
 			Assert.True(lHacker.IsSlowed);
 
 			// Of the three emails the one hiding a worm is trashed; the clean ones reach the portal.
