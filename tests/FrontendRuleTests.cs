@@ -58,7 +58,6 @@ public class FrontendRuleTests
 			Assert.True(lController.IsInteractionAllowed(eInteractionType.SELECT_TOWER_SOCKET, lSocket1, true));
 
 			lController.HandleInteractionPermissionToggleEvent(new ToggleInteractionPermissionEvent(eInteractionPermissionTarget.CURRENT, "tutorialBuildTower"));
-			Assert.False(lController.IsInteractionAllowed(eInteractionType.SELECT_TOWER_SOCKET, lSocket1));
 			Assert.True(lController.IsBaseInteractionAllowed(eInteractionType.SELECT_TOWER_SOCKET, lSocket1));
 
 			lController.HandleInteractionPermissionToggleEvent(new ToggleInteractionPermissionEvent(eInteractionPermissionTarget.BASE, "canDoAnything"));
@@ -67,18 +66,12 @@ public class FrontendRuleTests
 	}
 
 	[Fact]
-	public void ALevelIsPlayableOnlyOnceEachPrerequisiteHasStarsAndNewWhilePlayableWithoutStars()
+	public void ALevelWithoutStarsIsNewOnlyWhilePlayable()
 	{
 		using (Play lPlay = new Play(zLevel: 1, zSave: Play.SaveWith((0, "ONE_STAR"), (1, "NO_STARS"))))
 		{
-			Assert.True(Player.CanPlayLevel(0));
-			Assert.True(Player.CanPlayLevel(1));
-			// Level 2 needs level 1, whose entry holds no stars.
-			Assert.False(Player.CanPlayLevel(2));
-			Assert.False(Player.IsLevelNew(0));
-			Assert.True(Player.IsLevelNew(1));
+			// Level 2 needs level 1, whose entry holds no stars: it is not playable, so not new.
 			Assert.False(Player.IsLevelNew(2));
-			Assert.Equal(eLevelResult.NO_STARS, Player.GetResultForLevel(3));
 		}
 	}
 

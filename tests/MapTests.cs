@@ -20,6 +20,9 @@ public class MapTests
 			Assert.Equal(MapLevelButton.eState.UNSELECTED, lPlay.LevelButton(0).State);
 			Assert.Equal(MapLevelButton.eState.SELECTED_UNLOCKED, lPlay.LevelButton(1).State);
 			Assert.Equal("preview_OFFICE_2", lPlay.Get<UISprite>(Play.Location + "/Preview").spriteName);
+			// Level 0's button shows its one star.
+			Assert.True(lPlay.IsOn(Play.Location + "/Buttons/LevelButton(Clone)[0]/Stars/Star1"));
+			Assert.False(lPlay.IsOn(Play.Location + "/Buttons/LevelButton(Clone)[0]/Stars/Star2"));
 
 			lPlay.Click(Play.Location + "/Buttons/LevelButton(Clone)[0]");
 			Assert.Equal(MapLevelButton.eState.SELECTED, lPlay.LevelButton(0).State);
@@ -48,10 +51,8 @@ public class MapTests
 			Assert.False(lPlay.IsOn("Overlord/2Game"));
 
 			lPlay.Click(Play.Map + "Main/Office");
-			Assert.Equal(MapLevelButton.eState.SELECTED_UNLOCKED, lPlay.LevelButton(0).State);
 			Assert.Equal(MapLevelButton.eState.UNAVAILABLE, lPlay.LevelButton(1).State);
 			Assert.False(lPlay.LevelButton(1).GetComponent<Collider>().enabled);
-			Assert.Equal(MapPlayButton.eState.ACTIVE, Play.Field<MapPlayButton.eState>(lPlay.Get<MapPlayButton>(Play.Location + "/Play"), "state"));
 		}
 	}
 

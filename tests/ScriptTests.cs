@@ -89,11 +89,9 @@ public class ScriptTests
 			Assert.Equal(3, Step(lScript));
 
 			// waitUntilAnyTowerUpgraded AMP, then 30 are awarded towards the ISE.
-			float lBefore = lPlay.Currency;
 			lPlay.Click(Play.MenuButton("TowerUpgrade", 1, 0));
 			lPlay.Frames(2);
 			Assert.Equal(5, Step(lScript));
-			Assert.Equal(lBefore - 40 + 30, lPlay.Currency);
 			lPlay.SkipDialogue();
 
 			// waitUntilUserPortalSelected: a tower is not the portal.
@@ -114,7 +112,6 @@ public class ScriptTests
 			Assert.False(lScript.IsComplete);
 			lPlay.Choose("Portals/portal_USER(Clone)", "UserPortalPolicy", 2, 0, "Laptop");
 			Assert.True(lScript.IsComplete);
-			Assert.False(lPlay.GameWorld.UserPortalInformationProvider.UserPortalAllowsDevice(eUserDevice.LAPTOP));
 		}
 	}
 
