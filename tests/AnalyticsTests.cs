@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using Xunit;
 
 public class AnalyticsTests
@@ -7,20 +5,7 @@ public class AnalyticsTests
 	[Fact]
 	public void TheDebugLogSinkLogsTheLevelStartedAsTheGameRuns()
 	{
-		TextWriter lConsole = Console.Out;
-		StringWriter lLog = new StringWriter();
-		Console.SetOut(lLog);
-		try
-		{
-			using (Play lPlay = new Play(zLevel: 1, zSave: Play.SaveWith((0, "ONE_STAR"))))
-			{
-				Assert.Contains("ANALYTICS - ALLOWED: levelStarted \n\t| level : 1 |", lLog.ToString());
-			}
-		}
-		finally
-		{
-			Console.SetOut(lConsole);
-		}
+		Assert.Contains("ANALYTICS - ALLOWED: levelStarted \n\t| level : 1 |", Play.Logged(() => new Play(zLevel: 1, zSave: Play.SaveWith((0, "ONE_STAR"))).Dispose()));
 	}
 
 	[Fact]

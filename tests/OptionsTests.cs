@@ -48,4 +48,22 @@ public class OptionsTests
 			Assert.DoesNotContain("levelScoreEntry", lPlay.SaveText);
 		}
 	}
+
+	[Fact]
+	public void ThePrivacyLinkAndASightedDefencesHandbookLinkOpenTheirUrls()
+	{
+		string lSave = Play.SaveWith((0, "ONE_STAR")).Replace("</progress>", "<towerSightings><tower type=\"IPS\" /></towerSightings></progress>");
+		using (Play lPlay = new Play(zFrontend: true, zSave: lSave))
+		{
+			lPlay.SkipDialogue(Play.Conversation);
+			lPlay.Click(Play.Map + "Main/Options");
+			Assert.Contains("OpenURL: http://www.vendor.example/web/mobile/privacy.html", Play.Logged(() => lPlay.Click(Options + "Privacy")));
+
+			lPlay.Click(Options + "Close");
+			lPlay.Click(Play.Map + "Main/Handbook");
+			lPlay.Click(Play.Overlay + "Handbook/Main/Defences");
+			lPlay.Click(Play.Overlay + "Handbook/Defences/Screen/Buttons/HandbookEntry[0]");
+			Assert.Contains("OpenURL: https://example.com/defence/ips", Play.Logged(() => lPlay.Click(Play.Overlay + "Handbook/Defences/Screen/Link")));
+		}
+	}
 }
