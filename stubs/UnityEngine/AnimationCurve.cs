@@ -13,12 +13,6 @@ namespace UnityEngine
 			m_Keys = zKeys;
 		}
 
-		public Keyframe[] keys
-		{
-			get { return m_Keys; }
-			set { m_Keys = value; }
-		}
-
 		public float Evaluate(float zTime)
 		{
 			if (m_Keys == null || m_Keys.Length == 0)

@@ -14,12 +14,9 @@ namespace UnityEngine
 		internal override string GetName() { return m_GameObject.name; }
 		internal override void SetName(string zName) { m_GameObject.name = zName; }
 
-		public Component GetComponent(Type zType) { return m_GameObject.GetComponent(zType); }
 		public T GetComponent<T>() { return m_GameObject.GetComponent<T>(); }
-		public T[] GetComponents<T>() { return m_GameObject.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() { return m_GameObject.GetComponentInChildren<T>(false); }
 		public T GetComponentInChildren<T>(bool zIncludeInactive) { return m_GameObject.GetComponentInChildren<T>(zIncludeInactive); }
-		public T[] GetComponentsInChildren<T>() { return m_GameObject.GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool zIncludeInactive) { return m_GameObject.GetComponentsInChildren<T>(zIncludeInactive); }
 	}
 }

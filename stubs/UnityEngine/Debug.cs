@@ -8,7 +8,6 @@ namespace UnityEngine
 		public static void Log(object zMessage) { Write("", zMessage); }
 		public static void Log(object zMessage, Object zContext) { Write("", zMessage); }
 		public static void LogWarning(object zMessage) { Write("Warning: ", zMessage); }
-		public static void LogWarning(object zMessage, Object zContext) { Write("Warning: ", zMessage); }
 		public static void LogError(object zMessage) { Write("Error: ", zMessage); }
 		public static void LogError(object zMessage, Object zContext) { Write("Error: ", zMessage); }
 

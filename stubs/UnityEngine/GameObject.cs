@@ -112,11 +112,6 @@ namespace UnityEngine
 			return result.ToArray();
 		}
 
-		public T GetComponentInChildren<T>()
-		{
-			return GetComponentInChildren<T>(false);
-		}
-
 		public T GetComponentInChildren<T>(bool zIncludeInactive)
 		{
 			T result;

@@ -10,7 +10,6 @@ namespace UnityEngine
 
 		public static int Min(int zA, int zB) { return zA < zB ? zA : zB; }
 		public static float Min(float zA, float zB) { return zA < zB ? zA : zB; }
-		public static int Max(int zA, int zB) { return zA > zB ? zA : zB; }
 		public static float Max(float zA, float zB) { return zA > zB ? zA : zB; }
 		public static int Abs(int zValue) { return Math.Abs(zValue); }
 		public static float Abs(float zValue) { return Math.Abs(zValue); }

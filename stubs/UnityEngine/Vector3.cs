@@ -45,7 +45,6 @@ namespace UnityEngine
 			}
 		}
 
-		public static float Distance(Vector3 zA, Vector3 zB) { return (zA - zB).magnitude; }
 		public static Vector3 Scale(Vector3 zA, Vector3 zB) { return new Vector3(zA.x * zB.x, zA.y * zB.y, zA.z * zB.z); }
 
 		public static Vector3 Lerp(Vector3 zFrom, Vector3 zTo, float zT)

@@ -5,10 +5,8 @@ namespace UnityEngine
 	{
 		public WWW(string zUrl)
 		{
-			url = zUrl;
 		}
 
-		public string url { get; private set; }
 		public string error { get { return "no network"; } }
 		public bool isDone { get { return true; } }
 	}
