@@ -55,9 +55,7 @@ namespace UnityEngine
 
 		public static Vector3 operator +(Vector3 zA, Vector3 zB) { return new Vector3(zA.x + zB.x, zA.y + zB.y, zA.z + zB.z); }
 		public static Vector3 operator -(Vector3 zA, Vector3 zB) { return new Vector3(zA.x - zB.x, zA.y - zB.y, zA.z - zB.z); }
-		public static Vector3 operator -(Vector3 zA) { return new Vector3(-zA.x, -zA.y, -zA.z); }
 		public static Vector3 operator *(Vector3 zA, float zD) { return new Vector3(zA.x * zD, zA.y * zD, zA.z * zD); }
-		public static Vector3 operator *(float zD, Vector3 zA) { return new Vector3(zA.x * zD, zA.y * zD, zA.z * zD); }
 		public static Vector3 operator /(Vector3 zA, float zD) { return new Vector3(zA.x / zD, zA.y / zD, zA.z / zD); }
 		public static bool operator ==(Vector3 zA, Vector3 zB) { return (zA - zB).sqrMagnitude < 9.99999944E-11f; }
 		public static bool operator !=(Vector3 zA, Vector3 zB) { return !(zA == zB); }

@@ -1,4 +1,4 @@
-// Stand-in for the engine's WWW: never connects; done at once with the error "no network".
+// Stand-in for the engine's WWW: never connects; the error "no network" (a yield on it waits one frame).
 namespace UnityEngine
 {
 	public class WWW
@@ -8,6 +8,5 @@ namespace UnityEngine
 		}
 
 		public string error { get { return "no network"; } }
-		public bool isDone { get { return true; } }
 	}
 }
