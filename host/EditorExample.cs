@@ -35,14 +35,14 @@ public static class EditorExample
 	public static LevelEditor CreateLevelEditor()
 	{
 		LevelEditor lEditor = new GameObject("LevelEditor").AddComponent<LevelEditor>();
-		lEditor.levelDataAssetList = Resources.Load<TextAsset>("AssetLists/levelData");
+		lEditor.levelDataAssetList = AssetLists.Load(AssetLists.Data["levelDataAssetListFile"]);
 		return lEditor;
 	}
 
 	public static DialogueExporter CreateDialogueExporter()
 	{
 		DialogueExporter lExporter = new GameObject("DialogueExporter").AddComponent<DialogueExporter>();
-		lExporter.levelScriptAssetList = Resources.Load<TextAsset>("AssetLists/levelScript");
+		lExporter.levelScriptAssetList = AssetLists.Load(AssetLists.Data["levelScriptAssetListFile"]);
 		return lExporter;
 	}
 

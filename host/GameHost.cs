@@ -203,12 +203,20 @@ public static class GameHost
 		{
 			throw new ArgumentException("not shown: " + zPath);
 		}
-		Collider lCollider = lTarget.GetComponent<Collider>();
-		if (lCollider != null && !lCollider.enabled)
+		if (!ColliderEnabled(lTarget))
 		{
 			throw new ArgumentException("collider disabled: " + zPath);
 		}
 		return lTarget;
+	}
+
+	/// <summary>
+	/// Whether zObject's collider, if it has one, is enabled: NGUI's raycast misses a disabled one.
+	/// </summary>
+	private static bool ColliderEnabled(GameObject zObject)
+	{
+		Collider lCollider = zObject.GetComponent<Collider>();
+		return lCollider == null || lCollider.enabled;
 	}
 
 	//--------------------------------------------------
@@ -294,8 +302,7 @@ public static class GameHost
 		}
 
 		zText.Append(' ', zDepth * 2).Append(zObject.name);
-		Collider lCollider = zObject.GetComponent<Collider>();
-		if ((zObject.GetComponent<MenuButton>() != null || zObject.GetComponent<WorldEntity>() != null || zObject.GetComponent<SpeedButton>() != null) && (lCollider == null || lCollider.enabled))
+		if ((zObject.GetComponent<MenuButton>() != null || zObject.GetComponent<WorldEntity>() != null || zObject.GetComponent<SpeedButton>() != null) && ColliderEnabled(zObject))
 		{
 			zText.Append(" *");
 		}
