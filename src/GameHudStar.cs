@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// One star of a rating: Activate shows it and grows it from nothing to its full size over
-/// appearTime, after which it is finished; Deactivate hides it.
+/// appearTime, after which it is finished; Deactivate hides it. It is hidden until then.
 /// </summary>
 public class GameHudStar : MonoBehaviour
 {
@@ -35,6 +35,14 @@ public class GameHudStar : MonoBehaviour
 	public bool IsFinished()
 	{
 		return timer >= appearTime;
+	}
+	
+	private void Awake()
+	{
+		if (!scaleKnown)
+		{
+			Deactivate();
+		}
 	}
 	
 	private void Update()

@@ -6,7 +6,7 @@ public class MapTests
 	[Fact]
 	public void TheMapListsTheLevelsTheSaveAllowsAndPlayStartsTheChosenOne()
 	{
-		using (Play lPlay = new Play(zFrontend: true, zSave: Play.SaveWith((0, "ONE_STAR"))))
+		using (Play lPlay = new Play(zFrontend: true, zSave: Play.SaveWith((0, "TWO_STARS"))))
 		{
 			lPlay.SkipDialogue(Play.Conversation);
 			// Office holds levels 0 and 1 (1 needs 0); the data centre's level 2 needs level 1.
@@ -20,9 +20,11 @@ public class MapTests
 			Assert.Equal(MapLevelButton.eState.UNSELECTED, lPlay.LevelButton(0).State);
 			Assert.Equal(MapLevelButton.eState.SELECTED_UNLOCKED, lPlay.LevelButton(1).State);
 			Assert.Equal("preview_OFFICE_2", lPlay.Get<UISprite>(Play.Location + "/Preview").spriteName);
-			// Level 0's button shows its one star.
-			Assert.True(lPlay.IsOn(Play.Location + "/Buttons/LevelButton(Clone)[0]/Stars/Star1"));
-			Assert.False(lPlay.IsOn(Play.Location + "/Buttons/LevelButton(Clone)[0]/Stars/Star2"));
+			// Level 0's button shows its two stars, one after the other, each grown to its full size.
+			lPlay.Frames(30);
+			Assert.True(lPlay.IsOn(Play.Location + "/Buttons/LevelButton(Clone)[0]/Stars/Star2"));
+			Assert.Equal(Vector3.one, lPlay.Get<Transform>(Play.Location + "/Buttons/LevelButton(Clone)[0]/Stars/Star2").localScale);
+			Assert.False(lPlay.IsOn(Play.Location + "/Buttons/LevelButton(Clone)[0]/Stars/Star3"));
 
 			lPlay.Click(Play.Location + "/Buttons/LevelButton(Clone)[0]");
 			Assert.Equal(MapLevelButton.eState.SELECTED, lPlay.LevelButton(0).State);
