@@ -170,7 +170,7 @@ public class PlayLevelTests
 	}
 
 	[Fact]
-	public void PauseStopsTheGameTimeResumeRestartsItAndFastSpeedDoublesIt()
+	public void PauseStopsTheGameTimeButNotAMenusSoundsResumeRestartsItAndFastSpeedDoublesIt()
 	{
 		using (Play lPlay = new Play(zLevel: 1))
 		{
@@ -181,6 +181,12 @@ public class PlayLevelTests
 			lPlay.Click(Play.Hud + "Game/HudRoot/PauseButton");
 			Assert.True(lPlay.IsOn(Play.Hud + "Pause"));
 			Assert.Equal(0f, lPlay.GameTimeOver(30));
+			// A menu's sounds play while the game is held.
+			lPlay.Click(Play.Hud + "Pause/Handbook");
+			lPlay.Click(Play.Overlay + "Handbook/Main/Defences");
+			Assert.True(lPlay.Get<AudioSource>("SoundManager/openHandbookCategory").isPlaying);
+			lPlay.Click(Play.Overlay + "Handbook/Defences/Back");
+			lPlay.Click(Play.Overlay + "Handbook/Main/Close");
 			lPlay.Click(Play.Hud + "Pause/Resume");
 			Assert.Equal(lNormal, lPlay.GameTimeOver(30), 0.05f);
 
