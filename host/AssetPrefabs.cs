@@ -19,7 +19,7 @@ public static class AssetPrefabs
 	{
 		Entry("tower_FIREWALL", (p, k) => Tower<FirewallTowerController, StandardTowerVisualController>(p, eTowerUpgradeType.SIO, eTowerUpgradeType.IPS)),
 		Entry("tower_IPS", (p, k) => Tower<TowerController, DirectionalTowerVisualController>(p, eTowerUpgradeType.AMP)),
-		Entry("tower_", (p, k) => Tower<TowerController, TrafficTowerVisualController>(p)),
+		Entry("tower_", (p, k) => Tower<TowerController, TrafficTowerVisualController>(p, eTowerUpgradeType.AMP)),
 		Entry("towerAttack_FIREWALL_BLAST", (p, k) => FirewallBlast(p)),
 		Entry("towerAttack_ESA_SCAN", (p, k) => Scan(p)),
 		Entry("towerAttack_WSA_SCAN", (p, k) => Scan(p)),

@@ -212,7 +212,9 @@ public static class OverlayScene
 					lScreen = lScreenObject.AddComponent<HandbookTrafficScreen>();
 					break;
 				default:
+					// Nothing gives the secrets page's Link a URL or shows it.
 					lEasterEggUrl = Add<HandbookURLButton>(lScreenObject, "Link");
+					lEasterEggUrl.gameObject.SetActive(false);
 					lScreen = lScreenObject.AddComponent<HandbookEasterEggsScreen>()
 						.Set("urlButton", lEasterEggUrl)
 						.Set("infoButtons", EasterEggInfo(lScreenObject));
