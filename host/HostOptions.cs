@@ -78,7 +78,7 @@ public class HostOptions
 					break;
 				case "--editor-example":
 					lOptions.EditorLevel = int.Parse(Value(zArgs, ref i));
-					lOptions.EditorFolder = Value(zArgs, ref i);
+					lOptions.EditorFolder = Value(zArgs, ref i, "--editor-example's DIR");
 					break;
 				case "--flag":
 					string lFlag = Value(zArgs, ref i);
@@ -95,11 +95,11 @@ public class HostOptions
 		return lOptions;
 	}
 
-	private static string Value(string[] zArgs, ref int i)
+	private static string Value(string[] zArgs, ref int i, string zName = null)
 	{
 		if (i + 1 >= zArgs.Length)
 		{
-			throw new ArgumentException(zArgs[i] + " needs a value");
+			throw new ArgumentException((zName ?? zArgs[i]) + " needs a value");
 		}
 		return zArgs[++i];
 	}

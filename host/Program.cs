@@ -28,14 +28,19 @@ public static class Program
 		}
 		catch (Exception lError)
 		{
-			Console.Error.WriteLine(lError.Message);
-			Console.Error.WriteLine("usage: Host [--frontend] [--level N] [--save DIR] [--flag NAME]... | --editor-example LEVEL DIR\n  NAME: " + string.Join(", ", HostOptions.FlagNames));
-			return 2;
+			return Refuse(lError.Message);
 		}
 
 		if (lOptions.EditorLevel != null)
 		{
-			EditorExample.Run(lOptions.EditorLevel.Value, lOptions.EditorFolder);
+			try
+			{
+				EditorExample.Run(lOptions.EditorLevel.Value, lOptions.EditorFolder);
+			}
+			catch (ArgumentException lError)
+			{
+				return Refuse(lError.Message);
+			}
 			return 0;
 		}
 
@@ -102,6 +107,13 @@ public static class Program
 			Console.WriteLine("> the game quit");
 		}
 		return 0;
+	}
+
+	private static int Refuse(string zFault)
+	{
+		Console.Error.WriteLine(zFault);
+		Console.Error.WriteLine("usage: Host [--frontend] [--level N] [--save DIR] [--flag NAME]... | --editor-example LEVEL DIR\n  NAME: " + string.Join(", ", HostOptions.FlagNames));
+		return 2;
 	}
 
 	private static float[] Numbers(string zArgument, int zCount)

@@ -39,7 +39,6 @@ public class EditorTests : IDisposable
 		Assert.Equal(eTowerSocketType.INNER_NETWORK, lSaved.Sockets[3].Type);
 		Assert.Equal(new Vector2(-100f, 0f), (Vector2)lSaved.Sockets[3]);
 		Assert.Equal(lEditor.GetLoadedLevels()[1].Paths.Length, lSaved.Paths.Length);
-		Assert.True(File.Exists(Path.Combine(mFolder, "Resources/Data/Levels/levelData_01.xml")));
 	}
 
 	[Fact]

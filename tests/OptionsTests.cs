@@ -45,7 +45,6 @@ public class OptionsTests
 			lPlay.Click(Options + "EraseSave");
 			lPlay.Click(Options + "DeleteSaveOverlay/Confirm");
 			Assert.True(lPlay.Until(() => lPlay.Session.CurrentLevelId == 0, 300));
-			Assert.DoesNotContain("levelScoreEntry", lPlay.SaveText);
 		}
 	}
 

@@ -133,23 +133,31 @@ public class PlayMoreTests
 	}
 
 	[Fact]
-	public void AWsaTrashesTheWebTrafficThatHidesAThreatAndOnceUpgradedWithAmpTheOneThatHidesAHotThreat()
+	public void AWsaLetsPastTheWebTrafficThatHidesAHotThreatAndOnceUpgradedWithAmpTrashesIt()
 	{
-		using (Play lPlay = new Play(zLevel: 2))
+		foreach (bool lAmp in new[] { false, true })
 		{
-			lPlay.SkipDialogue();
-			List<TrafficTrashedByTowerEvent> lTrashed = new List<TrafficTrashedByTowerEvent>();
-			lPlay.GameWorld.OnTrafficTrashedByTower.AddListener(lTrashed.Add);
-			lPlay.Tap("TowerSockets/towerSocket_OUTER_NETWORK(Clone)");
-			lPlay.Click(Play.MenuButton("TowerBuild", 4, 3));
-			Assert.True(lPlay.Until(() => lTrashed.Count == 1));
-			Assert.Equal(eThreatType.SPYWARE, lTrashed[0].concealedThreatType);
+			using (Play lPlay = new Play(zLevel: 2))
+			{
+				lPlay.SkipDialogue();
+				List<TrafficTrashedByTowerEvent> lTrashed = new List<TrafficTrashedByTowerEvent>();
+				lPlay.GameWorld.OnTrafficTrashedByTower.AddListener(lTrashed.Add);
+				List<TrafficResolvedAtPortalEvent> lDelivered = new List<TrafficResolvedAtPortalEvent>();
+				lPlay.GameWorld.OnTrafficResolvedAtPortal.AddListener(lDelivered.Add);
+				lPlay.Tap("TowerSockets/towerSocket_OUTER_NETWORK(Clone)");
+				lPlay.Click(Play.MenuButton("TowerBuild", 4, 3));
+				if (lAmp)
+				{
+					lPlay.Choose("Towers/tower_WSA", "TowerUpgrade", 1, 0, "AMP");
+					lPlay.SkipDialogue();
+				}
+				Assert.Equal(lAmp, lPlay.IsOn(Play.World + "Towers/tower_WSA/UpgradeAMP"));
 
-			lPlay.Choose("Towers/tower_WSA", "TowerUpgrade", 1, 0, "AMP");
-			lPlay.SkipDialogue();
-			Assert.True(lPlay.Until(() => lTrashed.Count == 2));
-			Assert.Equal(eThreatType.HOT_SPYWARE, lTrashed[1].concealedThreatType);
-			Assert.All(lTrashed, e => Assert.Equal(eTrafficType.WEB, e.trafficType));
+				// The second wave's web traffic hides a hot spyware.
+				Func<bool> lHotTrashed = () => lTrashed.Any(e => e.concealedThreatType == eThreatType.HOT_SPYWARE);
+				Assert.True(lPlay.Until(() => lHotTrashed() || lDelivered.Any(e => e.containedThreat == eThreatType.HOT_SPYWARE)));
+				Assert.Equal(lAmp, lHotTrashed());
+			}
 		}
 	}
 }
