@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// One star of a rating: Activate shows it and grows it from nothing to its full size over
-/// appearTime, after which it is finished; Deactivate hides it. It is hidden until then.
+/// appearTime, after which it is finished; Deactivate hides it. It is hidden until Activate.
 /// </summary>
 public class GameHudStar : MonoBehaviour
 {
