@@ -212,7 +212,10 @@ public class AchievementManager : SingletonMonoBehaviour<AchievementManager>
         //Turns the string representation of a function in the data file into a callable function
         var maybeAFunction = typeof(AchievementLogicHelper).GetMethod(zStringToConvert);
         if(maybeAFunction == null)
+        {
             Debug.LogError("No achievement logic function found for: " + zStringToConvert);
+            return () => new AchievementProgress(0, 0, 0);
+        }
 
         if(maybeAFunction.IsStatic==false)
             Debug.LogError("No achievement logic function found for: " + zStringToConvert);
