@@ -87,7 +87,9 @@ public class GameContextMenuManager : MonoBehaviour
 			return;
 		}
 
-		Vector2 p = EventPos(latestEvent);
+		Vector2 p = latestEvent.context == GameContextMenuEvent.eGameMenuEventContext.USER_PORTAL_POLICY_CHANGE
+			? WorldCoordinateSystem.InWorldToNgui(PortalInfo.GetPortalPositionByEntityUid(latestEvent.entityUid))
+			: EventPos(latestEvent);
 		
 		foreach (GameContextMenu menu in menus)
 		{
@@ -110,7 +112,9 @@ public class GameContextMenuManager : MonoBehaviour
 			{
 				if (menu.Activated)
 				{
+					GameContextMenuEvent openEvent = latestEvent;
 					CloseMenu();
+					latestEvent = openEvent;
 					menu.Refresh();
 				}
 			}
