@@ -241,7 +241,8 @@ public class GameScoreController : IScoreInformationProvider
 
         // A loop rather than a single check, so one large award that passes several milestones
         // drops one globule for each.
-        while (percentage >= globulesToDrop)
+        while (percentage >= globulesToDrop &&
+               (zScoreType == eScoreType.PRODUCTIVITY ? this.prodDropped < this.productivityGlobulesInWave : this.secDropped < this.securityGlobulesInWave))
         {
             if (zScoreType == eScoreType.PRODUCTIVITY)
             {
