@@ -473,10 +473,10 @@ public class GameSessionStats
 
         reportStats.mostEffectiveTower = ListUtil.Mode( wave.towerKills );
 
-        // These two read the current wave rather than the requested one, so every wave report
-        // carries the current wave's maxima.
-        reportStats.securityMax = Wave.maxSecurityForWave;
-        reportStats.productivityMax = Wave.maxProductivityForWave;
+        // These two read the requested wave, so every wave report
+        // carries that wave's own maxima.
+        reportStats.securityMax = wave.maxSecurityForWave;
+        reportStats.productivityMax = wave.maxProductivityForWave;
 
         int securityEarned = wave.securityLevel.end - wave.securityLevel.start;
         int productivityEarned = wave.productivity.end - wave.productivity.start;
@@ -516,6 +516,8 @@ public class GameSessionStats
 
         var allEnemies = new List<eThreatType>();
         var allTraffic = new List<eTrafficType>();
+        allEnemies.AddRange(this.Wave.threatsKilled);
+        allTraffic.AddRange(this.Wave.trafficFiltered);
 
         foreach (WaveStats wave in waves)
         {
@@ -552,8 +554,8 @@ public class GameSessionStats
 
             reportStats.advancedTowersUpgraded += wavereport.advancedTowersUpgraded;
 
-            // The current wave's kills and filtered traffic are not added to these lists, so the
-            // game-wide favourites come from the other waves only.
+            // The current wave's kills and filtered traffic are added before the loop, so the
+            // game-wide favourites come from every wave.
             allEnemies.AddRange(wave.threatsKilled);
             allTraffic.AddRange(wave.trafficFiltered);
 
