@@ -74,11 +74,12 @@ public class HandbookThreatScreen : HandbookCategoryScreen
 	}
 
 	/// <summary>
-	/// threatDatas is not cleared here, so entries from earlier visits stay in the list and a
-	/// selected index can match more than one of them.
+	/// threatDatas is cleared here, so entries from earlier visits do not stay in the list and a
+	/// selected index matches only one of them.
 	/// </summary>
 	public override void Reset()
 	{
+		threatDatas.Clear();
 		base.Reset();
 	}
 }
