@@ -20,6 +20,9 @@ public class LevelEditor : MonoBehaviour
 	// store edited level properties here
 	private EditableLevelData levelBeingEdited;
 
+	// the loaded level that the level being edited was cloned from
+	private LevelData levelBeingEditedSource;
+
 	// store loaded levels here
 	private List<LevelData> loadedLevelData = new List<LevelData>();
 
@@ -67,6 +70,7 @@ public class LevelEditor : MonoBehaviour
 	public void StartEditingLevel( LevelData zLevelData )
 	{
 		// edit a copy of the level we've just selected
+		levelBeingEditedSource = zLevelData;
 		levelBeingEdited = LevelEditorHelper.CloneLevelAsEditable( zLevelData );
 		// Edits go to a clone, so the loaded data stays the source for reverting.
 		currentState = eLevelEditorState.EDITING_LEVEL;
@@ -96,7 +100,7 @@ public class LevelEditor : MonoBehaviour
 	public void RevertLevel()
 	{
 		// Restores the copy from the last load or reload, not from disk at this moment.
-		LevelData levelToRevertTo = loadedLevelData.Find( (p) => p.Id == levelBeingEdited.Id );
+		LevelData levelToRevertTo = loadedLevelData.Find( (p) => p.Id == levelBeingEditedSource.Id );
 		StartEditingLevel( levelToRevertTo );
 	}
 
