@@ -10,8 +10,11 @@ public class LocaliseUILabel : MonoBehaviour
 
 	private string previousLocalisationKey = string.Empty;
 
+	private Vector3 baseScale = Vector3.one;
+
 	private void Start()
 	{
+		this.baseScale = base.gameObject.transform.localScale;
 		this.Refresh();
 	}
 
@@ -27,9 +30,9 @@ public class LocaliseUILabel : MonoBehaviour
 			}
 			component.text = text;
 			component.ResizeCollider();
-			// The scale multiplies on every refresh, so repeated language or key changes compound
-			// it.
-			base.gameObject.transform.localScale *= LocalisationManager.GetTextScale();
+			// The text scale is applied to the original scale, so repeated language or key changes do
+			// not compound it.
+			base.gameObject.transform.localScale = this.baseScale * LocalisationManager.GetTextScale();
 		}
 	}
 
