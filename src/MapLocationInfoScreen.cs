@@ -221,7 +221,7 @@ public class MapLocationInfoScreen : MonoBehaviour
 
     /// <summary>
     /// Picks the playable button with the highest level index. If every button is UNAVAILABLE,
-    /// buttonToSelect stays null and the final line throws.
+    /// no level is chosen.
     /// </summary>
     void SetDefaultLevelButtonSelected()
     {
@@ -243,6 +243,11 @@ public class MapLocationInfoScreen : MonoBehaviour
             {
                 buttonToSelect = btn;
             }
+        }
+
+        if (buttonToSelect == null)
+        {
+            return;
         }
 
         ChooseLevel(buttonToSelect.LevelIndex);
