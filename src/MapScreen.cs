@@ -124,7 +124,7 @@ public class MapScreen : MonoBehaviour
                             scriptExecutor.BeginExecution();
 
                             // only show one dialog at a time
-                            break;
+                            return;
                         }
                     }
                     else
