@@ -35,7 +35,8 @@ public class ScrollHintPopup : SingletonMonoBehaviour<ScrollHintPopup>
 
 	public void ForceDeactivate()
 	{
-		this.transform.position = startPos;
+		SetState( eScrollHintPopupState.TIMING );
+		this.transform.localPosition = startPos;
 	}
 
 	public void HandleWorldMovementEvent( eScrollInteractionType zInteractionType )
