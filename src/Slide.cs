@@ -33,6 +33,8 @@ public class Slide : MonoBehaviour
 	{
 		// Assigning a Vector2 to localScale sets its z to 0.
 		base.transform.localScale = zNewPos;
+		originalScale = zNewPos;
+		newScale = zNewPos;
 	}
 
 	private void Update()
