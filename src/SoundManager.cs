@@ -625,9 +625,16 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
 
     public void ChangeMusicVolume(float zNewVolume)
     {
-        // Only the fade target changes; the level reaches the new volume as the fade progresses,
-        // or at once if the fade has already finished.
-        backgroundFadeMax = ConvertVolume(zNewVolume, SingletonMonoBehaviour<DataLibrary>.Instance.GetAudioData().GetAudioData(newBackgroundClip).MaxVolume);
+        // A fade-in gets a new target and a fade-out a new start; the level reaches the new volume
+        // as the fade progresses, or at once if the fade has already finished.
+        if (backgroundFadeMin == 0)
+        {
+            backgroundFadeMax = ConvertVolume(zNewVolume, SingletonMonoBehaviour<DataLibrary>.Instance.GetAudioData().GetAudioData(newBackgroundClip).MaxVolume);
+        }
+        else
+        {
+            backgroundFadeMin = ConvertVolume(zNewVolume, SingletonMonoBehaviour<DataLibrary>.Instance.GetAudioData().GetAudioData(newBackgroundClip).MaxVolume);
+        }
     }
 
     public void ChangeSFXVolume(float zNewVolume)
@@ -655,9 +662,16 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
         {
             foreach (FadeData fadeData in fadeList)
             {
-                // Running fades get a new target as well, or they would restore the old SFX
-                // volume.
-                fadeData.fadeMax = ConvertVolume(zNewVolume, fadeData.genericSoundData.maxVolume);
+                // Running fade-ins get a new target and fade-outs a new start, or they would
+                // restore the old SFX volume.
+                if (fadeData.fadeMax != 0)
+                {
+                    fadeData.fadeMax = ConvertVolume(zNewVolume, fadeData.genericSoundData.maxVolume);
+                }
+                else
+                {
+                    fadeData.fadeMin = ConvertVolume(zNewVolume, fadeData.genericSoundData.maxVolume);
+                }
             }
         }
     }

@@ -35,6 +35,27 @@ public class OptionsTests
 	}
 
 	[Fact]
+	public void AnSfxVolumeSetOnThePausePageWhileALoopFadesOutLetsTheLoopStop()
+	{
+		using (Play lPlay = new Play(zLevel: 1))
+		{
+			lPlay.SkipDialogue();
+			Assert.True(lPlay.Until(() => lPlay.IsOn("SoundManager/WORM_Moving")));
+			AudioSource lLoop = lPlay.Get<AudioSource>("SoundManager/WORM_Moving");
+			// The worms' loop fades in, plays at full volume, and fades out as they reach the hub unopposed.
+			Assert.True(lPlay.Until(() => lLoop.volume < 0.6f));
+			Assert.True(lPlay.Until(() => lLoop.volume == 1f));
+			Assert.True(lPlay.Until(() => lLoop.volume < 0.6f));
+			lPlay.Click(Play.Hud + "Game/HudRoot/PauseButton");
+			lPlay.Click(Play.Hud + "Pause/Options");
+			lPlay.Get<UISlider>(Options + "SfxVolume").value = 0.5f;
+			lPlay.Click(Options + "Close");
+			lPlay.Click(Play.Hud + "Pause/Resume");
+			Assert.True(lPlay.Until(() => !lLoop.isPlaying, 100));
+		}
+	}
+
+	[Fact]
 	public void ErasingTheSaveFromThePausePageRestartsAtTheTutorial()
 	{
 		using (Play lPlay = new Play(zLevel: 1, zSave: Play.SaveWith((0, "ONE_STAR"))))
