@@ -97,9 +97,9 @@ public class ThreatController : WorldEntity, ITargetableEntity, ITargetableThrea
             SingletonMonoBehaviour<SoundManager>.Instance.PlayOneShot( "threatHurtByLaser", string.Empty, 1f );
         }
 
-        // A hit on an already-dead threat passes this check again and re-broadcasts death, because
-        // state is not checked first.
-        if ( threat.Health <= 0 )
+        // A hit on an already-dead threat does not pass this check again, so death is broadcast
+        // once.
+        if ( threat.Health <= 0 && threat.State != eThreatState.DYING && threat.State != eThreatState.READY_FOR_REMOVAL )
         {
             threat.State = eThreatState.DYING;
 			BroadcastThreatDeath( zAttackHitEvent );
