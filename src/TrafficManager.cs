@@ -175,7 +175,7 @@ public class TrafficManager : PooledWorldEntityManager<TrafficController>, ITraf
     {
         TrafficController traffic = FindEntityWithUid(zTrafficUid);
 
-        return traffic.Traffic.ConcealedThreatType != eThreatType.NONE;
+        return traffic != null && traffic.Traffic.ConcealedThreatType != eThreatType.NONE;
     }
 
     #endregion
