@@ -118,7 +118,7 @@ public class TwitterButton : MenuButton
             // This re-reads the login state each frame. Once logged in, the share branch above
             // takes over on a later frame.
             canShare = TwitterAndroid.isLoggedIn();
-            shared = SingletonMonoBehaviour<TwitterShare>.Instance.shareSucceeded != eShareState.NONE || SingletonMonoBehaviour<TwitterShare>.Instance.shareSucceeded != eShareState.TRYING;
+            shared = SingletonMonoBehaviour<TwitterShare>.Instance.shareSucceeded != eShareState.NONE && SingletonMonoBehaviour<TwitterShare>.Instance.shareSucceeded != eShareState.TRYING;
             sharePopupVisual.OpenConnectionFailedPage("LOADING");
         }
         else if (logout)
