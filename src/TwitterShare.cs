@@ -129,6 +129,7 @@ public class TwitterShare : SingletonMonoBehaviour<TwitterShare>
         loginSucceeded = eShareState.TRYING;
 
         timer = 0;
+        timeout = false;
 
         message = zMessage;
         StartCoroutine(LoginCoroutine());
