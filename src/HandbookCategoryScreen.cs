@@ -66,10 +66,10 @@ public abstract class HandbookCategoryScreen : MonoBehaviour
 	public virtual void Reset()
 	{
 		nameLabel.text = LocalisationManager.GetLocalisedString("HANDBOOK_DESCRIPTION_DEFAULT");
-		((Component)descriptionLabel).gameObject.SetActive(false);
+		descriptionLabel.gameObject.SetActive(false);
 		foreach (HandbookSelectionButton button in buttons)
 		{
-			Object.Destroy((Object)((Component)button).gameObject);
+			Object.Destroy(button.gameObject);
 		}
 		buttons.Clear();
 		if (assetSpawn != null)
@@ -103,11 +103,10 @@ public abstract class HandbookCategoryScreen : MonoBehaviour
 	protected Vector2 ButtonPos(int index)
 	{
 		Vector2 result = Vector2.zero;
-		int num = buttonGridWidth;
-		int num2 = index / num;
-		int num3 = index % num;
-		result.x = (float)num3 * buttonGridCellSize.x + buttonPosOffset;
-		result.y = (float)num2 * buttonGridCellSize.y - buttonPosOffset / 2f;
+		int row = index / buttonGridWidth;
+		int column = index % buttonGridWidth;
+		result.x = column * buttonGridCellSize.x + buttonPosOffset;
+		result.y = row * buttonGridCellSize.y - buttonPosOffset / 2f;
 		return result;
 	}
 
@@ -117,7 +116,7 @@ public abstract class HandbookCategoryScreen : MonoBehaviour
 	/// </summary>
 	protected HandbookSelectionButton Button()
 	{
-		HandbookSelectionButton handbookSelectionButton = ((Component)prefab).gameObject.InstantiateClone<HandbookSelectionButton>(((Component)buttonContainer).gameObject, true, true);
+		HandbookSelectionButton handbookSelectionButton = prefab.gameObject.InstantiateClone<HandbookSelectionButton>(buttonContainer.gameObject, true, true);
 		buttons.Add(handbookSelectionButton);
 		handbookSelectionButton.OnButtonSelected.AddListener(HandleButtonSelected);
 		return handbookSelectionButton;

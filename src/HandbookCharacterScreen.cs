@@ -24,11 +24,11 @@ public class HandbookCharacterScreen : HandbookCategoryScreen
 	/// </summary>
 	protected override void ParseData(HandbookData data)
 	{
-		int num = 0;
+		int index = 0;
 		foreach (CharacterEntityHandbookData character in data.Characters)
 		{
-			ParseCharacter(character, num);
-			num++;
+			ParseCharacter(character, index);
+			index++;
 		}
 	}
 
@@ -72,7 +72,7 @@ public class HandbookCharacterScreen : HandbookCategoryScreen
 	private void SetInfo(HandbookCharacterData data)
 	{
 		nameLabel.text = data.name;
-		((Component)descriptionLabel).gameObject.SetActive(true);
+		descriptionLabel.gameObject.SetActive(true);
 		descriptionLabel.text = data.description;
 		string prefabkey = AssetLibraryHelper.BuildCharacterKey(data.dialogCharacter);
 		SpawnPrefab(prefabkey);

@@ -25,16 +25,16 @@ public class HandbookDefenceScreen : HandbookCategoryScreen
 	private List<DefenceHandbookData> datalist = new List<DefenceHandbookData>();
 
 	/// <summary>
-	/// num carries across all three loops, so upgrades follow towers in the grid; reordering the
+	/// index carries across all three loops, so upgrades follow towers in the grid; reordering the
 	/// loops moves every index.
 	/// </summary>
 	protected override void ParseData(HandbookData data)
 	{
-		int num = 0;
+		int index = 0;
 		foreach (DefenceEntityTowerHandbookData towerDefence in data.TowerDefences)
 		{
-			HandbookSelectionButton handbookSelectionButton = ParseDefence(towerDefence, num);
-			num++;
+			HandbookSelectionButton handbookSelectionButton = ParseDefence(towerDefence, index);
+			index++;
 			if (Player.Data.progress.GetNumTowerSightings(towerDefence.TowerType) > 0)
 			{
 				handbookSelectionButton.Activate();
@@ -46,28 +46,28 @@ public class HandbookDefenceScreen : HandbookCategoryScreen
 		}
 		foreach (DefenceEntityTowerUpgradeHandbookData towerUpgradeDefence in data.TowerUpgradeDefences)
 		{
-			HandbookSelectionButton handbookSelectionButton2 = ParseDefence(towerUpgradeDefence, num);
-			num++;
+			HandbookSelectionButton handbookSelectionButton = ParseDefence(towerUpgradeDefence, index);
+			index++;
 			if (Player.Data.progress.GetNumTowerUpgradeSightings(towerUpgradeDefence.TowerUpgradeType) > 0)
 			{
-				handbookSelectionButton2.Activate();
+				handbookSelectionButton.Activate();
 			}
 			else
 			{
-				handbookSelectionButton2.Deactivate();
+				handbookSelectionButton.Deactivate();
 			}
 		}
 		foreach (DefenceEntityUserPortalUpgradeHandbookData userPortalUpgradeDefence in data.UserPortalUpgradeDefences)
 		{
-			HandbookSelectionButton handbookSelectionButton3 = ParseDefence(userPortalUpgradeDefence, num);
-			num++;
+			HandbookSelectionButton handbookSelectionButton = ParseDefence(userPortalUpgradeDefence, index);
+			index++;
 			if (Player.Data.progress.GetNumUserPortalUpgradeSightings(userPortalUpgradeDefence.UserPortalUpgradeType) > 0)
 			{
-				handbookSelectionButton3.Activate();
+				handbookSelectionButton.Activate();
 			}
 			else
 			{
-				handbookSelectionButton3.Deactivate();
+				handbookSelectionButton.Deactivate();
 			}
 		}
 	}
@@ -111,7 +111,7 @@ public class HandbookDefenceScreen : HandbookCategoryScreen
 	private void SetInfo(DefenceHandbookData data)
 	{
 		nameLabel.text = data.name;
-		((Component)descriptionLabel).gameObject.SetActive(true);
+		descriptionLabel.gameObject.SetActive(true);
 		descriptionLabel.text = data.description;
 		urlButton.url = data.link;
 		string prefabkey = AssetLibraryHelper.BuildDefenceKey(data.assetName);
@@ -154,11 +154,11 @@ public class HandbookDefenceScreen : HandbookCategoryScreen
 
 	private void DisableButton()
 	{
-		((Component)urlButton).gameObject.SetActive(false);
+		urlButton.gameObject.SetActive(false);
 	}
 
 	private void EnableButton()
 	{
-		((Component)urlButton).gameObject.SetActive(true);
+		urlButton.gameObject.SetActive(true);
 	}
 }

@@ -38,11 +38,11 @@ public class HandbookEasterEggsScreen : HandbookCategoryScreen
 
 	protected override void ParseData(HandbookData data)
 	{
-		int num = 0;
+		int index = 0;
 		foreach (EasterEggEntityHandbookData easterEgg in data.EasterEggs)
 		{
-			ParseEgg(easterEgg, num);
-			num++;
+			ParseEgg(easterEgg, index);
+			index++;
 		}
 	}
 
@@ -51,7 +51,7 @@ public class HandbookEasterEggsScreen : HandbookCategoryScreen
 		EasterEggHandbookData easterEggHandbookData = new EasterEggHandbookData();
 		easterEggHandbookData.name = LocalisationManager.GetLocalisedString("EASTER_EGG_NAME_" + egg.EasterEggIndex);
 		easterEggHandbookData.description = LocalisationManager.GetLocalisedString("EASTER_EGG_DESCRIPTION_" + egg.EasterEggIndex);
-		string text = LocalisationManager.GetLocalisedString("EASTER_EGG_BUTTON_LABEL_" + egg.EasterEggIndex);
+		string buttonLabel = LocalisationManager.GetLocalisedString("EASTER_EGG_BUTTON_LABEL_" + egg.EasterEggIndex);
 		easterEggHandbookData.easterEggIndex = egg.EasterEggIndex;
 		easterEggHandbookData.index = index;
 		// Keys are the localised example names; two with the same name make Add throw.
@@ -65,10 +65,10 @@ public class HandbookEasterEggsScreen : HandbookCategoryScreen
 		// A missing player entry counts as not found.
 		if (playerEasterEggEntry == null || !playerEasterEggEntry.found)
 		{
-			text = LocalisationManager.GetLocalisedString("EASTER_EGG_BUTTON_LABEL_????");
+			buttonLabel = LocalisationManager.GetLocalisedString("EASTER_EGG_BUTTON_LABEL_????");
 		}
 		HandbookSelectionButton handbookSelectionButton = Button();
-		handbookSelectionButton.Init(index, text, EggSelected);
+		handbookSelectionButton.Init(index, buttonLabel, EggSelected);
 		if (playerEasterEggEntry == null || !playerEasterEggEntry.found)
 		{
 			handbookSelectionButton.Deactivate();
@@ -111,7 +111,7 @@ public class HandbookEasterEggsScreen : HandbookCategoryScreen
 	private void SetInfo(EasterEggHandbookData data)
 	{
 		nameLabel.text = data.name;
-		((Component)descriptionLabel).gameObject.SetActive(true);
+		descriptionLabel.gameObject.SetActive(true);
 		descriptionLabel.text = data.description;
 		SpawnInfoButtons(data.extraInfo);
 		string prefabkey = AssetLibraryHelper.BuildEasterEggKey(data.easterEggIndex);
@@ -124,18 +124,18 @@ public class HandbookEasterEggsScreen : HandbookCategoryScreen
 	/// </summary>
 	private void SpawnInfoButtons(Dictionary<string, string> zExtraInfo)
 	{
-		int num = 0;
+		int buttonIndex = 0;
 		for (int i = 0; i < infoButtons.Count; i++)
 		{
-			((Component)infoButtons[i]).gameObject.SetActive(false);
+			infoButtons[i].gameObject.SetActive(false);
 		}
-		foreach (KeyValuePair<string, string> zExtraInfo2 in zExtraInfo)
+		foreach (KeyValuePair<string, string> extraInfo in zExtraInfo)
 		{
-			HandbookEasterEggInfoButton handbookEasterEggInfoButton = infoButtons[num];
-			handbookEasterEggInfoButton.extraInfo = zExtraInfo2.Value;
-			((Component)handbookEasterEggInfoButton).gameObject.SetActive(true);
-			handbookEasterEggInfoButton.Init(zExtraInfo2.Key);
-			num++;
+			HandbookEasterEggInfoButton handbookEasterEggInfoButton = infoButtons[buttonIndex];
+			handbookEasterEggInfoButton.extraInfo = extraInfo.Value;
+			handbookEasterEggInfoButton.gameObject.SetActive(true);
+			handbookEasterEggInfoButton.Init(extraInfo.Key);
+			buttonIndex++;
 		}
 	}
 
@@ -150,7 +150,7 @@ public class HandbookEasterEggsScreen : HandbookCategoryScreen
 	{
 		foreach (HandbookEasterEggInfoButton infoButton in infoButtons)
 		{
-			((Component)infoButton).gameObject.SetActive(false);
+			infoButton.gameObject.SetActive(false);
 		}
 	}
 

@@ -47,7 +47,7 @@ public class HandbookSelectionButton : MenuButton
 		selection = zSelection;
 		callback = zAction;
 		nameLabel.text = zName;
-		((Component)selectedGlow).gameObject.SetActive(false);
+		selectedGlow.gameObject.SetActive(false);
 	}
 
 	protected override void OnButtonClick()
@@ -59,7 +59,7 @@ public class HandbookSelectionButton : MenuButton
 			onButtonSelected.Trigger();
 			SingletonMonoBehaviour<SoundManager>.Instance.PlayOneShot("itemSelect");
 			callback(selection);
-			((Component)selectedGlow).gameObject.SetActive(true);
+			selectedGlow.gameObject.SetActive(true);
 			// Collider is off while selected so the same entry cannot be clicked again until
 			// UnSelect.
 			base.collider.enabled = false;
@@ -72,20 +72,20 @@ public class HandbookSelectionButton : MenuButton
 
 	public void UnSelect()
 	{
-		((Component)selectedGlow).gameObject.SetActive(false);
+		selectedGlow.gameObject.SetActive(false);
 		base.collider.enabled = true;
 	}
 
 	public void Activate()
 	{
-		((Component)inactiveCover).gameObject.SetActive(false);
+		inactiveCover.gameObject.SetActive(false);
 		interactive = true;
 	}
 
 	public void Deactivate()
 	{
 		interactive = false;
-		((Component)inactiveCover).gameObject.SetActive(true);
+		inactiveCover.gameObject.SetActive(true);
 	}
 
 	/// <summary>

@@ -21,11 +21,11 @@ public class HandbookThreatScreen : HandbookCategoryScreen
 
 	protected override void ParseData(HandbookData data)
 	{
-		int num = 0;
+		int index = 0;
 		foreach (ThreatEntityHandbookData threat in data.Threats)
 		{
-			ParseThreat(threat, num);
-			num++;
+			ParseThreat(threat, index);
+			index++;
 		}
 	}
 
@@ -34,11 +34,11 @@ public class HandbookThreatScreen : HandbookCategoryScreen
 		HandbookThreatData handbookThreatData = new HandbookThreatData();
 		handbookThreatData.name = LocalisationManager.GetLocalisedString("THREAT_NAME_" + threat.ThreatType);
 		handbookThreatData.description = LocalisationManager.GetLocalisedString("THREAT_DESCRIPTION_" + threat.ThreatType);
-		string text = LocalisationManager.GetLocalisedString("THREAT_BUTTON_LABEL_" + threat.ThreatType);
+		string buttonLabel = LocalisationManager.GetLocalisedString("THREAT_BUTTON_LABEL_" + threat.ThreatType);
 		handbookThreatData.index = threatIndex;
 		handbookThreatData.threatType = threat.ThreatType;
 		HandbookSelectionButton handbookSelectionButton = Button();
-		handbookSelectionButton.Init(threatIndex, text, ThreatSelected);
+		handbookSelectionButton.Init(threatIndex, buttonLabel, ThreatSelected);
 		if (Player.Data.progress.GetNumThreatSightings(threat.ThreatType) > 0)
 		{
 			handbookSelectionButton.Activate();
@@ -67,7 +67,7 @@ public class HandbookThreatScreen : HandbookCategoryScreen
 	private void SetInfo(HandbookThreatData data)
 	{
 		nameLabel.text = data.name;
-		((Component)descriptionLabel).gameObject.SetActive(true);
+		descriptionLabel.gameObject.SetActive(true);
 		descriptionLabel.text = data.description;
 		string prefabkey = AssetLibraryHelper.BuildThreatKey(data.threatType);
 		SpawnPrefab(prefabkey);

@@ -21,11 +21,11 @@ public class HandbookTrafficScreen : HandbookCategoryScreen
 
 	protected override void ParseData(HandbookData data)
 	{
-		int num = 0;
+		int index = 0;
 		foreach (TrafficEntityHandbookData traffic in data.Traffics)
 		{
-			ParseTraffic(traffic, num);
-			num++;
+			ParseTraffic(traffic, index);
+			index++;
 		}
 	}
 
@@ -34,12 +34,12 @@ public class HandbookTrafficScreen : HandbookCategoryScreen
 		HandbookTrafficData handbookTrafficData = new HandbookTrafficData();
 		handbookTrafficData.name = LocalisationManager.GetLocalisedString("TRAFFIC_NAME_" + traffic.TrafficType);
 		handbookTrafficData.description = LocalisationManager.GetLocalisedString("TRAFFIC_DESCRIPTION_" + traffic.TrafficType);
-		string text = LocalisationManager.GetLocalisedString("TRAFFIC_BUTTON_LABEL_" + traffic.TrafficType);
+		string buttonLabel = LocalisationManager.GetLocalisedString("TRAFFIC_BUTTON_LABEL_" + traffic.TrafficType);
 		handbookTrafficData.index = index;
 		handbookTrafficData.trafficType = traffic.TrafficType;
 		datalist.Add(handbookTrafficData);
 		HandbookSelectionButton handbookSelectionButton = Button();
-		handbookSelectionButton.Init(index, text, SelectTraffic);
+		handbookSelectionButton.Init(index, buttonLabel, SelectTraffic);
 		if (Player.Data.progress.GetNumTrafficSightings(traffic.TrafficType) > 0)
 		{
 			handbookSelectionButton.Activate();
@@ -66,7 +66,7 @@ public class HandbookTrafficScreen : HandbookCategoryScreen
 	private void SetInfo(HandbookTrafficData data)
 	{
 		nameLabel.text = data.name;
-		((Component)descriptionLabel).gameObject.SetActive(true);
+		descriptionLabel.gameObject.SetActive(true);
 		descriptionLabel.text = data.description;
 		string prefabkey = AssetLibraryHelper.BuildTrafficKey(data.trafficType);
 		SpawnPrefab(prefabkey);
