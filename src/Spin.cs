@@ -22,8 +22,7 @@ public class Spin : MonoBehaviour
 	{
 		timer += Time.deltaTime * frequency;
 		// Maps the cosine into 0..1, so one full turn takes 2π/frequency seconds.
-		float num = (Mathf.Cos(timer) + 1f) / 2f;
-		Vector3 localScale = new Vector3(scale.x * num, 1f, 1f);
-		base.transform.localScale = localScale;
+		float squash = (Mathf.Cos(timer) + 1f) / 2f;
+		base.transform.localScale = new Vector3(scale.x * squash, 1f, 1f);
 	}
 }

@@ -25,19 +25,19 @@ public class Tail : MonoBehaviour
 
 	private void Start()
 	{
-		float num = original.alpha;
-		Vector3 vector = original.transform.localScale;
+		float alpha = original.alpha;
+		Vector3 scale = original.transform.localScale;
 		for (int i = 0; i < tailLength; i++)
 		{
-			UISprite uISprite = UnityGameObjectExtensions.InstantiateClone<UISprite>(original.gameObject, base.transform.parent.gameObject, true, true);
-			uISprite.transform.position = original.transform.position;
+			UISprite tail = original.gameObject.InstantiateClone<UISprite>(base.transform.parent.gameObject, true, true);
+			tail.transform.position = original.transform.position;
 			// Alpha and scale compound per copy. Alpha 1 with alphaPerTail 0.5 gives 0.5, 0.25,
 			// 0.125.
-			num *= alphaPerTail;
-			uISprite.alpha = num;
-			vector *= scalePerTail;
-			uISprite.transform.localScale = vector;
-			tails.Add(uISprite);
+			alpha *= alphaPerTail;
+			tail.alpha = alpha;
+			scale *= scalePerTail;
+			tail.transform.localScale = scale;
+			tails.Add(tail);
 		}
 	}
 
@@ -55,15 +55,15 @@ public class Tail : MonoBehaviour
 
 	private void Update()
 	{
-		Vector3 vector = original.transform.position;
+		Vector3 leaderPosition = original.transform.position;
 		foreach (UISprite tail in tails)
 		{
 			Vector3 position = tail.transform.position;
 			// Each copy chases the copy ahead of it, the first one chasing the original. This
 			// delay makes the trail.
-			Vector3 vector2 = Vector3.Lerp(position, vector, Time.deltaTime * lerp);
-			tail.transform.position = vector2;
-			vector = vector2;
+			Vector3 newPosition = Vector3.Lerp(position, leaderPosition, Time.deltaTime * lerp);
+			tail.transform.position = newPosition;
+			leaderPosition = newPosition;
 		}
 	}
 }

@@ -33,18 +33,18 @@ public class TowerAttackRangeVisualController : OwnedWorldEntityVisualController
 		{
 			return;
 		}
-		float num = Mathf.RoundToInt(Owner.PrimaryWeapon.AttackRange);
-		float num2 = num * 2f;
+		float range = Mathf.RoundToInt(Owner.PrimaryWeapon.AttackRange);
+		float diameter = range * 2f;
 		// Rounding keeps small range changes from resizing the marker.
-		if (!displayedRange.HasValue || displayedRange.Value != num)
+		if (!displayedRange.HasValue || displayedRange.Value != range)
 		{
-			int num3 = Mathf.RoundToInt(num2);
+			int width = Mathf.RoundToInt(diameter);
 			// Height is half the width, so a range of 4.6 rounds to 5, giving a 10 by 5 widget
 			// raised by 2.5.
-			int num4 = Mathf.RoundToInt(0.5f * num2);
-			rangeWidget.SetDimensions(num3, num4);
-			transform.localPosition = new Vector3(0f, (float)num4 * 0.5f, 0f);
-			displayedRange = num;
+			int height = Mathf.RoundToInt(0.5f * diameter);
+			rangeWidget.SetDimensions(width, height);
+			transform.localPosition = new Vector3(0f, height * 0.5f, 0f);
+			displayedRange = range;
 		}
 	}
 
