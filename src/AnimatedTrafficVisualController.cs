@@ -187,18 +187,18 @@ public class AnimatedTrafficVisualController : OwnedAnimatedEntityVisualControll
 
 	private void EnsureAnimationPlaying(AnimatedTrafficVisualController.eTrafficAnimation zAnimation)
 	{
-		string text;
+		string animationName;
 		bool shouldLoop = false;
-		this.DetermineAnimationDetails(zAnimation, out text, out shouldLoop);
-		base.EnsureAnimationPlaying(text, shouldLoop);
+		this.DetermineAnimationDetails(zAnimation, out animationName, out shouldLoop);
+		base.EnsureAnimationPlaying(animationName, shouldLoop);
 	}
 
 	private void EnsureAnimationSample(AnimatedTrafficVisualController.eTrafficAnimation zAnimation)
 	{
-		string text;
+		string animationName;
 		bool shouldLoop;
-		this.DetermineAnimationDetails(zAnimation, out text, out shouldLoop);
-		this.SampleAnimation(text);
+		this.DetermineAnimationDetails(zAnimation, out animationName, out shouldLoop);
+		this.SampleAnimation(animationName);
 	}
 
 	/// <summary>
@@ -285,40 +285,40 @@ public class AnimatedTrafficVisualController : OwnedAnimatedEntityVisualControll
 	/// </summary>
 	private void EnsureSkinSet(AnimatedTrafficVisualController.eTrafficSkin zTrafficSkin)
 	{
-		string text = string.Empty;
+		string skinName = string.Empty;
 		if (this.hasDirectionalSkins)
 		{
 			switch (this.currentVerticalDirection)
 			{
 			case AnimatedTrafficVisualController.eVerticalDirection.NONE:
-				text += "side_";
+				skinName += "side_";
 				break;
 			case AnimatedTrafficVisualController.eVerticalDirection.UP:
-				text += ((this.currentHorizontalDirection == AnimatedTrafficVisualController.eHorizontalDirection.NONE) ? "up_" : "back_");
+				skinName += ((this.currentHorizontalDirection == AnimatedTrafficVisualController.eHorizontalDirection.NONE) ? "up_" : "back_");
 				break;
 			case AnimatedTrafficVisualController.eVerticalDirection.DOWN:
-				text += ((this.currentHorizontalDirection == AnimatedTrafficVisualController.eHorizontalDirection.NONE) ? "down_" : "front_");
+				skinName += ((this.currentHorizontalDirection == AnimatedTrafficVisualController.eHorizontalDirection.NONE) ? "down_" : "front_");
 				break;
 			default:
 				UnityEngine.Debug.LogError("unsupported vertical direction " + this.currentVerticalDirection);
-				text += "front_";
+				skinName += "front_";
 				break;
 			}
 		}
 		switch (zTrafficSkin)
 		{
 		case AnimatedTrafficVisualController.eTrafficSkin.SCANNED:
-			text += "scanned";
+			skinName += "scanned";
 			break;
 		case AnimatedTrafficVisualController.eTrafficSkin.UNSCANNED:
-			text += ((!this.hasDirectionalSkins) ? "default" : "unscanned");
+			skinName += ((!this.hasDirectionalSkins) ? "default" : "unscanned");
 			break;
 		default:
 			UnityEngine.Debug.LogError("unrecognised traffic skin " + zTrafficSkin);
-			text += "default";
+			skinName += "default";
 			break;
 		}
-		base.EnsureSkinSet(text);
+		base.EnsureSkinSet(skinName);
 	}
 
 	private void Awake()

@@ -127,72 +127,72 @@ public class AnimatedUserTrafficVisualController : OwnedAnimatedEntityVisualCont
 	/// </summary>
 	private void RefreshUserSkin(eUserUniform zUniform, AnimatedUserTrafficVisualController.eVerticalDirection zFacingDirection)
 	{
-		string text;
+		string skinName;
 		switch (zUniform)
 		{
 		case eUserUniform.OFFICE:
-			text = ((!this.IsMale) ? "office_female" : "office_male");
+			skinName = ((!this.IsMale) ? "office_female" : "office_male");
 			break;
 		case eUserUniform.SUIT:
-			text = ((!this.IsMale) ? "suit_female" : "suit_male");
+			skinName = ((!this.IsMale) ? "suit_female" : "suit_male");
 			break;
 		case eUserUniform.CASUAL:
-			text = ((!this.IsMale) ? "casual_female" : "casual_male");
+			skinName = ((!this.IsMale) ? "casual_female" : "casual_male");
 			break;
 		case eUserUniform.SHADY:
-			text = "shady_male";
+			skinName = "shady_male";
 			break;
 		case eUserUniform.TRADESMAN:
-			text = "trade_male";
+			skinName = "trade_male";
 			break;
 		default:
 			UnityEngine.Debug.LogWarning("unrepresented uniform " + zUniform);
-			text = "office_male";
+			skinName = "office_male";
 			break;
 		}
 		switch (zFacingDirection)
 		{
 		case AnimatedUserTrafficVisualController.eVerticalDirection.FORWARDS:
-			text += "_front";
+			skinName += "_front";
 			break;
 		case AnimatedUserTrafficVisualController.eVerticalDirection.BACKWARDS:
-			text += "_back";
+			skinName += "_back";
 			break;
 		default:
 			UnityEngine.Debug.LogError("unrecognised facing direction " + zFacingDirection);
 			break;
 		}
-		base.EnsureSkinSet(text);
-		if (text != this.oldskinname)
+		base.EnsureSkinSet(skinName);
+		if (skinName != this.oldskinname)
 		{
-			this.oldskinname = text;
+			this.oldskinname = skinName;
 			this.skinchange = true;
 		}
 	}
 
 	private void RefreshUserAnimation(AnimatedUserTrafficVisualController.eUserAnimation zAnimation, AnimatedUserTrafficVisualController.eVerticalDirection zFacingDirection)
 	{
-		string text;
+		string animationName;
 		switch (zAnimation)
 		{
 		case AnimatedUserTrafficVisualController.eUserAnimation.WALK:
-			text = "walk";
+			animationName = "walk";
 			break;
 		case AnimatedUserTrafficVisualController.eUserAnimation.CARRY:
-			text = "carry";
+			animationName = "carry";
 			break;
 		default:
 			UnityEngine.Debug.LogWarning("unrepresented animation" + zAnimation);
-			text = "walk";
+			animationName = "walk";
 			break;
 		}
 		switch (zFacingDirection)
 		{
 		case AnimatedUserTrafficVisualController.eVerticalDirection.FORWARDS:
-			text += "_forward";
+			animationName += "_forward";
 			break;
 		case AnimatedUserTrafficVisualController.eVerticalDirection.BACKWARDS:
-			text += "_backward";
+			animationName += "_backward";
 			break;
 		default:
 			UnityEngine.Debug.LogError("unrecognised facing direction " + zFacingDirection);
@@ -202,10 +202,10 @@ public class AnimatedUserTrafficVisualController : OwnedAnimatedEntityVisualCont
 		// skin's attachments are posed before playback continues.
 		if (this.skinchange)
 		{
-			this.ForceSampleAnimation(text);
+			this.ForceSampleAnimation(animationName);
 			this.SkeletonAnimation.DoUpdate(Time.deltaTime);
 		}
-		base.EnsureAnimationPlaying(text, true);
+		base.EnsureAnimationPlaying(animationName, true);
 		// Rebuilt on every refresh, not only on skin changes.
 		GamePanel.RebuildAllDrawCalls();
 		this.skinchange = false;
