@@ -320,14 +320,14 @@ public class AchievementLogicHelper
     public static AchievementProgress LevelCompleteInEachMapAreaAchievement()
     {
         BeginSample("LevelCompleteInEachMapAreaAchievement");
-        int val1 = Player.GetNumLevelsCompleteInMapLocation(eMapLocation.OFFICE);
-        int val2 = Player.GetNumLevelsCompleteInMapLocation(eMapLocation.DATA_CENTER);
-        int val3 = Player.GetNumLevelsCompleteInMapLocation(eMapLocation.MOBILE_WORKFORCE);
-        val1 = Mathf.Min(val1,1);
-        val2 = Mathf.Min(val2,1);
-        val3 = Mathf.Min(val3,1);
+        int office = Player.GetNumLevelsCompleteInMapLocation(eMapLocation.OFFICE);
+        int dataCentre = Player.GetNumLevelsCompleteInMapLocation(eMapLocation.DATA_CENTER);
+        int mobileWorkforce = Player.GetNumLevelsCompleteInMapLocation(eMapLocation.MOBILE_WORKFORCE);
+        office = Mathf.Min(office,1);
+        dataCentre = Mathf.Min(dataCentre,1);
+        mobileWorkforce = Mathf.Min(mobileWorkforce,1);
         EndSample();
-        return new AchievementProgress(((val1+val2+val3)/3f),val1+val2+val3,3);
+        return new AchievementProgress(((office+dataCentre+mobileWorkforce)/3f),office+dataCentre+mobileWorkforce,3);
 
     }
     public static AchievementProgress TwentyStarsInTotalAchievement()

@@ -174,27 +174,27 @@ public class AchievementPopupManager : SingletonMonoBehaviour<AchievementPopupMa
 	/// </summary>
 	private bool ShouldShow()
 	{
-		bool flag = true;
+		bool show = true;
 		switch (gameHudState)
 		{
 		case eScriptedHudVisiblityState.FULL_HUD:
 			break;
 		case eScriptedHudVisiblityState.NO_HUD:
 		case eScriptedHudVisiblityState.PAUSE_ONLY_HUD:
-			flag = false;
+			show = false;
 			break;
 		}
 		switch (frontendHudState)
 		{
 		case eScriptedHudVisiblityState.FULL_HUD:
-			flag &= true;
+			show &= true;
 			break;
 		case eScriptedHudVisiblityState.NO_HUD:
 		case eScriptedHudVisiblityState.PAUSE_ONLY_HUD:
-			flag = false;
+			show = false;
 			break;
 		}
-		return flag;
+		return show;
 	}
 
 	/// <summary>
@@ -203,14 +203,14 @@ public class AchievementPopupManager : SingletonMonoBehaviour<AchievementPopupMa
 	/// </summary>
 	private void UpdateShowState()
 	{
-		bool flag = ShouldShow();
-		if (!flag)
+		bool show = ShouldShow();
+		if (!show)
 		{
 			popup.ForceState(AchievementPopup.eState.INACTIVE);
 		}
 		foreach (AchievementEarnedEvent item in eventQueue)
 		{
-			item.ShowNow = flag;
+			item.ShowNow = show;
 		}
 	}
 

@@ -10,13 +10,13 @@ public class GameStage : MonoBehaviour
 	{
 		get
 		{
-			bool flag = false;
-			SharedOverlay instance = SingletonMonoBehaviour<SharedOverlay>.Instance;
-			if (instance != null)
+			bool blocking = false;
+			SharedOverlay overlay = SingletonMonoBehaviour<SharedOverlay>.Instance;
+			if (overlay != null)
 			{
-				flag = instance.IsBlockingInteraction;
+				blocking = overlay.IsBlockingInteraction;
 			}
-			return !flag;
+			return !blocking;
 		}
 	}
 }

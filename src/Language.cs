@@ -62,12 +62,12 @@ public class Language
 	{
 		if (this.keyLookup.ContainsKey(key))
 		{
-			string text = this.keyLookup[key];
-			if (text.Length == 0)
+			string translation = this.keyLookup[key];
+			if (translation.Length == 0)
 			{
 				return "###_NO_STRING";
 			}
-			return text;
+			return translation;
 		}
 		else
 		{

@@ -51,8 +51,8 @@ public class LocalisationManager : MonoBehaviour
 		UnityDebugLog.Log("start localisation", null);
 		// A later copy whose name matches an existing manager destroys itself. It still runs
 		// SelectLanguage, because Destroy takes effect at the end of the frame.
-		GameObject gameObject = GameObject.Find(base.GetType().ToString());
-		if (gameObject != null && !LocalisationManager.first && !this.created)
+		GameObject namedManager = GameObject.Find(base.GetType().ToString());
+		if (namedManager != null && !LocalisationManager.first && !this.created)
 		{
 			UnityDebugLog.Log("other localisation manager found, destroy self", null);
 			UnityEngine.Object.Destroy(base.gameObject);

@@ -20,16 +20,16 @@ public class LocaliseUILabel : MonoBehaviour
 
 	private void GetLocalisedText()
 	{
-		UILabel component = base.GetComponent<UILabel>();
-		if (component != null)
+		UILabel label = base.GetComponent<UILabel>();
+		if (label != null)
 		{
 			string text = LocalisationManager.GetLocalisedString(this.LocalisationKey);
 			if (this.forceCaps)
 			{
 				text = LocalisationManager.LocalisedToUpper(text);
 			}
-			component.text = text;
-			component.ResizeCollider();
+			label.text = text;
+			label.ResizeCollider();
 			// The text scale is applied to the original scale, so repeated language or key changes do
 			// not compound it.
 			base.gameObject.transform.localScale = this.baseScale * LocalisationManager.GetTextScale();

@@ -40,10 +40,10 @@ public class ShareMessage : MonoBehaviour
 
             // The location key is prefixed with "SHARE_". An unmatched level yields an empty
             // location and the key "SHARE_".
-            string temp = message.Replace("{LOCATION}", LocalisationManager.GetLocalisedString("SHARE_" + location));
+            message = message.Replace("{LOCATION}", LocalisationManager.GetLocalisedString("SHARE_" + location));
             
-            string temp2 = temp.Replace("{LEVEL}", levelID.ToString());
-            message = temp2.Replace("{STARS}", LocalisationManager.GetLocalisedString(levelResult.ToString()));
+            message = message.Replace("{LEVEL}", levelID.ToString());
+            message = message.Replace("{STARS}", LocalisationManager.GetLocalisedString(levelResult.ToString()));
 
 
             // Any other result leaves the previous sprite in place.
