@@ -50,7 +50,7 @@ public static class AssetPrefabs
 		// Handbook entities are only shown: a plain object is enough.
 		RegisterList(AssetLists.HandbookEntities, (p, k) => { });
 		// There is no audio: one blank clip a line.
-		ForEachLine(AssetLists.Audio, (p, k) => EngineLoop.RegisterAsset(p, new AudioClip { name = k }));
+		ForEachLine(AssetLists.Audio, (lPath, lKey) => EngineLoop.RegisterAsset(lPath, new AudioClip { name = lKey }));
 	}
 
 	private static void RegisterList(string zListPath, Action<GameObject, string> zBuild)

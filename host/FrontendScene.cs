@@ -32,20 +32,20 @@ public static class FrontendScene
 
 		MenuPage lMap = PageContext(lRoot, "Map", eMenuPageIdentity.MAP_SCREEN);
 		MenuPageContext lMain = Context(lMap.gameObject, "Main", eMenuPageIdentity.MAP_SCREEN);
-		MenuPageContext lLocation = Context(lMap.gameObject, "Location", eMenuPageIdentity.MAP_SCREEN_LOCATION_POPUP);
+		MenuPageContext lLocationContext = Context(lMap.gameObject, "Location", eMenuPageIdentity.MAP_SCREEN_LOCATION_POPUP);
 		MenuPageContext lShare = Context(lMap.gameObject, "Share", eMenuPageIdentity.SHARE_SCREEN_POPUP);
 		lMap.Set("initialContext", lMain);
 		OverlayScene.SharePage(lShare.gameObject, null);
 		ContextButton<ChangeContextButton>(lShare.gameObject, "Back", lMap, lMain);
 
-		MapLocationInfoScreen lInfo = BuildLocationInfo(lLocation.gameObject, lMap);
+		MapLocationInfoScreen lInfo = BuildLocationInfo(lLocationContext.gameObject, lMap);
 
 		Dictionary<eMapLocation, MapLocationButton> lLocationButtons = new Dictionary<eMapLocation, MapLocationButton>();
-		foreach (var lLocation2 in locations)
+		foreach (var lLocation in locations)
 		{
-			MapLocationButton lButton = ContextButton<MapLocationButton>(lMain.gameObject, lLocation2.name, lMap, lLocation);
-			lButton.Set("location", lLocation2.location).Set("screen", lInfo);
-			lLocationButtons.Add(lLocation2.location, lButton);
+			MapLocationButton lButton = ContextButton<MapLocationButton>(lMain.gameObject, lLocation.name, lMap, lLocationContext);
+			lButton.Set("location", lLocation.location).Set("screen", lInfo);
+			lLocationButtons.Add(lLocation.location, lButton);
 		}
 		OverlayScene.PopupButtons(lMain.gameObject);
 

@@ -69,8 +69,7 @@ public static class GameScene
 		GameBackgroundCollider lCollider = Add<GameBackgroundCollider>(lBackground, "Collider");
 		// The background's collider covers the background, for the taps and drags on it.
 		lCollider.gameObject.AddComponent<BoxCollider>().Set("m_Size", new Vector3(2048f, 1536f, 1f));
-		UIWidget lSafeArea = Widget(lBackground, "SafeArea", 2048, 1536);
-		SafeAreaSettableWidget lSafe = lSafeArea.gameObject.AddComponent<SafeAreaSettableWidget>();
+		SafeAreaSettableWidget lSafe = Widget(lBackground, "SafeArea", 2048, 1536).gameObject.AddComponent<SafeAreaSettableWidget>();
 		lBackground.AddComponent<GameBackgroundContainer>().Set("coll", lCollider).Set("worldSafeWidget", lSafe);
 
 		lWorld.AddComponent<GameWorld>();

@@ -69,8 +69,7 @@ public static class OverlayScene
 
 	private static SidewaysScalingSprite Bar(GameObject zParent, string zName)
 	{
-		UISprite lSprite = Sprite(zParent, zName);
-		return lSprite.gameObject.AddComponent<SidewaysScalingSprite>().Set("maxWidth", 300f);
+		return Sprite(zParent, zName).gameObject.AddComponent<SidewaysScalingSprite>().Set("maxWidth", 300f);
 	}
 
 	//--------------------------------------------------
@@ -83,8 +82,7 @@ public static class OverlayScene
 	/// </summary>
 	private static void BuildProfile(GameObject zRoot)
 	{
-		MenuPageContext lContext = Context(zRoot, "Profile", eMenuPageIdentity.PROFILE_SCREEN);
-		GameObject lProfileObject = lContext.gameObject;
+		GameObject lProfileObject = Context(zRoot, "Profile", eMenuPageIdentity.PROFILE_SCREEN).gameObject;
 		UILabel lPartnerLevel = Label(lProfileObject, "PartnerLevel");
 		PartnerLevelLabelColourer lColourer = lPartnerLevel.gameObject.AddComponent<PartnerLevelLabelColourer>().Set("levelLabel", lPartnerLevel);
 		SidewaysScalingSprite lPartnerBar = Bar(lProfileObject, "PartnerLevelBar");
@@ -175,8 +173,7 @@ public static class OverlayScene
 	/// </summary>
 	private static void BuildHandbook(GameObject zRoot)
 	{
-		MenuPageContext lContext = Context(zRoot, "Handbook", eMenuPageIdentity.HANDBOOK_SCREEN);
-		GameObject lHandbookObject = lContext.gameObject;
+		GameObject lHandbookObject = Context(zRoot, "Handbook", eMenuPageIdentity.HANDBOOK_SCREEN).gameObject;
 		MenuPageContext lMain = Context(lHandbookObject, "Main", eMenuPageIdentity.HANDBOOK_SCREEN_MAIN);
 		CloseButton(lMain.gameObject);
 		HandbookSelectionButton lEntryPrefab = HandbookEntryPrefab();
@@ -290,8 +287,7 @@ public static class OverlayScene
 	/// </summary>
 	private static void BuildOptions(GameObject zRoot)
 	{
-		MenuPageContext lContext = Context(zRoot, "Options", eMenuPageIdentity.OPTIONS_SCREEN);
-		GameObject lOptionsObject = lContext.gameObject;
+		GameObject lOptionsObject = Context(zRoot, "Options", eMenuPageIdentity.OPTIONS_SCREEN).gameObject;
 		MenuPage lOptionsPage = lOptionsObject.AddComponent<MenuPage>().Set("identity", eMenuPageIdentity.OPTIONS_SCREEN);
 
 		MenuPageContext lMain = Context(lOptionsObject, "Main", eMenuPageIdentity.OPTIONS_SCREEN);

@@ -357,13 +357,13 @@ namespace UnityEngine
 		//--------------------------------------------------
 		internal enum Message { Awake, OnEnable, OnDisable, Start, Update, LateUpdate, FixedUpdate, OnDestroy }
 
-		private static Dictionary<Type, MethodInfo[]> s_Messages = new Dictionary<Type, MethodInfo[]>();
+		private static Dictionary<Type, MethodInfo[]> s_MessageMethods = new Dictionary<Type, MethodInfo[]>();
 
 		internal static object Send(MonoBehaviour zBehaviour, Message zMessage)
 		{
 			MethodInfo[] methods;
 			Type type = zBehaviour.GetType();
-			if (!s_Messages.TryGetValue(type, out methods))
+			if (!s_MessageMethods.TryGetValue(type, out methods))
 			{
 				string[] names = Enum.GetNames(typeof(Message));
 				methods = new MethodInfo[names.Length];
@@ -374,7 +374,7 @@ namespace UnityEngine
 						methods[i] = t.GetMethod(names[i], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
 					}
 				}
-				s_Messages[type] = methods;
+				s_MessageMethods[type] = methods;
 			}
 			MethodInfo method = methods[(int)zMessage];
 			if (method == null)

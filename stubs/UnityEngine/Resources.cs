@@ -10,8 +10,7 @@ namespace UnityEngine
 		// under the path (a prefab, a blank clip). Null when there is none, as the engine answers.
 		public static T Load<T>(string zPath) where T : Object
 		{
-			Type type = typeof(T);
-			if (type == typeof(TextAsset))
+			if (typeof(T) == typeof(TextAsset))
 			{
 				string file = Path.Combine(Application.dataPath, "Resources", zPath);
 				string folder = Path.GetDirectoryName(file);
