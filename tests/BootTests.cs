@@ -11,7 +11,7 @@ public class BootTests
 			Assert.True(lPlay.IsOn("Overlord/2Game"));
 			Assert.True(GameHost.Find("Loading") == null);
 			Assert.False(lPlay.IsOn("Overlord/1Frontend"));
-			Assert.Equal(0, Play.Field<GameSession>(lPlay.Get<Game>("Overlord/2Game"), "gameSession").CurrentLevelId);
+			Assert.Equal(GameConstants.TUTORIAL_LEVEL_INDEX, Play.Field<GameSession>(lPlay.Get<Game>("Overlord/2Game"), "gameSession").CurrentLevelId);
 		}
 		using (Play lPlay = new Play(zSave: Play.SaveWith((0, "ONE_STAR"))))
 		{

@@ -46,8 +46,7 @@ public class MapTests
 		using (Play lPlay = new Play(zFrontend: true, zSave: Play.SaveWith((0, "ONE_STAR"))))
 		{
 			lPlay.SkipDialogue(Play.Conversation);
-			string lLog = Play.Logged(() => lPlay.Click(Play.Map + "Main/ContactUs"));
-			Assert.Contains("OpenURL: http://www.vendor.example/go/security", lLog);
+			Assert.Contains("OpenURL: http://www.vendor.example/go/security", Play.Logged(() => lPlay.Click(Play.Map + "Main/ContactUs")));
 		}
 	}
 

@@ -44,7 +44,7 @@ public class OptionsTests
 			AudioSource lLoop = lPlay.Get<AudioSource>("SoundManager/WORM_Moving");
 			// The worms' loop fades in, plays at full volume, and fades out as they reach the hub unopposed.
 			Assert.True(lPlay.Until(() => lLoop.volume < 0.6f));
-			Assert.True(lPlay.Until(() => lLoop.volume == 1f));
+			Assert.True(lPlay.Until(() => lLoop.volume == SoundManager.kFULL_VOLUME));
 			Assert.True(lPlay.Until(() => lLoop.volume < 0.6f));
 			lPlay.Click(Play.Hud + "Game/HudRoot/PauseButton");
 			lPlay.Click(Play.Hud + "Pause/Options");
@@ -65,7 +65,7 @@ public class OptionsTests
 			lPlay.Click(Play.Hud + "Pause/Options");
 			lPlay.Click(Options + "EraseSave");
 			lPlay.Click(Options + "DeleteSaveOverlay/Confirm");
-			Assert.True(lPlay.Until(() => lPlay.Session.CurrentLevelId == 0, 300));
+			Assert.True(lPlay.Until(() => lPlay.Session.CurrentLevelId == GameConstants.TUTORIAL_LEVEL_INDEX, 300));
 		}
 	}
 

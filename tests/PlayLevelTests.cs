@@ -48,8 +48,8 @@ public class PlayLevelTests
 			lPlay.Choose(Tower, "TowerUpgrade", 1, 0, "AMP");
 
 			Assert.Equal(lBefore - 40, lPlay.Currency);
-			int lTower = lPlay.Get<TowerController>(Play.World + Tower).UniqueId;
-			Assert.Equal(new[] { eTowerUpgradeType.AMP }, lPlay.GameWorld.TowerInformationProvider.GetTowerUpgrades(lTower));
+			int lTowerId = lPlay.Get<TowerController>(Play.World + Tower).UniqueId;
+			Assert.Equal(new[] { eTowerUpgradeType.AMP }, lPlay.GameWorld.TowerInformationProvider.GetTowerUpgrades(lTowerId));
 			Assert.False(lPlay.IsOn(Play.Hud + "ContextMenus/TowerUpgrade/Buttons1"));
 		}
 	}
@@ -162,7 +162,7 @@ public class PlayLevelTests
 
 			float lBefore = lPlay.Currency;
 			lPlay.Click(lCollectable);
-			Assert.Equal(lBefore + 5, lPlay.Currency);
+			Assert.Equal(lBefore + GameConstants.CURRENCY_EARNED_PER_GLOBULE, lPlay.Currency);
 			GameScoreController lScore = (GameScoreController)lPlay.Session.ScoreInformationProvider;
 			Assert.Equal(1, lScore.SecurityGlobulesCollected + lScore.ProductivityGlobulesCollected);
 			Assert.False(lPlay.IsOn(lCollectable));
@@ -249,12 +249,12 @@ public class PlayLevelTests
 			Assert.True(lPlay.Until(() => lPlay.Session.ScoreInformationProvider.HubInfection > 0));
 			Assert.False(lPlay.IsOn(Play.Hud + "Fail"));
 			Assert.True(lPlay.Until(() => lPlay.IsOn(Play.Hud + "Fail")));
-			Assert.True(lPlay.Session.ScoreInformationProvider.HubInfection >= 50);
+			Assert.True(lPlay.Session.ScoreInformationProvider.HubInfection >= GameConstants.THREAT_INFECTION_MAX);
 		}
 		using (Play lPlay = new Play(zLevel: 3))
 		{
 			GameHost.Key(KeyCode.Q);
-			Assert.True(lPlay.Until(() => lPlay.Session.ScoreInformationProvider.HubInfection >= 50));
+			Assert.True(lPlay.Until(() => lPlay.Session.ScoreInformationProvider.HubInfection >= GameConstants.THREAT_INFECTION_MAX));
 			lPlay.Frames(10);
 			Assert.False(lPlay.IsOn(Play.Hud + "Fail"));
 		}

@@ -44,7 +44,7 @@ public class PlayMoreTests
 			Assert.Equal(-900f, ScrollHintPopup.Instance.transform.localPosition.y);
 		}
 		// The tutorial's socket step allows no scrolling.
-		using (Play lPlay = new Play(zLevel: 0))
+		using (Play lPlay = new Play(zLevel: GameConstants.TUTORIAL_LEVEL_INDEX))
 		{
 			lPlay.SkipDialogue();
 			lPlay.Frames(150);
