@@ -164,7 +164,7 @@ public class HandbookEasterEggsScreen : HandbookCategoryScreen
 	private void UnlockAllSecrets()
 	{
 		PlayerProgressData progress = Player.Data.progress;
-		for (int i = 0; i < 10; i++)
+		for (int i = 0; i < GameConstants.MAX_NUM_EASTER_EGGS; i++)
 		{
 			progress.RecordEasterEggFind(i, true);
 			Analytics.ReportEasterEggFound(i);

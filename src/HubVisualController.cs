@@ -31,7 +31,7 @@ public class HubVisualController : OwnedWorldEntityVisualController<HubControlle
 	public override void UpdateVisuals( float zDeltaTime ) 
 	{
 		// Infection of 50 or more counts as fully infected.
-		float infectionFlict = Mathf.Clamp01( displayedInfection / 50.0f );
+		float infectionFlict = Mathf.Clamp01( displayedInfection / GameConstants.THREAT_INFECTION_MAX );
 
 		float throbSize = 0.3f;
 		// Throb width shrinks near 0 and 1 and stays within 0.3, so the colour blend stays inside

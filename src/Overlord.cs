@@ -193,10 +193,10 @@ public class Overlord : SingletonMonoBehaviour<Overlord>
 			
 				// While level 0 has a result of 0, the frontend target boots straight into level
 				// 0.
-				if(Player.GetResultForLevel(0) == 0)
+				if(Player.GetResultForLevel(GameConstants.TUTORIAL_LEVEL_INDEX) == 0)
 				{
 					GameSetup gameSetup = new GameSetup();
-					gameSetup.LevelId = 0;
+					gameSetup.LevelId = GameConstants.TUTORIAL_LEVEL_INDEX;
 					SwitchToGame(gameSetup);
 				}
 				else
@@ -209,7 +209,7 @@ public class Overlord : SingletonMonoBehaviour<Overlord>
 				
 				// A level 0 boot goes to the frontend once level 0 has a nonzero result. Any other
 				// level always boots.
-				if( bootProfile.GameSetup.LevelId == 0 && Player.GetResultForLevel(0) != 0)
+				if( bootProfile.GameSetup.LevelId == GameConstants.TUTORIAL_LEVEL_INDEX && Player.GetResultForLevel(GameConstants.TUTORIAL_LEVEL_INDEX) != 0)
 				{
 					SwitchToFrontend( bootProfile.FrontendSetup, false );
 				}

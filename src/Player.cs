@@ -115,7 +115,7 @@ public static class Player
 
         foreach(var score in Data.progress.levelScores)
         {
-            if(score.levelId == 0 && zIgnoreTutorial)
+            if(score.levelId == GameConstants.TUTORIAL_LEVEL_INDEX && zIgnoreTutorial)
                 continue;
 
             if(ScoringHelper.IsResultComplete(score.result))
@@ -132,7 +132,7 @@ public static class Player
 
         foreach(var score in Data.progress.levelScores)
         {
-            if(score.levelId == 0 && zIgnoreTutorial)
+            if(score.levelId == GameConstants.TUTORIAL_LEVEL_INDEX && zIgnoreTutorial)
                 continue;
 
             // Stars are taken from the result enum: one, two or three. For example, results of 3,
@@ -167,7 +167,7 @@ public static class Player
 
         foreach(var score in Data.progress.levelScores)
         {
-            if(score.levelId == 0 && zIgnoreTutorial)
+            if(score.levelId == GameConstants.TUTORIAL_LEVEL_INDEX && zIgnoreTutorial)
                 continue;
 
             if(score.result == eLevelResult.THREE_STARS)

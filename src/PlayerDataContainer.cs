@@ -102,9 +102,7 @@ public class PlayerDataContainer : MonoBehaviour {
   private void SaveToFile()
   {
 		UnityDebugLog.Log( "SAVE GAME");
-	// Every save stamps version 2, which must match the number CheckPlayerDataVersion accepts or
-	// the next load will discard the data.
-	playerData.versionNumber = 2; /** certainly shouldn't be here, but should be reconsidered later on */
+	playerData.versionNumber = GameConstants.SAVE_VERSION_NUMBER; /** certainly shouldn't be here, but should be reconsidered later on */
     XmlHelper.SaveToDisk<PlayerData>(this.playerData, this.saveFileName);
     // The same data is written to both files, so the backup only helps when the main file fails to
     // load.
@@ -159,14 +157,14 @@ public class PlayerDataContainer : MonoBehaviour {
   private PlayerData CheckPlayerDataVersion(PlayerData data)
   {
     // Only an exact match of 2 is kept; any older or newer number yields a new PlayerData.
-    if (data.versionNumber == 2)
+    if (data.versionNumber == GameConstants.SAVE_VERSION_NUMBER)
     {
       UnityDebugLog.Log("SAVE FILE VERSION compatible " + data.versionNumber);
       return data;
     }
     else
     {
-      Debug.LogWarning("Player Data version outdated: " + data.versionNumber + ", want " + 2);
+      Debug.LogWarning("Player Data version outdated: " + data.versionNumber + ", want " + GameConstants.SAVE_VERSION_NUMBER);
       return new PlayerData();
     }
   }

@@ -136,9 +136,9 @@ public class PlayerGameStats : SingletonMonoBehaviour<PlayerGameStats>
 
     // Subtracting 60 rather than resetting keeps the leftover seconds; for example 60.4 becomes
     // 0.4 and carries into the next minute.
-    if (this.playTimer > 60f)
+    if (this.playTimer > GameConstants.ONE_MINUTE)
     {
-      this.playTimer -= 60f;
+      this.playTimer -= GameConstants.ONE_MINUTE;
       this.OverallMinutesPlayed += 1;
     }
   
