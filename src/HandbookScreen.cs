@@ -25,11 +25,10 @@ public class HandbookScreen : MenuPage
 		{
 			initialised = true;
 			// Includes inactive children, so hidden category screens are found too.
-			HandbookCategoryScreen[] componentsInChildren = GetComponentsInChildren<HandbookCategoryScreen>(true);
-			subScreens.AddRange(componentsInChildren);
-			HandbookCategoryButton[] componentsInChildren2 = GetComponentsInChildren<HandbookCategoryButton>(true);
-			HandbookCategoryButton[] array = componentsInChildren2;
-			foreach (HandbookCategoryButton handbookCategoryButton in array)
+			HandbookCategoryScreen[] categoryScreens = GetComponentsInChildren<HandbookCategoryScreen>(true);
+			subScreens.AddRange(categoryScreens);
+			HandbookCategoryButton[] categoryButtons = GetComponentsInChildren<HandbookCategoryButton>(true);
+			foreach (HandbookCategoryButton handbookCategoryButton in categoryButtons)
 			{
 				handbookCategoryButton.Init(ShowCategory);
 			}

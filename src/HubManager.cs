@@ -13,7 +13,7 @@ public class HubManager : WorldEntityManager<HubController>, IHubInformationProv
 			HubController controller = HubFactory.Build( hub );
 			controller.gameObject.Reparent( entityContainer );
 			// The level hub converts to its position via SerializableVector2.
-			controller.SetPosition( (Vector2)(SerializableVector2)hub ) ;
+			controller.SetPosition( hub ) ;
 			
 			RegisterNewEntity( controller );
 		}

@@ -93,10 +93,9 @@ public class HubUpgradeContextMenu : GameContextMenu
 			}
 		}
 
-		Vector2 add = new Vector2 (transform.localPosition.x, transform.localPosition.y);
-		Vector2 fullPos = add + pos;
+		Vector2 menuPos = new Vector2 (transform.localPosition.x, transform.localPosition.y);
 		
-		return fullPos;
+		return menuPos + pos;
 	}
 	
 	protected override void Action(GameContextMenuButtonData zData)

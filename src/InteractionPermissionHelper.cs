@@ -32,8 +32,6 @@ public static class InteractionPermissionHelper
 	/// </summary>
 	public static bool AllowsInteraction(this InteractionPermissionRule zRule, Dictionary<string, object> zExtraInformation)
 	{
-		const int ALLOWS = (int) eInteractionPermissionValue.ALLOW;
-
 		if (zRule.Conditions != null)
 		{	
 			switch (zRule.ConditionLogic)
@@ -47,12 +45,12 @@ public static class InteractionPermissionHelper
 						{
 							// A failed condition inverts the outcome, so a DENY rule returns true
 							// here.
-							return ((int) zRule.Permission) != ALLOWS;
+							return zRule.Permission != eInteractionPermissionValue.ALLOW;
 						}
 					}
 
 					//if we got here, all are true
-					return ((int) zRule.Permission) == ALLOWS;
+					return zRule.Permission == eInteractionPermissionValue.ALLOW;
 
 				// An OR rule short-circuits on the first satisfied condition. Conditions after it
 				// are never checked.
@@ -63,12 +61,12 @@ public static class InteractionPermissionHelper
 						// we are ok if ANY of the conditions ARE satisfied
 						if (condition.IsSatisfied(zExtraInformation))
 						{
-							return ((int) zRule.Permission) == ALLOWS;
+							return zRule.Permission == eInteractionPermissionValue.ALLOW;
 						}
 					}
 
 					//if we got here, all are false
-					return ((int) zRule.Permission) != ALLOWS;
+					return zRule.Permission != eInteractionPermissionValue.ALLOW;
 			}
 
 			// An unknown logic value fails closed and denies the interaction.
@@ -77,7 +75,7 @@ public static class InteractionPermissionHelper
 		}
 
 		// no conditions, return true if rule permission is allow
-		return ((int) zRule.Permission) == ALLOWS;
+		return zRule.Permission == eInteractionPermissionValue.ALLOW;
 	}
 
 }

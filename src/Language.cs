@@ -25,33 +25,32 @@ public class Language
 
 	static Language()
 	{
-		Dictionary<Languages, string> dictionary = new Dictionary<Languages, string>();
-		dictionary.Add(Languages.English, "English");
-		dictionary.Add(Languages.German, "Deutsch");
-		dictionary.Add(Languages.Dutch, "Dutch");
-		dictionary.Add(Languages.French, "Fran\u00e7ais");
-		dictionary.Add(Languages.Italian, "Italiano");
-		dictionary.Add(Languages.Spanish, "Espa\u00f1ol");
-		dictionary.Add(Languages.Russian, "P\u0443\u0441\u0441\u043a\u0438\u0439");
-		dictionary.Add(Languages.Romanian, "Rom\u00e2n");
-		dictionary.Add(Languages.Hungarian, "Magyar");
-		dictionary.Add(Languages.Polish, "Polski");
-		dictionary.Add(Languages.Norwegian, "Norsk");
-		dictionary.Add(Languages.Swedish, "Svensk");
-		dictionary.Add(Languages.Finnish, "Suomi");
-		dictionary.Add(Languages.Danish, "Dansk");
-		dictionary.Add(Languages.Turkish, "T\u00fcrk\u00e7e");
-		dictionary.Add(Languages.SerboCroatian, "SerboCroatian");
-		dictionary.Add(Languages.Slovenian, "Slovenian");
-		dictionary.Add(Languages.Slovak, "Slovak");
-		dictionary.Add(Languages.Bulgarian, "Bulgarian");
-		dictionary.Add(Languages.Czech, "Czech");
-		dictionary.Add(Languages.Ukrainian, "Ukrainian");
-		dictionary.Add(Languages.EnglishUK, "English (UK)");
-		dictionary.Add(Languages.EnglishUS, "English (US)");
-		dictionary.Add(Languages.Serbian, "Serbian");
-		dictionary.Add(Languages.Croatian, "Croatian");
-		Language.locallanguages = dictionary;
+		Language.locallanguages = new Dictionary<Languages, string>();
+		Language.locallanguages.Add(Languages.English, "English");
+		Language.locallanguages.Add(Languages.German, "Deutsch");
+		Language.locallanguages.Add(Languages.Dutch, "Dutch");
+		Language.locallanguages.Add(Languages.French, "Fran\u00e7ais");
+		Language.locallanguages.Add(Languages.Italian, "Italiano");
+		Language.locallanguages.Add(Languages.Spanish, "Espa\u00f1ol");
+		Language.locallanguages.Add(Languages.Russian, "P\u0443\u0441\u0441\u043a\u0438\u0439");
+		Language.locallanguages.Add(Languages.Romanian, "Rom\u00e2n");
+		Language.locallanguages.Add(Languages.Hungarian, "Magyar");
+		Language.locallanguages.Add(Languages.Polish, "Polski");
+		Language.locallanguages.Add(Languages.Norwegian, "Norsk");
+		Language.locallanguages.Add(Languages.Swedish, "Svensk");
+		Language.locallanguages.Add(Languages.Finnish, "Suomi");
+		Language.locallanguages.Add(Languages.Danish, "Dansk");
+		Language.locallanguages.Add(Languages.Turkish, "T\u00fcrk\u00e7e");
+		Language.locallanguages.Add(Languages.SerboCroatian, "SerboCroatian");
+		Language.locallanguages.Add(Languages.Slovenian, "Slovenian");
+		Language.locallanguages.Add(Languages.Slovak, "Slovak");
+		Language.locallanguages.Add(Languages.Bulgarian, "Bulgarian");
+		Language.locallanguages.Add(Languages.Czech, "Czech");
+		Language.locallanguages.Add(Languages.Ukrainian, "Ukrainian");
+		Language.locallanguages.Add(Languages.EnglishUK, "English (UK)");
+		Language.locallanguages.Add(Languages.EnglishUS, "English (US)");
+		Language.locallanguages.Add(Languages.Serbian, "Serbian");
+		Language.locallanguages.Add(Languages.Croatian, "Croatian");
 	}
 
 	/// <summary>

@@ -23,7 +23,7 @@ public class LocalisationFontSwapper : MonoBehaviour
 		if (this.displayedFontType == null || this.displayedFontType != desiredFontType)
 		{
 			this.DisplayFontType(desiredFontType);
-			this.displayedFontType = new eFontType?(desiredFontType);
+			this.displayedFontType = desiredFontType;
 		}
 	}
 

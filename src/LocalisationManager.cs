@@ -86,8 +86,7 @@ public class LocalisationManager : MonoBehaviour
 
 	public static string GetLocalisedString(string keyString)
 	{
-		Language language = LocalisationManager.instance.activeLanguageData;
-		return language.GetTranslation(keyString);
+		return LocalisationManager.instance.activeLanguageData.GetTranslation(keyString);
 	}
 
 	public static float GetTextScale()

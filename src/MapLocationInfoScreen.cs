@@ -128,10 +128,8 @@ public class MapLocationInfoScreen : MonoBehaviour
         int levelIndex = zLevel.LevelIndex;
         int locationIndex = zLevel.LocationIndex;
 
-        GameObject newItem = buttonPrefab.gameObject;
-
         // A fresh clone is made on every open; Close destroys the clones and clears the list.
-        MapLevelButton button = newItem.InstantiateClone<MapLevelButton>(buttonContainer.gameObject);
+        MapLevelButton button = buttonPrefab.gameObject.InstantiateClone<MapLevelButton>(buttonContainer.gameObject);
         button.Init(levelIndex, locationIndex, ChooseLevel);
 
         Vector2 pos = ButtonPos(levelCount);
@@ -156,7 +154,7 @@ public class MapLocationInfoScreen : MonoBehaviour
     {
         // With offset (10,-20) and separation 50, the third button (count 2) is placed at
         // (10,-120).
-        return new Vector3(buttonOffset.x, buttonOffset.y - zLevelCount * buttonSeparation);
+        return new Vector2(buttonOffset.x, buttonOffset.y - zLevelCount * buttonSeparation);
     }
 
     /// <summary>

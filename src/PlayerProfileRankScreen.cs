@@ -23,9 +23,7 @@ public class PlayerProfileRankScreen : MonoBehaviour
 	{
 		CategoryProgress progress = PlayerProfileHelper.EvaluateCategoryProgress(this.category);
 		
-		float partnerLevelProp = progress.rankProgress;
-
-		this.partnerLevelProportionSprite.SetProp(partnerLevelProp);
+		this.partnerLevelProportionSprite.SetProp(progress.rankProgress);
 		this.partnerLevelLabel.text = progress.rankLevel;
 	}
 	

@@ -68,13 +68,11 @@ public class PlayerProfileScreen : MenuPage
 			
 			numCategories++;
 			
-			float partnerLevelProportion = 0f;
 			CategoryProgress categoryProgress = PlayerProfileHelper.EvaluateCategoryProgress(category);
-			partnerLevelProportion = categoryProgress.rankProgress;
 			
 			PlayerProfileCategoryButton button = this.GetButton(category);
 			
-			button.Activate(partnerLevelProportion, categoryProgress.rankLevel);
+			button.Activate(categoryProgress.rankProgress, categoryProgress.rankLevel);
 			
 			totalAccruedProgress += categoryProgress.overallProgress;
 		}

@@ -65,8 +65,7 @@ public class ProjectileAttack : TowerAttack
         {
             // Elevation moves linearly from the initial value at launch to 40 at the end, e.g. 10
             // at start gives 25 halfway if LifeTimeProportion runs 0 to 1.
-            float currentElevation = Mathf.Lerp(initialElevation, GameConstants.PROJECTILE_HIT_POINT_ELEVATION, LifeTimeProportion);
-            return currentElevation;
+            return Mathf.Lerp(initialElevation, GameConstants.PROJECTILE_HIT_POINT_ELEVATION, LifeTimeProportion);
         }
     }
 
