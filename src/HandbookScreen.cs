@@ -83,21 +83,21 @@ public class HandbookScreen : MenuPage
 	{
 		base.FindAndSetContext(zIdentity);
 		// Only the secrets identity picks its own category; every other identity opens characters.
-		eEntityHandbookType zType = eEntityHandbookType.CHARACTER;
+		eEntityHandbookType categoryType = eEntityHandbookType.CHARACTER;
 		switch (zIdentity.identity)
 		{
 		case eMenuPageIdentity.HANDBOOK_SCREEN_EASTER_EGGS:
-			zType = eEntityHandbookType.EASTER_EGG;
+			categoryType = eEntityHandbookType.EASTER_EGG;
 			break;
 		}
-		ShowCategory(zType);
-		// Entry preselection only runs for the handbook carrier; the cast type must match zType or
-		// the call throws.
+		ShowCategory(categoryType);
+		// Entry preselection only runs for the handbook carrier; the cast type must match categoryType
+		// or the call throws.
 		if (zIdentity is HandbookScreenMenuPageIdentityCarrier)
 		{
 			HandbookScreenMenuPageIdentityCarrier handbookScreenMenuPageIdentityCarrier = zIdentity as HandbookScreenMenuPageIdentityCarrier;
-			HandbookCategoryScreen screen = GetScreen(zType);
-			switch (zType)
+			HandbookCategoryScreen screen = GetScreen(categoryType);
+			switch (categoryType)
 			{
 			case eEntityHandbookType.EASTER_EGG:
 			{

@@ -14,11 +14,11 @@ public class ContextMenuHubUpgrade
 	/// <summary>
 	/// Asks the permission provider whether this particular hub upgrade type may be used.
 	/// </summary>
-	public void setAllowed(IInteractionPermissionInformationProvider InteractionPermissionInfo)
+	public void setAllowed(IInteractionPermissionInformationProvider zInteractionPermissionInfo)
 	{	
 		Dictionary<string, object> basicMetadata = new Dictionary<string, object>();
 		basicMetadata["upgradeType"] = type;
-		allowed = InteractionPermissionInfo.IsBaseInteractionAllowed(eInteractionType.UPGRADE_HUB, basicMetadata);
+		allowed = zInteractionPermissionInfo.IsBaseInteractionAllowed(eInteractionType.UPGRADE_HUB, basicMetadata);
 	}
 	
 	public GameContextMenuButtonData CreateData()

@@ -97,10 +97,10 @@ public class HubVirtualisationManager : WorldEntityManager<GameWorldHubVirtualis
 			return;
 		}
 
-		Vector3 finalPos = PathInfo.GetPath( pathName ).GetPosition( 0 );
+		Vector3 startPos = PathInfo.GetPath( pathName ).GetPosition( 0 );
 
 		string effectToUse = "hub_VIRTUALISATION_LARGE";
-		CreateEffect( finalPos, effectToUse, pathName );
+		CreateEffect( startPos, effectToUse, pathName );
 	}
 
 	private void SwitchOn( string pathName ) 

@@ -31,22 +31,22 @@ public class HubVisualController : OwnedWorldEntityVisualController<HubControlle
 	public override void UpdateVisuals( float zDeltaTime ) 
 	{
 		// Infection of 50 or more counts as fully infected.
-		float infectionFlict = Mathf.Clamp01( displayedInfection / GameConstants.THREAT_INFECTION_MAX );
+		float infectionFraction = Mathf.Clamp01( displayedInfection / GameConstants.THREAT_INFECTION_MAX );
 
 		float throbSize = 0.3f;
 		// Throb width shrinks near 0 and 1 and stays within 0.3, so the colour blend stays inside
 		// 0..1.
-		float remainder = Mathf.Min( infectionFlict, 1 - infectionFlict );
+		float remainder = Mathf.Min( infectionFraction, 1 - infectionFraction );
 		remainder = Mathf.Clamp( remainder, 0, throbSize );
 
-		float minThrob = infectionFlict - remainder / 2.0f;
-		float maxThrob = infectionFlict + remainder / 2.0f;
+		float minThrob = infectionFraction - remainder / 2.0f;
+		float maxThrob = infectionFraction + remainder / 2.0f;
 
 		const float BASE_THROB_SPEED = 3;
 		const float THROB_SPEED = 10;
 
 		// Throb speeds from 3 when clean to 13 when fully infected.
-		float throbSpeed = BASE_THROB_SPEED + infectionFlict * THROB_SPEED;
+		float throbSpeed = BASE_THROB_SPEED + infectionFraction * THROB_SPEED;
 		throbTime += zDeltaTime * throbSpeed;
 
 		// The sine swings full width around minThrob, so the blend can reach minThrob minus the
@@ -56,7 +56,7 @@ public class HubVisualController : OwnedWorldEntityVisualController<HubControlle
 		hubSprite.color = Color.Lerp( Color.white, infectedColor, throbProp );
 
 		//! Update the hub infection loop based on world infection level
-		SingletonMonoBehaviour<SoundManager>.Instance.UpdateHubLoop ( infectionFlict );
+		SingletonMonoBehaviour<SoundManager>.Instance.UpdateHubLoop ( infectionFraction );
 	}
 
 	public override void Reset() 

@@ -75,9 +75,9 @@ public class InteractionPermissionController : IInteractionPermissionInformation
 
 	// ~IInteractionPermissionInformationProvider
 	
-	private InteractionPermissionDefinition FindInteractionPermissionDefinition(string zNewDefinition)
+	private InteractionPermissionDefinition FindInteractionPermissionDefinition(string zDefinitionName)
 	{
-		return SingletonMonoBehaviour<DataLibrary>.Instance.GetInteractionPermissionDefinition(zNewDefinition);
+		return SingletonMonoBehaviour<DataLibrary>.Instance.GetInteractionPermissionDefinition(zDefinitionName);
 	}
 	
 	

@@ -58,21 +58,21 @@ public class LevelPath : IFollowablePath
 			Vector2 current = nodes[currentNodeIndex];
 			Vector2 next = nodes[currentNodeIndex+1];
 			
-			float distanceBetweenSegments = Vector2.Distance( current, next );
-			if ( zDistanceAlong < ( totalDistance + distanceBetweenSegments ) )
+			float segmentLength = Vector2.Distance( current, next );
+			if ( zDistanceAlong < ( totalDistance + segmentLength ) )
 			{
 				// With duplicate nodes the segment length is zero, so return early to avoid
 				// dividing by zero.
-				if ( distanceBetweenSegments == 0.0f )
+				if ( segmentLength == 0.0f )
 					return current;
 				
-				float distanceAlongSegment = (zDistanceAlong - totalDistance) / distanceBetweenSegments;
+				float fractionAlongSegment = (zDistanceAlong - totalDistance) / segmentLength;
 				Vector2 direction = next - current;
 				
-				return current + ( direction * distanceAlongSegment );
+				return current + ( direction * fractionAlongSegment );
 			}
 			
-			totalDistance += distanceBetweenSegments;
+			totalDistance += segmentLength;
 		}
 		
 		// Distances at or beyond the total length clamp to the last node.
@@ -121,10 +121,10 @@ public class LevelPath : IFollowablePath
 		int maxLoopLength = nodes.Length - 1;
 		for ( int current = 0; current < maxLoopLength; ++current )
 		{
-			Vector2 one = nodes[current];
-			Vector2 two = nodes[current + 1];
+			Vector2 start = nodes[current];
+			Vector2 end = nodes[current + 1];
 			
-			total += Vector2.Distance( one, two );
+			total += Vector2.Distance( start, end );
 		}
 		
 		length = total;

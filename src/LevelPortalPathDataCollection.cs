@@ -19,14 +19,14 @@ public class LevelPortalPathDataCollection : IPortalPathInformationProvider
     /// </summary>
     public ePortalType? GetPortalTypeForPath( string zPathId )
     {
-		ePortalType? pathType = null;
+		ePortalType? portalType = null;
 
         LevelPortalPathData pathData = portalPathData.Find( p => p.PathId == zPathId );
         if( pathData != null )
         {
-            pathType = pathData.PortalType;
+            portalType = pathData.PortalType;
         }
 
-        return pathType;
+        return portalType;
     }
 }

@@ -17,16 +17,16 @@ public class LevelVirtualisationDataCollection : ILevelVirtualisationDataProvide
 	
 	public static LevelVirtualisationDataCollection Build(LevelData zLevelData)
 	{
-		LevelVirtualisationDataCollection vVirtualisationDataCollection = new LevelVirtualisationDataCollection();
+		LevelVirtualisationDataCollection collection = new LevelVirtualisationDataCollection();
 		// No virtualisation data gives an empty collection, so every path reports unsupported.
 		if(zLevelData.VirtualisationData == null)
 		{
-			return vVirtualisationDataCollection;
+			return collection;
 		}
 		
-		vVirtualisationDataCollection.data.AddRange(zLevelData.VirtualisationData);
+		collection.data.AddRange(zLevelData.VirtualisationData);
 
-		return vVirtualisationDataCollection;
+		return collection;
 	}
 	
 	public bool PathSupportsVirtualisation(string zPathId)
@@ -40,11 +40,11 @@ public class LevelVirtualisationDataCollection : ILevelVirtualisationDataProvide
 	/// </summary>
 	public void GetVirtualisedPathData(string zVirtualPathId, out string zCentralPathId, out float zCentralPathProgress, out string zConcealedThreatPathId)
 	{
-		LevelVirtualisationData vVirtualisationData = GetData(zVirtualPathId);
+		LevelVirtualisationData virtualisationData = GetData(zVirtualPathId);
 		
-		zCentralPathId = vVirtualisationData.CentralHubPath;
-		zCentralPathProgress = vVirtualisationData.CentralHubPathStartingProgress;
-		zConcealedThreatPathId = vVirtualisationData.CentralHubConcealedThreatPath;
+		zCentralPathId = virtualisationData.CentralHubPath;
+		zCentralPathProgress = virtualisationData.CentralHubPathStartingProgress;
+		zConcealedThreatPathId = virtualisationData.CentralHubConcealedThreatPath;
 	}
 
 	/// <summary>
@@ -52,8 +52,8 @@ public class LevelVirtualisationDataCollection : ILevelVirtualisationDataProvide
 	/// </summary>
 	public int GetVirtualisedPathHubIndex(string zPathId)
 	{
-		LevelVirtualisationData vVirtualisationData = GetData(zPathId);
-		return vVirtualisationData.HubIndex;
+		LevelVirtualisationData virtualisationData = GetData(zPathId);
+		return virtualisationData.HubIndex;
 	}
 	
 	/// <summary>
@@ -61,11 +61,11 @@ public class LevelVirtualisationDataCollection : ILevelVirtualisationDataProvide
 	/// </summary>
 	private LevelVirtualisationData GetData(string zPathId)
 	{
-		foreach(LevelVirtualisationData vVirtualisationData in data)
+		foreach(LevelVirtualisationData virtualisationData in data)
 		{
-			if(vVirtualisationData.MobileHubPath == zPathId)
+			if(virtualisationData.MobileHubPath == zPathId)
 			{
-				return vVirtualisationData;
+				return virtualisationData;
 			}
 		}
 		return null;

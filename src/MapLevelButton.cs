@@ -144,8 +144,8 @@ public class MapLevelButton : MenuButton
                 string spriteName = MAP_BUTTON_NUMBER_SPRITE_NAME_PREFIX + zLocationIndex;
                 // Any component flagged numberSprite must hold a UISprite, otherwise this cast
                 // yields null.
-                UISprite texture = comp.widget as UISprite;
-                texture.spriteName = spriteName;
+                UISprite numberSprite = comp.widget as UISprite;
+                numberSprite.spriteName = spriteName;
             }
         }
 

@@ -95,7 +95,7 @@ public class MapLocationInfoScreen : MonoBehaviour
         SetPlayButtonState(false);
 
         // set up the background to be specific to the map location
-        MapLocationData locationdata = SingletonMonoBehaviour<DataLibrary>.Instance.GetMapLocationData(zLocation);
+        MapLocationData locationData = SingletonMonoBehaviour<DataLibrary>.Instance.GetMapLocationData(zLocation);
 
         // Only backgrounds tagged with the opened location stay visible.
         foreach (var obj in locationSpecificObjects)
@@ -107,7 +107,7 @@ public class MapLocationInfoScreen : MonoBehaviour
 
         int levelCount = 0;
 
-        foreach (var level in locationdata.Levels)
+        foreach (var level in locationData.Levels)
         {
             CreateLevelButton(level, ref levelCount);
         }
@@ -260,8 +260,8 @@ public class MapLocationInfoScreen : MonoBehaviour
         // in that case.
         if (chosenLevelIndex >= 0)
         {
-            LevelData leveldata = SingletonMonoBehaviour<DataLibrary>.Instance.GetLevelData(chosenLevelIndex);
-            descriptionLabel.text = leveldata.Description;
+            LevelData levelData = SingletonMonoBehaviour<DataLibrary>.Instance.GetLevelData(chosenLevelIndex);
+            descriptionLabel.text = levelData.Description;
         }
         else
         {

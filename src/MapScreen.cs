@@ -61,9 +61,9 @@ public class MapScreen : MonoBehaviour
         MapLocationData mapLocationData = SingletonMonoBehaviour<DataLibrary>.Instance.GetMapLocationData(zLocation);
         // A copy of the level collection is iterated rather than the data itself.
         List<MapLocationLevel> levels = new List<MapLocationLevel>(mapLocationData.Levels);
-        foreach (MapLocationLevel consumerLevel in levels)
+        foreach (MapLocationLevel level in levels)
         {
-            if (Player.IsLevelNew(consumerLevel.LevelIndex))
+            if (Player.IsLevelNew(level.LevelIndex))
             {
                 return true;
             }
@@ -167,9 +167,9 @@ public class MapScreen : MonoBehaviour
     {
         MapLocationData mapLocationData = SingletonMonoBehaviour<DataLibrary>.Instance.GetMapLocationData(zLocation);
         List<MapLocationLevel> levels = new List<MapLocationLevel>(mapLocationData.Levels);
-        foreach (MapLocationLevel consumerLevel in levels)
+        foreach (MapLocationLevel level in levels)
         {
-            if (Player.CanPlayLevel(consumerLevel.LevelIndex))
+            if (Player.CanPlayLevel(level.LevelIndex))
             {
                 return true;
             }

@@ -51,8 +51,8 @@ public class Options : MonoBehaviour
     {
         // Inactive children are included because the confirm button sits in an overlay that is
         // hidden at start.
-        ConfirmDeleteSaveButton[] confirmbuttons = GetComponentsInChildren<ConfirmDeleteSaveButton>(true);
-        foreach (var button in confirmbuttons)
+        ConfirmDeleteSaveButton[] confirmButtons = GetComponentsInChildren<ConfirmDeleteSaveButton>(true);
+        foreach (var button in confirmButtons)
         {
             button.OnClicked.AddListener(DeleteSave);
         }

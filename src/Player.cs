@@ -39,8 +39,8 @@ public static class Player
         //if any one of these prereq levels is not complete, return false
         foreach(var prereqLevel in levelData.Prerequisites)
         {
-            var level = GetResultForLevel(prereqLevel.Level);
-            if(!ScoringHelper.IsResultComplete(level))
+            var result = GetResultForLevel(prereqLevel.Level);
+            if(!ScoringHelper.IsResultComplete(result))
                 return false;
         }
         return true;

@@ -156,7 +156,7 @@ public class PlayerGameStats : SingletonMonoBehaviour<PlayerGameStats>
   /// Adds to the overall total, then to the per-tower counters that match the threat and tower
   /// pair.
   /// </summary>
-  public void RecordThreatKilled( eThreatType zThreatType, eTowerAttackType zTowerType )
+  public void RecordThreatKilled( eThreatType zThreatType, eTowerAttackType zTowerAttackType )
   {
     OverallThreatsKilled++;
 
@@ -165,26 +165,26 @@ public class PlayerGameStats : SingletonMonoBehaviour<PlayerGameStats>
       // Viruses killed by IPS share the same counter as trojans.
       case eThreatType.VIRUS :
         OverallVirusesKilled++;
-        if( zTowerType == eTowerAttackType.IPS_PROJECTILE )
+        if( zTowerAttackType == eTowerAttackType.IPS_PROJECTILE )
         {
           NumVirusOrTrojanKilledWithIps++;
         }
         break;
       case eThreatType.WORM :
       case eThreatType.SPYWARE :
-        if( zTowerType == eTowerAttackType.FIREWALL_BLAST )
+        if( zTowerAttackType == eTowerAttackType.FIREWALL_BLAST )
         {
           NumSpywareOrWormKilledWithFirewall++;
         }
         break;
       case eThreatType.HACKER :
-        if (zTowerType == eTowerAttackType.IPS_PROJECTILE)
+        if (zTowerAttackType == eTowerAttackType.IPS_PROJECTILE)
         {
           NumHackersKilledWithIps++;
         }
         break;
       case eThreatType.TROJAN :
-        if (zTowerType == eTowerAttackType.IPS_PROJECTILE)
+        if (zTowerAttackType == eTowerAttackType.IPS_PROJECTILE)
         {
           NumVirusOrTrojanKilledWithIps++;
         }
@@ -193,28 +193,28 @@ public class PlayerGameStats : SingletonMonoBehaviour<PlayerGameStats>
       // count toward the plain virus or trojan stat.
       case eThreatType.HOT_VIRUS :
       case eThreatType.HOT_TROJAN :
-        if( zTowerType == eTowerAttackType.FIREWALL_BLAST || zTowerType == eTowerAttackType.IPS_PROJECTILE )
+        if( zTowerAttackType == eTowerAttackType.FIREWALL_BLAST || zTowerAttackType == eTowerAttackType.IPS_PROJECTILE )
         {
           NumHotThreatsKilledWithSio++;
         }
-        if( zTowerType == eTowerAttackType.IPS_PROJECTILE )
+        if( zTowerAttackType == eTowerAttackType.IPS_PROJECTILE )
         {
           NumVirusOrTrojanKilledWithIps++;
         }
         break;
       case eThreatType.HOT_HACKER :
-        if( zTowerType == eTowerAttackType.FIREWALL_BLAST || zTowerType == eTowerAttackType.IPS_PROJECTILE )
+        if( zTowerAttackType == eTowerAttackType.FIREWALL_BLAST || zTowerAttackType == eTowerAttackType.IPS_PROJECTILE )
         {
           NumHotThreatsKilledWithSio++;
         }
-        if( zTowerType == eTowerAttackType.IPS_PROJECTILE )
+        if( zTowerAttackType == eTowerAttackType.IPS_PROJECTILE )
         {
           NumHackersKilledWithIps++;
         }
         break;
       case eThreatType.HOT_WORM :
       case eThreatType.HOT_SPYWARE :
-        if (zTowerType == eTowerAttackType.FIREWALL_BLAST || zTowerType == eTowerAttackType.IPS_PROJECTILE)
+        if (zTowerAttackType == eTowerAttackType.FIREWALL_BLAST || zTowerAttackType == eTowerAttackType.IPS_PROJECTILE)
         {
           NumHotThreatsKilledWithSio++;
         }
@@ -224,7 +224,7 @@ public class PlayerGameStats : SingletonMonoBehaviour<PlayerGameStats>
     } 
 
     // Only hot threats reaching a scan tower count as AMP trashes; non-hot ones add nothing here.
-    if( zTowerType == eTowerAttackType.WSA_SCAN || zTowerType == eTowerAttackType.ESA_SCAN )
+    if( zTowerAttackType == eTowerAttackType.WSA_SCAN || zTowerAttackType == eTowerAttackType.ESA_SCAN )
     {
       if( Threat.IsThreatTypeHot( zThreatType ) )
       {

@@ -134,14 +134,14 @@ public class PlayerProfileAchievementsScreen : MonoBehaviour
 	    // stay as reported.
 	    if (AchievementCheatingObject.Cheat)
 	    {
-		    AchievementCheat a = AchievementCheatingObject.Cheats.Find(delegate(AchievementCheat p)
+		    AchievementCheat cheat = AchievementCheatingObject.Cheats.Find(delegate(AchievementCheat p)
 		    {
 			    return p.achievementIndex == zAchievement.AchievementId;
 		    });
 		
-		    if (a != null)
+		    if (cheat != null)
 		    {
-			    viewData.progress.completionRatio = a.progress;
+			    viewData.progress.completionRatio = cheat.progress;
 		    }
 	    }
 
@@ -185,9 +185,9 @@ public class PlayerProfileAchievementsScreen : MonoBehaviour
 		
 		int achievementsPerRow = this.achievementGridWidth;
 		int row = index / achievementsPerRow;
-		int entry = index % achievementsPerRow;
+		int column = index % achievementsPerRow;
 		
-		pos.x = entry * this.achievementGridCellSize.x;
+		pos.x = column * this.achievementGridCellSize.x;
 		pos.y = row * -this.achievementGridCellSize.y;
 		
 		return pos;

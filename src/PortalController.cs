@@ -30,10 +30,10 @@ public class PortalController : WorldEntity
         transform.localPosition = zPosition; 
     }
 
-	public void SetFlipX( bool flipx )
+	public void SetFlipX( bool zFlipX )
 	{
         var scale = transform.localScale; 
-        if( flipx )
+        if( zFlipX )
         {
             // Forcing the sign instead of negating keeps repeated calls idempotent; negating would
             // flip back on every second call.

@@ -67,8 +67,8 @@ public class PortalManager : WorldEntityManager<PortalController>, IPortalInform
 	{
 		// Throws if the uid is unknown, since RecordAction is called on the lookup result without
 		// a check.
-		PortalController fire = FindEntityWithUid( zPortalUid );
-		fire.RecordAction( zActionTaken, zExitType );
+		PortalController portal = FindEntityWithUid( zPortalUid );
+		portal.RecordAction( zActionTaken, zExitType );
 	}
 
 	public Vector2 GetPortalPositionByEntityUid( int zEntityUid )

@@ -35,8 +35,8 @@ public class ReactiveHudElement : DynamicInfoHudElement {
 		float t = timer / changeDuration;
 
 		t = Mathf.Clamp(t, 0.0f, 1.0f);
-		float y = changeCurve.Evaluate(t);
-		SetScale(y);
+		float scale = changeCurve.Evaluate(t);
+		SetScale(scale);
 
 		// The curve is applied at t=1 before returning to static, so the final scale is the
 		// curve's end value.
