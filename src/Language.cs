@@ -15,7 +15,7 @@ public class Language
 	/// Native display names used in language pickers; LocalLanguage throws for any language missing
 	/// here.
 	/// </summary>
-	private static Dictionary<Languages, string> locallanguages;
+	private static Dictionary<Languages, string> nativeLanguageNames;
 
 	public string[] keys;
 
@@ -25,32 +25,32 @@ public class Language
 
 	static Language()
 	{
-		Language.locallanguages = new Dictionary<Languages, string>();
-		Language.locallanguages.Add(Languages.English, "English");
-		Language.locallanguages.Add(Languages.German, "Deutsch");
-		Language.locallanguages.Add(Languages.Dutch, "Dutch");
-		Language.locallanguages.Add(Languages.French, "Fran\u00e7ais");
-		Language.locallanguages.Add(Languages.Italian, "Italiano");
-		Language.locallanguages.Add(Languages.Spanish, "Espa\u00f1ol");
-		Language.locallanguages.Add(Languages.Russian, "P\u0443\u0441\u0441\u043a\u0438\u0439");
-		Language.locallanguages.Add(Languages.Romanian, "Rom\u00e2n");
-		Language.locallanguages.Add(Languages.Hungarian, "Magyar");
-		Language.locallanguages.Add(Languages.Polish, "Polski");
-		Language.locallanguages.Add(Languages.Norwegian, "Norsk");
-		Language.locallanguages.Add(Languages.Swedish, "Svensk");
-		Language.locallanguages.Add(Languages.Finnish, "Suomi");
-		Language.locallanguages.Add(Languages.Danish, "Dansk");
-		Language.locallanguages.Add(Languages.Turkish, "T\u00fcrk\u00e7e");
-		Language.locallanguages.Add(Languages.SerboCroatian, "SerboCroatian");
-		Language.locallanguages.Add(Languages.Slovenian, "Slovenian");
-		Language.locallanguages.Add(Languages.Slovak, "Slovak");
-		Language.locallanguages.Add(Languages.Bulgarian, "Bulgarian");
-		Language.locallanguages.Add(Languages.Czech, "Czech");
-		Language.locallanguages.Add(Languages.Ukrainian, "Ukrainian");
-		Language.locallanguages.Add(Languages.EnglishUK, "English (UK)");
-		Language.locallanguages.Add(Languages.EnglishUS, "English (US)");
-		Language.locallanguages.Add(Languages.Serbian, "Serbian");
-		Language.locallanguages.Add(Languages.Croatian, "Croatian");
+		Language.nativeLanguageNames = new Dictionary<Languages, string>();
+		Language.nativeLanguageNames.Add(Languages.English, "English");
+		Language.nativeLanguageNames.Add(Languages.German, "Deutsch");
+		Language.nativeLanguageNames.Add(Languages.Dutch, "Dutch");
+		Language.nativeLanguageNames.Add(Languages.French, "Fran\u00e7ais");
+		Language.nativeLanguageNames.Add(Languages.Italian, "Italiano");
+		Language.nativeLanguageNames.Add(Languages.Spanish, "Espa\u00f1ol");
+		Language.nativeLanguageNames.Add(Languages.Russian, "P\u0443\u0441\u0441\u043a\u0438\u0439");
+		Language.nativeLanguageNames.Add(Languages.Romanian, "Rom\u00e2n");
+		Language.nativeLanguageNames.Add(Languages.Hungarian, "Magyar");
+		Language.nativeLanguageNames.Add(Languages.Polish, "Polski");
+		Language.nativeLanguageNames.Add(Languages.Norwegian, "Norsk");
+		Language.nativeLanguageNames.Add(Languages.Swedish, "Svensk");
+		Language.nativeLanguageNames.Add(Languages.Finnish, "Suomi");
+		Language.nativeLanguageNames.Add(Languages.Danish, "Dansk");
+		Language.nativeLanguageNames.Add(Languages.Turkish, "T\u00fcrk\u00e7e");
+		Language.nativeLanguageNames.Add(Languages.SerboCroatian, "SerboCroatian");
+		Language.nativeLanguageNames.Add(Languages.Slovenian, "Slovenian");
+		Language.nativeLanguageNames.Add(Languages.Slovak, "Slovak");
+		Language.nativeLanguageNames.Add(Languages.Bulgarian, "Bulgarian");
+		Language.nativeLanguageNames.Add(Languages.Czech, "Czech");
+		Language.nativeLanguageNames.Add(Languages.Ukrainian, "Ukrainian");
+		Language.nativeLanguageNames.Add(Languages.EnglishUK, "English (UK)");
+		Language.nativeLanguageNames.Add(Languages.EnglishUS, "English (US)");
+		Language.nativeLanguageNames.Add(Languages.Serbian, "Serbian");
+		Language.nativeLanguageNames.Add(Languages.Croatian, "Croatian");
 	}
 
 	/// <summary>
@@ -93,6 +93,6 @@ public class Language
 
 	public static string LocalLanguage(Languages systemlang)
 	{
-		return Language.locallanguages[systemlang];
+		return Language.nativeLanguageNames[systemlang];
 	}
 }

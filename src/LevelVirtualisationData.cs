@@ -30,7 +30,7 @@ public class LevelVirtualisationData
     /// Where traffic starts along the central hub path; an unset attribute reads as 0.
     /// </summary>
     [XmlAttribute("centralHubPathStartingProgress")]
-    public float CentralHubPathStartingProgress { get { return centraHubPathStartingProgress; } set { centraHubPathStartingProgress = value; } }
+    public float CentralHubPathStartingProgress { get { return centralHubPathStartingProgress; } set { centralHubPathStartingProgress = value; } }
     #endregion
 
     #region Private members
@@ -38,6 +38,6 @@ public class LevelVirtualisationData
 	private string mobileHubPath;
 	private string centralHubPath;
     private string centralHubConcealedThreatPath;
-    private float centraHubPathStartingProgress;
+    private float centralHubPathStartingProgress;
     #endregion
 }

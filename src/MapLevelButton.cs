@@ -103,8 +103,8 @@ public class MapLevelButton : MenuButton
     private GameObject newLevelShine;
 #pragma warning restore 649
 
-    MenuButtonTargetScale scalechanger;
-    int levelindex;
+    MenuButtonTargetScale scaleChanger;
+    int levelIndex;
 
     eState state;
     /// <summary>
@@ -119,7 +119,7 @@ public class MapLevelButton : MenuButton
 
     public int LevelIndex
     {
-        get { return levelindex; }
+        get { return levelIndex; }
     } 
 
     public eState State
@@ -132,10 +132,10 @@ public class MapLevelButton : MenuButton
     /// </summary>
     public void Init(int zLevelIndex, int zLocationIndex, Action<int> zCallback)
     {
-        levelindex = zLevelIndex;
+        levelIndex = zLevelIndex;
         callback = zCallback;
 
-        scalechanger = GetComponent<MenuButtonTargetScale>();
+        scaleChanger = GetComponent<MenuButtonTargetScale>();
 
         foreach (var comp in components)
         {
@@ -167,7 +167,7 @@ public class MapLevelButton : MenuButton
             default:
 
                 collider.enabled = true;
-                scalechanger.SetButtonState(true);
+                scaleChanger.SetButtonState(true);
 
                 // The previous state is checked as well, so a newly unlocked button keeps its
                 // shine while pressed.
@@ -176,7 +176,7 @@ public class MapLevelButton : MenuButton
 
             case eState.UNAVAILABLE:
                 collider.enabled = false;
-                scalechanger.SetButtonState(false);
+                scaleChanger.SetButtonState(false);
                 newLevelShine.SetActive(false);
                 break;
         }
@@ -203,7 +203,7 @@ public class MapLevelButton : MenuButton
             case eState.SELECTED:
             case eState.UNLOCKED:
             case eState.SELECTED_UNLOCKED:
-                callback.Invoke(levelindex);
+                callback.Invoke(levelIndex);
                 break;
 
                 // don't care about anything else - this shouldn't happen anyway?! 

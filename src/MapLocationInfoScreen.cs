@@ -62,7 +62,7 @@ public class MapLocationInfoScreen : MonoBehaviour
     int chosenLevelIndex = -1;
 
     SafeEvent<int> onPlayGame = new SafeEvent<int>();
-    List<MapLevelButton> levelbuttons = new List<MapLevelButton>();
+    List<MapLevelButton> levelButtons = new List<MapLevelButton>();
 
     public IListenableEvent<int> OnPlayGame
     {
@@ -147,7 +147,7 @@ public class MapLocationInfoScreen : MonoBehaviour
         ++levelCount;
 
         button.SetLevelStarRating(levelIndex);
-        levelbuttons.Add(button);
+        levelButtons.Add(button);
     }
 
     Vector2 ButtonPos(int zLevelCount)
@@ -189,7 +189,7 @@ public class MapLocationInfoScreen : MonoBehaviour
     {
         // Locked takes priority over selected, so a chosen level that cannot be played is still
         // shown as UNAVAILABLE.
-        foreach (var btn in levelbuttons)
+        foreach (var btn in levelButtons)
         {
             bool unlocked = Player.IsLevelNew(btn.LevelIndex);
 
@@ -225,7 +225,7 @@ public class MapLocationInfoScreen : MonoBehaviour
     {
         MapLevelButton buttonToSelect = null;
 
-        foreach (var btn in levelbuttons)
+        foreach (var btn in levelButtons)
         {
             if (btn.State == MapLevelButton.eState.UNAVAILABLE)
             {
@@ -302,14 +302,14 @@ public class MapLocationInfoScreen : MonoBehaviour
         chosenLevelIndex = -1;
 
         // destroy all mapbuttons
-        foreach (var btn in levelbuttons)
+        foreach (var btn in levelButtons)
         {
             Destroy(btn.gameObject);
         }
 
         mapscreen.FindAndSetContext(mapscreen.Identity);
 
-        levelbuttons.Clear();
+        levelButtons.Clear();
     }
 
     void Log(object input)

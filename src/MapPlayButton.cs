@@ -59,11 +59,11 @@ public class MapPlayButton : MenuButton
     List<MapPlayButtonComponent> components = new List<MapPlayButtonComponent>();
     #pragma warning restore 649 
 
-    MenuButtonTargetColour menubuttontargetcolour;
+    MenuButtonTargetColour targetColour;
 
-    MenuButtonTargetScale menubuttontargetscale;
+    MenuButtonTargetScale targetScale;
 
-    bool initalise;
+    bool initialised;
 
     SafeEvent onClickEvent = new SafeEvent();
 
@@ -83,9 +83,9 @@ public class MapPlayButton : MenuButton
     /// </summary>
     void Initialise()
     {
-        menubuttontargetcolour = GetComponent<MenuButtonTargetColour>();
-        menubuttontargetscale = GetComponent<MenuButtonTargetScale>();
-        initalise = true;
+        targetColour = GetComponent<MenuButtonTargetColour>();
+        targetScale = GetComponent<MenuButtonTargetScale>();
+        initialised = true;
     }
 
     /// <summary>
@@ -93,12 +93,12 @@ public class MapPlayButton : MenuButton
     /// </summary>
     public void SetActive(bool zActive)
     {
-        if (!initalise)
+        if (!initialised)
         {
             Initialise();
         }
-        menubuttontargetcolour.SetButtonState(zActive);
-        menubuttontargetscale.SetButtonState(zActive);
+        targetColour.SetButtonState(zActive);
+        targetScale.SetButtonState(zActive);
 
         if (!zActive)
         {
@@ -134,9 +134,9 @@ public class MapPlayButton : MenuButton
 
             // The component that the colour targeter drives is also given the new colour, so the
             // two do not override each other.
-            if (comp.widget == menubuttontargetcolour.Target)
+            if (comp.widget == targetColour.Target)
             {
-                menubuttontargetcolour.SetColour(comp.Colour(state));
+                targetColour.SetColour(comp.Colour(state));
             }
         }
     }

@@ -13,11 +13,11 @@ public static class Player
             if(playerDataContainerCache == null)
                 playerDataContainerCache = Object.FindObjectOfType<PlayerDataContainer>();
 
-            if(OfficeData == null ||DataCenterData == null ||MobileCenterData == null)
+            if(OfficeData == null ||DataCenterData == null ||MobileWorkforceData == null)
             {
                 OfficeData = SingletonMonoBehaviour<DataLibrary>.Instance.GetMapLocationData(eMapLocation.OFFICE );
                 DataCenterData = SingletonMonoBehaviour<DataLibrary>.Instance.GetMapLocationData(eMapLocation.DATA_CENTER );
-                MobileCenterData = SingletonMonoBehaviour<DataLibrary>.Instance.GetMapLocationData(eMapLocation.MOBILE_WORKFORCE );
+                MobileWorkforceData = SingletonMonoBehaviour<DataLibrary>.Instance.GetMapLocationData(eMapLocation.MOBILE_WORKFORCE );
             }
             return playerDataContainerCache.PlayerData;
         }
@@ -69,7 +69,7 @@ public static class Player
             data = DataCenterData;
             break;
         case eMapLocation.MOBILE_WORKFORCE:
-            data = MobileCenterData;
+            data = MobileWorkforceData;
             break;
         }
 
@@ -189,7 +189,7 @@ public static class Player
             numLocationsComplete++;
         if(IsLocationPerfect(DataCenterData))
             numLocationsComplete++;
-        if(IsLocationPerfect(MobileCenterData))
+        if(IsLocationPerfect(MobileWorkforceData))
             numLocationsComplete++;
 
         return numLocationsComplete;
@@ -211,7 +211,7 @@ public static class Player
 
     static MapLocationData OfficeData;
     static MapLocationData DataCenterData;
-    static MapLocationData MobileCenterData;
+    static MapLocationData MobileWorkforceData;
 
     public static float LocationCompletion(eMapLocation zLocation)
     {
@@ -222,7 +222,7 @@ public static class Player
         case eMapLocation.DATA_CENTER:
             return LocationCompletion(DataCenterData);
         case eMapLocation.MOBILE_WORKFORCE:
-            return LocationCompletion(MobileCenterData);
+            return LocationCompletion(MobileWorkforceData);
         default:
             return 0f;
         }

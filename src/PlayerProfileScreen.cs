@@ -19,7 +19,7 @@ public class PlayerProfileScreen : MenuPage
 	
 	private List<PlayerProfileAchievementsScreen> screens = new List<PlayerProfileAchievementsScreen>();
 
-	private List<PlayerProfileRankScreen> rankscreens = new List<PlayerProfileRankScreen>();
+	private List<PlayerProfileRankScreen> rankScreens = new List<PlayerProfileRankScreen>();
 	
     private void Start()
 	{
@@ -41,7 +41,7 @@ public class PlayerProfileScreen : MenuPage
 		// Passing true includes inactive children, so hidden category screens are still found.
 		this.screens.AddRange(this.GetComponentsInChildren<PlayerProfileAchievementsScreen>(true));
 		
-		this.rankscreens.AddRange(this.GetComponentsInChildren<PlayerProfileRankScreen>(true));
+		this.rankScreens.AddRange(this.GetComponentsInChildren<PlayerProfileRankScreen>(true));
 		
 		this.buttons.AddRange(this.GetComponentsInChildren<PlayerProfileCategoryButton>(true));
 		foreach (PlayerProfileCategoryButton button in this.buttons)
@@ -119,7 +119,7 @@ public class PlayerProfileScreen : MenuPage
 			}
 		}
 
-		foreach (PlayerProfileRankScreen screen in this.rankscreens)
+		foreach (PlayerProfileRankScreen screen in this.rankScreens)
 		{
 			if (screen.Category == category)
 			{
