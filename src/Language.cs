@@ -25,32 +25,33 @@ public class Language
 
 	static Language()
 	{
-		Language.nativeLanguageNames = new Dictionary<Languages, string>();
-		Language.nativeLanguageNames.Add(Languages.English, "English");
-		Language.nativeLanguageNames.Add(Languages.German, "Deutsch");
-		Language.nativeLanguageNames.Add(Languages.Dutch, "Dutch");
-		Language.nativeLanguageNames.Add(Languages.French, "Fran\u00e7ais");
-		Language.nativeLanguageNames.Add(Languages.Italian, "Italiano");
-		Language.nativeLanguageNames.Add(Languages.Spanish, "Espa\u00f1ol");
-		Language.nativeLanguageNames.Add(Languages.Russian, "P\u0443\u0441\u0441\u043a\u0438\u0439");
-		Language.nativeLanguageNames.Add(Languages.Romanian, "Rom\u00e2n");
-		Language.nativeLanguageNames.Add(Languages.Hungarian, "Magyar");
-		Language.nativeLanguageNames.Add(Languages.Polish, "Polski");
-		Language.nativeLanguageNames.Add(Languages.Norwegian, "Norsk");
-		Language.nativeLanguageNames.Add(Languages.Swedish, "Svensk");
-		Language.nativeLanguageNames.Add(Languages.Finnish, "Suomi");
-		Language.nativeLanguageNames.Add(Languages.Danish, "Dansk");
-		Language.nativeLanguageNames.Add(Languages.Turkish, "T\u00fcrk\u00e7e");
-		Language.nativeLanguageNames.Add(Languages.SerboCroatian, "SerboCroatian");
-		Language.nativeLanguageNames.Add(Languages.Slovenian, "Slovenian");
-		Language.nativeLanguageNames.Add(Languages.Slovak, "Slovak");
-		Language.nativeLanguageNames.Add(Languages.Bulgarian, "Bulgarian");
-		Language.nativeLanguageNames.Add(Languages.Czech, "Czech");
-		Language.nativeLanguageNames.Add(Languages.Ukrainian, "Ukrainian");
-		Language.nativeLanguageNames.Add(Languages.EnglishUK, "English (UK)");
-		Language.nativeLanguageNames.Add(Languages.EnglishUS, "English (US)");
-		Language.nativeLanguageNames.Add(Languages.Serbian, "Serbian");
-		Language.nativeLanguageNames.Add(Languages.Croatian, "Croatian");
+		Dictionary<Languages, string> dictionary = new Dictionary<Languages, string>();
+		dictionary.Add(Languages.English, "English");
+		dictionary.Add(Languages.German, "Deutsch");
+		dictionary.Add(Languages.Dutch, "Dutch");
+		dictionary.Add(Languages.French, "Fran\u00e7ais");
+		dictionary.Add(Languages.Italian, "Italiano");
+		dictionary.Add(Languages.Spanish, "Espa\u00f1ol");
+		dictionary.Add(Languages.Russian, "P\u0443\u0441\u0441\u043a\u0438\u0439");
+		dictionary.Add(Languages.Romanian, "Rom\u00e2n");
+		dictionary.Add(Languages.Hungarian, "Magyar");
+		dictionary.Add(Languages.Polish, "Polski");
+		dictionary.Add(Languages.Norwegian, "Norsk");
+		dictionary.Add(Languages.Swedish, "Svensk");
+		dictionary.Add(Languages.Finnish, "Suomi");
+		dictionary.Add(Languages.Danish, "Dansk");
+		dictionary.Add(Languages.Turkish, "T\u00fcrk\u00e7e");
+		dictionary.Add(Languages.SerboCroatian, "SerboCroatian");
+		dictionary.Add(Languages.Slovenian, "Slovenian");
+		dictionary.Add(Languages.Slovak, "Slovak");
+		dictionary.Add(Languages.Bulgarian, "Bulgarian");
+		dictionary.Add(Languages.Czech, "Czech");
+		dictionary.Add(Languages.Ukrainian, "Ukrainian");
+		dictionary.Add(Languages.EnglishUK, "English (UK)");
+		dictionary.Add(Languages.EnglishUS, "English (US)");
+		dictionary.Add(Languages.Serbian, "Serbian");
+		dictionary.Add(Languages.Croatian, "Croatian");
+		Language.nativeLanguageNames = dictionary;
 	}
 
 	/// <summary>
