@@ -159,7 +159,7 @@ public class SafeAreaWidget : MonoBehaviour {
 		// screen height less padding instead.
 		if (zOther.height > this.Widget.height) {
 			float screenWidth = UICamera.mainCamera.pixelWidth;
-			float screenScale = screenWidth / 2048f;  // NGUI Specific
+			float screenScale = screenWidth / GameConstants.NGUI_WIDTH;  // NGUI Specific
 			float ourHeight = UICamera.mainCamera.pixelHeight;
 			
 			// Screen height in units of a 2048-wide layout. A 1024x768 screen gives scale 0.5 and

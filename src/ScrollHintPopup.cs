@@ -86,7 +86,7 @@ public class ScrollHintPopup : SingletonMonoBehaviour<ScrollHintPopup>
 		{
 			// Proof needs the whole second plus a manual last interaction; automatic camera moves
 			// never count.
-			if( proofTimer > 1 )
+			if( proofTimer > GameConstants.SCROLL_HINT_PROOF_SECONDS )
 			{
 				if( interactionType == eScrollInteractionType.MANUAL )
 				{
@@ -203,7 +203,7 @@ public class ScrollHintPopup : SingletonMonoBehaviour<ScrollHintPopup>
 
 		// Proved while the last manual scroll was under 24 hours ago, or at any time once
 		// dismissed. Example: a scroll 25 hours ago and no dismiss give false.
-		if( totalHours > 24 && dismissed == false )
+		if( totalHours > GameConstants.SCROLL_HINT_PERIOD_IN_HOURS && dismissed == false )
 		{
 			return false;
 		}

@@ -183,7 +183,7 @@ public class ThreatController : WorldEntity, ITargetableEntity, ITargetableThrea
 		threat.TimeSpentInfectingHub += zDeltaTime;
 		// Infection lasts 6.5s in total, then the stop event fires and the threat is marked for
 		// removal.
-		if( threat.TimeSpentInfectingHub >= 6.5f )
+		if( threat.TimeSpentInfectingHub >= GameConstants.THREAT_INFECTION_DURATION )
 		{
 			FinishInfectingHub();
 		}

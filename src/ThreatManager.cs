@@ -178,7 +178,7 @@ public class ThreatManager : PooledWorldEntityManager<ThreatController>, IThreat
 			}
 			
 			// The vertical factor of 0.5 makes the range an ellipse half as tall as it is wide.
-			if (UnityVectorHelper.ArePointsWithinEllipticalRange(zPosition, zRadius, 0.5f, threat.transform.GetLocalPosition2D()))
+			if (UnityVectorHelper.ArePointsWithinEllipticalRange(zPosition, zRadius, GameConstants.ELLIPSE_RANGE_FACTOR, threat.transform.GetLocalPosition2D()))
 			{
 				result.Add(threat);
 			}
@@ -197,7 +197,7 @@ public class ThreatManager : PooledWorldEntityManager<ThreatController>, IThreat
 				continue;
 			}
 			
-			if (UnityVectorHelper.ArePointsWithinEllipticalRange(zPosition, zRadius, 0.5f, threat.transform.GetLocalPosition2D()))
+			if (UnityVectorHelper.ArePointsWithinEllipticalRange(zPosition, zRadius, GameConstants.ELLIPSE_RANGE_FACTOR, threat.transform.GetLocalPosition2D()))
 			{
 				result.Add(threat);
 			}
@@ -269,7 +269,7 @@ public class ThreatManager : PooledWorldEntityManager<ThreatController>, IThreat
 			HackerThreatSpawnInformation hackerSpawnThreatInformation = new HackerThreatSpawnInformation(threatType, zSpawnThreatEvent.pathId, zSpawnThreatEvent.hackerWaveIndex, zSpawnThreatEvent.pathProgress);
 			TrySpawnThreat(hackerSpawnThreatInformation);
 			
-			SingletonMonoBehaviour<SoundManager>.Instance.PlayOneShot("hackerThreatSpawned", string.Empty, SoundManager.kFULL_VOLUME);
+			SingletonMonoBehaviour<SoundManager>.Instance.PlayOneShot("hackerThreatSpawned", string.Empty, 1f);
 		}
 
 	}

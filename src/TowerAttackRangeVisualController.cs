@@ -41,7 +41,7 @@ public class TowerAttackRangeVisualController : OwnedWorldEntityVisualController
 			int width = Mathf.RoundToInt(diameter);
 			// Height is half the width, so a range of 4.6 rounds to 5, giving a 10 by 5 widget
 			// raised by 2.5.
-			int height = Mathf.RoundToInt(0.5f * diameter);
+			int height = Mathf.RoundToInt(GameConstants.ELLIPSE_RANGE_FACTOR * diameter);
 			rangeWidget.SetDimensions(width, height);
 			transform.localPosition = new Vector3(0f, height * 0.5f, 0f);
 			displayedRange = range;

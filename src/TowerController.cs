@@ -317,7 +317,7 @@ public class TowerController : WorldEntity
 	private void DebugDrawRange()
 	{
 		float trueRange = PrimaryWeapon.AttackRange;
-		float visualRange = 0.5f * trueRange;
+		float visualRange = GameConstants.ELLIPSE_RANGE_FACTOR * trueRange;
 
 		float numSectors = 50;
 		for (int i = 0; i < numSectors; ++i)

@@ -104,7 +104,7 @@ public class TrafficManager : PooledWorldEntityManager<TrafficController>, ITraf
             if (!eachEntity.IsTargetable)
                 continue;
 
-            if (UnityVectorHelper.ArePointsWithinEllipticalRange(zPosition, zRadius, 0.5f,
+            if (UnityVectorHelper.ArePointsWithinEllipticalRange(zPosition, zRadius, GameConstants.ELLIPSE_RANGE_FACTOR,
                 eachEntity.transform.GetLocalPosition2D()))
             {
                 targetableEntities.Add(eachEntity);
@@ -125,7 +125,7 @@ public class TrafficManager : PooledWorldEntityManager<TrafficController>, ITraf
             if (!eachEntity.IsTargetableByUpgradedTower)
                 continue;
 
-            if (UnityVectorHelper.ArePointsWithinEllipticalRange(zPosition, zRadius, 0.5f,
+            if (UnityVectorHelper.ArePointsWithinEllipticalRange(zPosition, zRadius, GameConstants.ELLIPSE_RANGE_FACTOR,
                 eachEntity.transform.GetLocalPosition2D()))
             {
                 targetableEntities.Add(eachEntity);
@@ -302,7 +302,7 @@ public class TrafficManager : PooledWorldEntityManager<TrafficController>, ITraf
             }
             case TrafficManager.eUserTrafficMovementAudioState.WALKING:
             {
-                if (userTrafficNumber > 3)
+                if (userTrafficNumber > GameConstants.AUDIO_MARCHING)
                 {
                     SingletonMonoBehaviour<SoundManager>.Instance.PlayLoop("userMarching", string.Empty);
                     currentUserTrafficMovementAudioState = TrafficManager.eUserTrafficMovementAudioState.MARCHING;
@@ -316,12 +316,12 @@ public class TrafficManager : PooledWorldEntityManager<TrafficController>, ITraf
                 }
             case TrafficManager.eUserTrafficMovementAudioState.MARCHING:
                 {
-                    if (userTrafficNumber > 6)
+                    if (userTrafficNumber > GameConstants.AUDIO_HEAVYMARCHING)
                 {
                     SingletonMonoBehaviour<SoundManager>.Instance.PlayLoop("userHeavyMarching", string.Empty);
                     currentUserTrafficMovementAudioState = TrafficManager.eUserTrafficMovementAudioState.HEAVY_MARCHING;
                 }
-                else if (userTrafficNumber < 3)
+                else if (userTrafficNumber < GameConstants.AUDIO_MARCHING)
                 {
                     SingletonMonoBehaviour<SoundManager>.Instance.StopLoop("userMarching");
                     currentUserTrafficMovementAudioState = TrafficManager.eUserTrafficMovementAudioState.WALKING;
@@ -330,7 +330,7 @@ public class TrafficManager : PooledWorldEntityManager<TrafficController>, ITraf
                 }
             case TrafficManager.eUserTrafficMovementAudioState.HEAVY_MARCHING:
             {
-                if (userTrafficNumber < 6)
+                if (userTrafficNumber < GameConstants.AUDIO_HEAVYMARCHING)
                 {
                     SingletonMonoBehaviour<SoundManager>.Instance.StopLoop("userHeavyMarching");
                     currentUserTrafficMovementAudioState = TrafficManager.eUserTrafficMovementAudioState.MARCHING;

@@ -66,7 +66,7 @@ public class TwitterShare : SingletonMonoBehaviour<TwitterShare>
         if (shareSucceeded == eShareState.TRYING || loginSucceeded == eShareState.TRYING)
         {
             timer = timer + Time.deltaTime * 1;
-            if (timer > 15)
+            if (timer > GameConstants.LOADING_TIMEOUT)
             {
                 if (shareSucceeded == eShareState.TRYING && intAvailable == false)
                 {

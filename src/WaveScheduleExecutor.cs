@@ -33,7 +33,7 @@ public class WaveScheduleExecutor : IWaveTimeProvider
     /// <summary>
     /// The first wave starts at game time 24, matching the 20 + 4 gap used between later waves.
     /// </summary>
-    private float currentWaveStartTime = 24f;
+    private float currentWaveStartTime = GameConstants.EXTRA_TIME_BEFORE_EACH_WAVE + GameConstants.WAVE_RESULT_DISPLAY_TIME;
 
     private eState currentState;
 
@@ -295,7 +295,7 @@ public class WaveScheduleExecutor : IWaveTimeProvider
         if (currentWaveIndex < waveSchedules.Count)
         {
             currentState = eState.PRE_WAVE_WAIT;
-            currentWaveStartTime = currentGameTime + 20f + 4f;
+            currentWaveStartTime = currentGameTime + GameConstants.EXTRA_TIME_BEFORE_EACH_WAVE + GameConstants.WAVE_RESULT_DISPLAY_TIME;
         }
         else
         {
