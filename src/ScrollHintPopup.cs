@@ -106,8 +106,7 @@ public class ScrollHintPopup : SingletonMonoBehaviour<ScrollHintPopup>
 				break;
 
 			case eScrollHintPopupState.TIMING:
-				bool shouldShow = false;
-				shouldShow = ShouldShow();
+				bool shouldShow = ShouldShow();
 
 				// Uses Time.deltaTime here rather than dt, so this wait ignores the time passed
 				// in.

@@ -114,7 +114,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
             return loopSources.Find(x => x.name == zAudioClip).audioSource.isPlaying;
         }
 
-        List<GenericSoundData> genericSound = new List<GenericSoundData>();
+        List<GenericSoundData> genericSound;
         if (allOneShotSources.TryGetValue(zAudioClip, out genericSound))
         {
             return IsAnOccurencePlaying(genericSound);
@@ -174,9 +174,8 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
             {
                 AudioData audioData = SingletonMonoBehaviour<DataLibrary>.Instance.GetAudioData().GetAudioData(zVariationType);
 
-                AudioSource newAudioSource = new AudioSource();
                 GameObject child = gameObject.CreateChild(zVariationType);
-                newAudioSource = child.gameObject.AddComponent<AudioSource>();
+                AudioSource newAudioSource = child.gameObject.AddComponent<AudioSource>();
                 soundManagersChildren.Add(child);
 
                 newAudioSource.clip = audioClipToPlay.Clip;
@@ -570,12 +569,11 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
             {
                 foreach (GenericSoundData soundData in soundList)
                 {
-                    GenericSoundData oneShotSoundData = soundData;
-                    if (oneShotSoundData.variationType == zVariationType)
+                    if (soundData.variationType == zVariationType)
                     {
                         // Only sources recorded as paused are resumed, so a one-shot that finished
                         // normally is not replayed.
-                        PausedAudioSourceData pausedDataToUnpause = pausedAudioSourceDataList.Find(x => x.audioSource == oneShotSoundData.audioSource);
+                        PausedAudioSourceData pausedDataToUnpause = pausedAudioSourceDataList.Find(x => x.audioSource == soundData.audioSource);
 
                         if (pausedDataToUnpause != null)
                         {
@@ -612,7 +610,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
         }
         else
         {
-            List<GenericSoundData> genericSound = new List<GenericSoundData>();
+            List<GenericSoundData> genericSound;
             if (allOneShotSources.TryGetValue(zAudioClip, out genericSound))
             {
                 foreach (GenericSoundData sound in genericSound)
@@ -728,8 +726,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
                     {
                         if (instanceOfThisSound.audioSource.isPlaying)
                         {
-                            float minTimeForOneShot = oneShotTimeGap;
-                            if (currentTime > instanceOfThisSound.timeStarted + minTimeForOneShot)
+                            if (currentTime > instanceOfThisSound.timeStarted + oneShotTimeGap)
                             {
                                 break;
                             }
@@ -746,7 +743,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
                 if (((SameSoundSourceList.Count < MaxNumberOfThisTypeOfSoundAllowedToPlayAtOnce) && IsAnOccurencePlaying(SameSoundSourceList)) || SameSoundSourceList.Count == 0)
                 {
                     #region Create new audio source        
-                    AudioSource newAudioSource = new AudioSource();
+                    AudioSource newAudioSource;
                     if (SameSoundSourceList.Count == 0)
                     {
                         //firest one of this type

@@ -110,7 +110,7 @@ public class TowerAttackManager : PooledWorldEntityManager<TowerAttackController
     void PreAllocate(TowerBalanceWeaponData data, List<TowerAttackController> emptylist, bool zPreallocation)
     {
         // -1 uids mark these as placeholder attacks with no real tower or target.
-        TowerAttackController towerAttackController = TowerAttackFactory.Build(data, Vector3.zero, Vector2.zero, -1, -1, emptylist, zPreallocation);
+        TowerAttackController towerAttackController = TowerAttackFactory.Build(data, Vector2.zero, Vector2.zero, -1, -1, emptylist, zPreallocation);
         towerAttackController.gameObject.Reparent(entityContainer);
         // Destroying a pooled entity returns it to the pool rather than freeing it.
         DestroyEntity(towerAttackController);

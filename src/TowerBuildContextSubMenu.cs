@@ -12,9 +12,7 @@ public class TowerBuildContextSubMenu : GameContextSubMenu
 		
 		foreach(GameContextMenuButtonData data in zData)
 		{
-			GameContextMenuButton button = buttons.Find(x=> (object)x.Data == (object)data);
-			// This result replaces the previous search, so only the position match is used.
-			button = buttons.Find(p=> p.Position == data.position);
+			GameContextMenuButton button = buttons.Find(p=> p.Position == data.position);
 			
 			// A button whose tower does not fit the socket is hidden and keeps its old data.
 			if(!data.correctTowerSocket)

@@ -17,7 +17,7 @@ public class TowerSocketManager : WorldEntityManager<TowerSocketController>, ITo
         {
             TowerSocketController socket = TowerSocketFactory.BuildFromLevelSocket(levelSocket);
             socket.gameObject.Reparent(entityContainer);
-            socket.SetPosition((SerializableVector2)levelSocket);
+            socket.SetPosition(levelSocket);
             RegisterNewEntity(socket);
         }
     }

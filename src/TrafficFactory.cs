@@ -26,9 +26,7 @@ public static class TrafficFactory
         }
 
 
-        string trafficKey;
-
-        trafficKey = AssetLibraryHelper.BuildTrafficKey(zSpawnInformation.TrafficType);
+        string trafficKey = AssetLibraryHelper.BuildTrafficKey(zSpawnInformation.TrafficType);
 
         GameObject trafficPrefab = SingletonMonoBehaviour<AssetLibrary>.Instance.GetWorldEntityPrefab(trafficKey);
         TrafficController trafficController = GetOrInstantiate(trafficPrefab, zObjectPool);

@@ -73,7 +73,6 @@ public class TrafficTowerVisualController : OwnedAnimatedEntityVisualController<
 
 	private void RefreshAnimatedVisualsBasedOnPrimaryWeapon(float zDeltaTime)
 	{
-		bool shouldloop = true;
 		TowerWeapon weapon = Owner.PrimaryWeapon;
 
 		// One attack cycle plays scan, then a good or bad result, then idle; the two flags record
@@ -98,9 +97,7 @@ public class TrafficTowerVisualController : OwnedAnimatedEntityVisualController<
 			case eWeaponState.RELOADING:
 				RefreshFacingDirectionFromTarget();
 
-				// shouldloop is always true here, so this just tests whether the last attack
-				// succeeded.
-				bool attackWasASuccess = Owner.PrimaryWeapon.LastAttackSuccess == shouldloop;
+				bool attackWasASuccess = Owner.PrimaryWeapon.LastAttackSuccess;
 				if (!scanAnimationHasCompleted)
 				{
 					if (PlatformAnimations.CanPlayAnim(PlatformAnimations.eAnimationSource.TOWER, PlatformAnimations.eAnimationPriority.ACTIVE_MAJOR))

@@ -38,8 +38,7 @@ public class TwitterButton : MenuButton
     {
         get
         {
-            var loading = true;
-            return !complete && canShare == loading;
+            return !complete && canShare;
         }
     }
 

@@ -65,7 +65,7 @@ public class TwitterShare : SingletonMonoBehaviour<TwitterShare>
     {
         if (shareSucceeded == eShareState.TRYING || loginSucceeded == eShareState.TRYING)
         {
-            timer = timer + Time.deltaTime * 1;
+            timer += Time.deltaTime;
             if (timer > GameConstants.LOADING_TIMEOUT)
             {
                 if (shareSucceeded == eShareState.TRYING && intAvailable == false)
