@@ -28,21 +28,19 @@ public class ReactiveSpriteNameHudElement : ReactiveHudElement {
 
 		value = zValue;
 		
-		// The names are swapped: "units" holds the tens digit and "tens" the ones digit, and the
-		// sprite strings are crossed back. Example: 27 makes the tens sprite "netLevel_2" and the
-		// units sprite "netLevel_7".
-		int units = zValue / 10;
-		int tens = zValue % 10;
+		// Example: 27 makes the tens sprite "netLevel_2" and the units sprite "netLevel_7".
+		int tensDigit = zValue / 10;
+		int unitsDigit = zValue % 10;
 
-		string tensStr = NET_LEVEL_SPRITE_NAME_PREFIX + units;
-		string unitsStr = NET_LEVEL_SPRITE_NAME_PREFIX + tens;
+		string tensStr = NET_LEVEL_SPRITE_NAME_PREFIX + tensDigit;
+		string unitsStr = NET_LEVEL_SPRITE_NAME_PREFIX + unitsDigit;
 
 		this.units.spriteName = unitsStr;
 		this.tens.spriteName = tensStr;
 
 		// Values below 10 hide the tens sprite and use the single-digit layout. Values of 100 or
 		// more would ask for a multi-digit sprite name.
-		if(units > 0) {
+		if(tensDigit > 0) {
 			this.tens.gameObject.SetActive(true);
 
 			Set(this.units, this.units_overten);

@@ -133,7 +133,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
     {
         BeginSample( "PlayLoopVariation" );
 
-        if (GetAudioDataVariation(zVariationType, zVariationName))
+        if (HasAudioDataVariation(zVariationType, zVariationName))
         {
             PlayLoop(zVariationName, zVariationType);
         }
@@ -268,7 +268,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
     public void PlayOneShotVariation(string zVariationType, string zVariationName, float zNewPitch = 1.0f)
     {
         BeginSample( "PlayOneShotVariation" );
-        if (GetAudioDataVariation(zVariationType, zVariationName))
+        if (HasAudioDataVariation(zVariationType, zVariationName))
         {
             PlayOneShot(zVariationName, zVariationType, zNewPitch);
         }
@@ -884,7 +884,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
         }
     }
 
-    private bool GetAudioDataVariation(string zVariationType, string zVariationName)
+    private bool HasAudioDataVariation(string zVariationType, string zVariationName)
     {
         AudioData audioDataObj = SingletonMonoBehaviour<DataLibrary>.Instance.GetAudioData().GetAudioData(zVariationType);
 

@@ -69,21 +69,21 @@ public class TestPerformance : MonoBehaviour
 		int root2 = Mathf.CeilToInt(root);
 		float size = -1f * spacing * root2 / 2f;
 
-		float xpos = size;
 		float ypos = size;
-		float xposreset = xpos;
+		float xpos = size;
+		float yposreset = ypos;
 
 		for(int i=0; i<root2; i++)
 		{
-			ypos += spacing;
-			xpos = xposreset;
+			xpos += spacing;
+			ypos = yposreset;
 			
 			for(int j=0; j<root2; j++)
 			{	
-				xpos += spacing;
+				ypos += spacing;
 				
 				// The outer counter feeds x and the inner counter feeds y.
-				Vector3 newpos = new Vector3(ypos,xpos,0f);
+				Vector3 newpos = new Vector3(xpos,ypos,0f);
 				int index = i*root2+j;
 
 				// Cells past the object count stay empty.

@@ -39,7 +39,7 @@ public class ThreatHealthMeterController : MonoBehaviour
         Init();
     }
 
-    public void SetValue(float zValue)
+    public void SetValue(float zDamage)
     {
         if(!isInitialised)
         {
@@ -51,14 +51,14 @@ public class ThreatHealthMeterController : MonoBehaviour
             gameObject.SetActive(true);
         }
 
-        // zValue is damage taken, added up; for example max 100 with hits of 30 and 20 gives a
+        // Damage taken is added up; for example max 100 with hits of 30 and 20 gives a
         // fill of 0.5. The fill can go below zero if damage passes the maximum.
-        overallDamage += zValue;
+        overallDamage += zDamage;
 
         float healthRemaining = maxHealth - overallDamage;
         // A MaxHealth of zero makes this a division by zero.
-        float healthValue = healthRemaining /  maxHealth;
+        float healthProportion = healthRemaining /  maxHealth;
 
-        sprite.fillAmount = healthValue;
+        sprite.fillAmount = healthProportion;
     }
 }

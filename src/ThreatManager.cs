@@ -348,8 +348,8 @@ public class ThreatManager : PooledWorldEntityManager<ThreatController>, IThreat
 
 			// Only targetable threats count, so threats that are dying or infecting the hub do not
 			// keep the sound going.
-			int normalThreatCount = ExistsThreatTypeInMap(normalThreat);
-			int hotThreatCount = ExistsThreatTypeInMap(hotThreat);			
+			int normalThreatCount = CountThreatsOfTypeInMap(normalThreat);
+			int hotThreatCount = CountThreatsOfTypeInMap(hotThreat);			
 
 			if((normalThreatCount > 0 || hotThreatCount > 0) && movingState == eThreatMovementAudioState.NOT_PLAYING)
 			{
@@ -373,18 +373,18 @@ public class ThreatManager : PooledWorldEntityManager<ThreatController>, IThreat
 			}
 		}
 	}
-	private int ExistsThreatTypeInMap(eThreatType zThreatType)
+	private int CountThreatsOfTypeInMap(eThreatType zThreatType)
 	{
-		int numExist = 0;
+		int count = 0;
 		foreach (ThreatController iter in AllEntities)
 		{
 			if(iter.Threat.ThreatType == zThreatType && iter.IsTargetable)
 			{
-				++numExist;
+				++count;
 			}
 		}
 
-		return numExist;
+		return count;
 	}
 	private bool ThreatsMovingInMap()
 	{

@@ -87,23 +87,23 @@ public class TowerAttackManager : PooledWorldEntityManager<TowerAttackController
         // pool.
         List<TowerAttackController> emptylist = new List<TowerAttackController>();
 
-        var firewellattack = SingletonMonoBehaviour<DataLibrary>.Instance.GetBalanceData().GetTower(eTowerType.FIREWALL).GetWeapon(eTowerWeaponType.FIREWALL);
+        var firewallWeaponData = SingletonMonoBehaviour<DataLibrary>.Instance.GetBalanceData().GetTower(eTowerType.FIREWALL).GetWeapon(eTowerWeaponType.FIREWALL);
         // The firewall tower's IPS weapon is preallocated too, since it also fires IPS
         // projectiles.
-        var fireipsattack = SingletonMonoBehaviour<DataLibrary>.Instance.GetBalanceData().GetTower(eTowerType.FIREWALL).GetWeapon(eTowerWeaponType.IPS);
-        var ipsattack = SingletonMonoBehaviour<DataLibrary>.Instance.GetBalanceData().GetTower(eTowerType.IPS).GetWeapon(eTowerWeaponType.IPS);
+        var firewallIpsWeaponData = SingletonMonoBehaviour<DataLibrary>.Instance.GetBalanceData().GetTower(eTowerType.FIREWALL).GetWeapon(eTowerWeaponType.IPS);
+        var ipsWeaponData = SingletonMonoBehaviour<DataLibrary>.Instance.GetBalanceData().GetTower(eTowerType.IPS).GetWeapon(eTowerWeaponType.IPS);
 
-        var scanattack = SingletonMonoBehaviour<DataLibrary>.Instance.GetBalanceData().GetTower(eTowerType.ESA).GetWeapon(eTowerWeaponType.SCAN);
-        var scan2attack = SingletonMonoBehaviour<DataLibrary>.Instance.GetBalanceData().GetTower(eTowerType.WSA).GetWeapon(eTowerWeaponType.SCAN);
+        var esaScanWeaponData = SingletonMonoBehaviour<DataLibrary>.Instance.GetBalanceData().GetTower(eTowerType.ESA).GetWeapon(eTowerWeaponType.SCAN);
+        var wsaScanWeaponData = SingletonMonoBehaviour<DataLibrary>.Instance.GetBalanceData().GetTower(eTowerType.WSA).GetWeapon(eTowerWeaponType.SCAN);
 
         // building different kind of attacks
         for (int i = 0; i < preInstantiate; i++)
         {
-            PreAllocate(firewellattack, emptylist, zPreallocation);
-            PreAllocate(fireipsattack, emptylist, zPreallocation);
-            PreAllocate(ipsattack, emptylist, zPreallocation);
-            PreAllocate(scanattack, emptylist, zPreallocation);
-            PreAllocate(scan2attack, emptylist, zPreallocation);
+            PreAllocate(firewallWeaponData, emptylist, zPreallocation);
+            PreAllocate(firewallIpsWeaponData, emptylist, zPreallocation);
+            PreAllocate(ipsWeaponData, emptylist, zPreallocation);
+            PreAllocate(esaScanWeaponData, emptylist, zPreallocation);
+            PreAllocate(wsaScanWeaponData, emptylist, zPreallocation);
         }
     }
 

@@ -14,20 +14,19 @@ public class TowerBuildContextMenu : GameContextMenu
 	{
 		List<GameContextMenuButtonData> list = new List<GameContextMenuButtonData>();
 		
-		int allowedCount = 0;
-		// Despite its name, this counts fitting towers that are not allowed.
-		int totalCorrect = 0;
+		int fittingCount = 0;
+		int disallowedFittingCount = 0;
 		
 		List<TowerBuildOptions> towerOptions = GetTowers(SocketInfo.GetSocketType(zEvent.entityUid));
 		foreach(TowerBuildOptions option in towerOptions)
 		{
 			if(option.correctTowerSocket)
 			{
-				allowedCount++;
+				fittingCount++;
 				
 				if(!option.allowed)
 				{
-					totalCorrect++;
+					disallowedFittingCount++;
 				}
 			}
 			
@@ -36,7 +35,7 @@ public class TowerBuildContextMenu : GameContextMenu
 		
 		// Empties the list when no fitting tower is allowed, including when none fit at all (0 <=
 		// 0).
-		if(allowedCount <= totalCorrect) // If all are locked/disallowed do not show this menu
+		if(fittingCount <= disallowedFittingCount) // If all are locked/disallowed do not show this menu
 		{
 			list.Clear();
 		}

@@ -250,7 +250,7 @@ public class TrafficManager : PooledWorldEntityManager<TrafficController>, ITraf
         UpdateUserTrafficAudio();
 
         // emails
-        int emailTrafficNumber = ExistsTrafficTypeInMap(eTrafficType.EMAIL);
+        int emailTrafficNumber = CountTrafficOfTypeInMap(eTrafficType.EMAIL);
         if (emailTrafficNumber > 0 && currentEmailMovementAudioState == TrafficManager.eTrafficMovementAudioState.NOT_PLAYING)
         {
             SingletonMonoBehaviour<SoundManager>.Instance.FadeIn("emailsMoving");
@@ -268,7 +268,7 @@ public class TrafficManager : PooledWorldEntityManager<TrafficController>, ITraf
         }
 
         // web traffic
-        int webTrafficNumber = ExistsTrafficTypeInMap(eTrafficType.WEB);
+        int webTrafficNumber = CountTrafficOfTypeInMap(eTrafficType.WEB);
         if (webTrafficNumber > 0 && currentWebMovementAudioState == TrafficManager.eTrafficMovementAudioState.NOT_PLAYING)
         {
             SingletonMonoBehaviour<SoundManager>.Instance.FadeIn("trucksMoving");
@@ -288,7 +288,7 @@ public class TrafficManager : PooledWorldEntityManager<TrafficController>, ITraf
 
     private void UpdateUserTrafficAudio()
     {
-        int userTrafficNumber = ExistsTrafficTypeInMap(eTrafficType.USER);
+        int userTrafficNumber = CountTrafficOfTypeInMap(eTrafficType.USER);
         switch (currentUserTrafficMovementAudioState)
         {
             case TrafficManager.eUserTrafficMovementAudioState.NONE:
@@ -342,7 +342,7 @@ public class TrafficManager : PooledWorldEntityManager<TrafficController>, ITraf
         }
     }
 
-    private int ExistsTrafficTypeInMap(eTrafficType zTrafficType)
+    private int CountTrafficOfTypeInMap(eTrafficType zTrafficType)
     {
         int count = 0;
         foreach (TrafficController traffic in AllEntities)

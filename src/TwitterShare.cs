@@ -20,7 +20,7 @@ public class TwitterShare : SingletonMonoBehaviour<TwitterShare>
 
     private bool isInitialised = false;
     private bool checkingConnection = false;
-    private bool intAvailable = false;
+    private bool internetAvailable = false;
     private bool timeout = false;
     private float timer = 0;
 
@@ -68,14 +68,14 @@ public class TwitterShare : SingletonMonoBehaviour<TwitterShare>
             timer += Time.deltaTime;
             if (timer > GameConstants.LOADING_TIMEOUT)
             {
-                if (shareSucceeded == eShareState.TRYING && intAvailable == false)
+                if (shareSucceeded == eShareState.TRYING && internetAvailable == false)
                 {
                     HandleRequestFailed("Timeout");
                     timeout = true;
                 }
                 else
                 {
-                    if (loginSucceeded == eShareState.TRYING && intAvailable == false)
+                    if (loginSucceeded == eShareState.TRYING && internetAvailable == false)
                     {
                         HandleLoginFailed("Timeout");
                         timeout = true;
@@ -151,7 +151,7 @@ public class TwitterShare : SingletonMonoBehaviour<TwitterShare>
     {
         yield return StartCoroutine(checkTimeout());
 
-        if (!timeout && intAvailable)
+        if (!timeout && internetAvailable)
         {
             TwitterAndroid.showLoginDialog();
         }
@@ -223,7 +223,7 @@ public class TwitterShare : SingletonMonoBehaviour<TwitterShare>
     }
 
     /// <summary>
-    /// Sets intAvailable from whether a plain request completes without error.
+    /// Sets internetAvailable from whether a plain request completes without error.
     /// </summary>
     IEnumerator checkTimeout()
     {
@@ -233,11 +233,11 @@ public class TwitterShare : SingletonMonoBehaviour<TwitterShare>
 
         if (www.error != null)
         {
-            intAvailable = false;
+            internetAvailable = false;
         }
         else
         {
-            intAvailable = true;
+            internetAvailable = true;
         }
     }
 
