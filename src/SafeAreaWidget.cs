@@ -169,13 +169,13 @@ public class SafeAreaWidget : MonoBehaviour {
 			float maxY = actualHeight / 2;
 			
 			int CALLOUT_PADDING = 75;
-			float off = botObjBound - (minY + CALLOUT_PADDING);
-			float off2 = topObjBound - (maxY - CALLOUT_PADDING);
-			if (off < 0) {
-				newPos.y -= off;				
+			float bottomOffset = botObjBound - (minY + CALLOUT_PADDING);
+			float topOffset = topObjBound - (maxY - CALLOUT_PADDING);
+			if (bottomOffset < 0) {
+				newPos.y -= bottomOffset;				
 				adjustedForCalloutBound = true;
-			} else if (off2 > 0) {
-				newPos.y -= off2;
+			} else if (topOffset > 0) {
+				newPos.y -= topOffset;
 				adjustedForCalloutBound = true;
 			}
 		}

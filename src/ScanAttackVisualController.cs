@@ -59,8 +59,8 @@ public class ScanAttackVisualController : OwnedWorldEntityVisualController<ScanA
         goodBeamSprite.SetActive(!zHasTrashed);
         badBeamSprite.SetActive(zHasTrashed);
 
-        float currentTime = Owner.ScanAttack.LifeTimeProportion;
-        float fadeAmount = fadeCurve.Evaluate(currentTime);
+        float lifeTimeProportion = Owner.ScanAttack.LifeTimeProportion;
+        float fadeAmount = fadeCurve.Evaluate(lifeTimeProportion);
         // The curve output is remapped between the configured minimum and full alpha.
         fadeAmount = Mathf.Lerp(zeroAlpha, oneAlpha, fadeAmount);
 

@@ -187,18 +187,18 @@ public class ScrollHintPopup : SingletonMonoBehaviour<ScrollHintPopup>
 
 	private bool Proved()
 	{
-		DateTime d = Player.Data.scrollZoomDateTime;
+		DateTime lastScrollTime = Player.Data.scrollZoomDateTime;
 
 		if( BootProfile.Prefab.DebugForceScrollHint )
 		{
 			// The debug flag uses a long-past date so the 24-hour check always fails and the hint
 			// can show.
-			d = new DateTime( 2000, 1, 1, 1, 1, 1 );
+			lastScrollTime = new DateTime( 2000, 1, 1, 1, 1, 1 );
 		}
 
-		DateTime n = DateTime.Now;
+		DateTime now = DateTime.Now;
 
-		double totalHours = ( n - d ).TotalHours;
+		double totalHours = ( now - lastScrollTime ).TotalHours;
 
 		// Proved while the last manual scroll was under 24 hours ago, or at any time once
 		// dismissed. Example: a scroll 25 hours ago and no dismiss give false.

@@ -125,7 +125,7 @@ public class SkipWaveButton : MenuButton
 		
 		
 		// With 10 seconds initial and 2.5 left, the fill is 0.25.
-		float ticker = this.timeToWaveStart / initialTime;
-		fillSprite.fillAmount = ticker;
+		float fillProportion = this.timeToWaveStart / initialTime;
+		fillSprite.fillAmount = fillProportion;
 	}
 }

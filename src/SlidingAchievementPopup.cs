@@ -19,22 +19,22 @@ public class SlidingAchievementPopup : AchievementPopup
 		// The clamp keeps the curve inside 0..1 when the timer overshoots by a frame.
 		prop = Mathf.Clamp(prop, 0f, 1f);
 		float t = movementCurve.Evaluate(prop);
-		Vector2 zero = Vector2.zero;
+		Vector2 pos = Vector2.zero;
 		switch (state)
 		{
 		default:
-			zero = inPos;
+			pos = inPos;
 			break;
 		case eState.APPEARING:
-			zero = Vector2.Lerp(outPos, inPos, t);
+			pos = Vector2.Lerp(outPos, inPos, t);
 			break;
 		case eState.DISAPPEARING:
-			zero = Vector2.Lerp(inPos, outPos, t);
+			pos = Vector2.Lerp(inPos, outPos, t);
 			break;
 		case eState.INACTIVE:
-			zero = outPos;
+			pos = outPos;
 			break;
 		}
-		base.transform.localPosition = new Vector3(zero.x, zero.y, 0f);
+		base.transform.localPosition = new Vector3(pos.x, pos.y, 0f);
 	}
 }

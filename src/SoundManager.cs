@@ -114,10 +114,10 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
             return loopSources.Find(x => x.name == zAudioClip).audioSource.isPlaying;
         }
 
-        List<GenericSoundData> genericSound;
-        if (allOneShotSources.TryGetValue(zAudioClip, out genericSound))
+        List<GenericSoundData> oneShotSources;
+        if (allOneShotSources.TryGetValue(zAudioClip, out oneShotSources))
         {
-            return IsAnOccurencePlaying(genericSound);
+            return IsAnOccurencePlaying(oneShotSources);
         }
 
         Debug.LogWarning("Can't Find: " + zAudioClip);
@@ -247,10 +247,10 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
         }
     }
 
-    public void PlayOneShotWithBackgroundStop(string zAudioClip, string zVartiation = "")
+    public void PlayOneShotWithBackgroundStop(string zAudioClip, string zVariation = "")
     {
         backgroundSource.Stop();
-        PlayOneShot(zAudioClip, zVartiation, 1);
+        PlayOneShot(zAudioClip, zVariation, 1);
     }
 
     public void PlayPitchChangedOneShot( string zVariationType,string zAudioClip, float zNewPitch)
@@ -610,10 +610,10 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
         }
         else
         {
-            List<GenericSoundData> genericSound;
-            if (allOneShotSources.TryGetValue(zAudioClip, out genericSound))
+            List<GenericSoundData> oneShotSources;
+            if (allOneShotSources.TryGetValue(zAudioClip, out oneShotSources))
             {
-                foreach (GenericSoundData sound in genericSound)
+                foreach (GenericSoundData sound in oneShotSources)
                 {
                     sound.audioSource.volume = ConvertVolume(zNewVolume, SingletonMonoBehaviour<DataLibrary>.Instance.GetAudioData().GetAudioData(zAudioClip).MaxVolume);
                 }
@@ -712,17 +712,17 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
         {
             if (soundList.Key == zVariationTrigger)
             {
-                List<GenericSoundData> SameSoundSourceList = soundList.Value;
+                List<GenericSoundData> sameSoundSources = soundList.Value;
                 AudioData audioDataObj = SingletonMonoBehaviour<DataLibrary>.Instance.GetAudioData().GetAudioData(zVariationTrigger);
-                int MaxNumberOfThisTypeOfSoundAllowedToPlayAtOnce = audioDataObj.MaxOccurences;
+                int maxOccurrences = audioDataObj.MaxOccurences;
 
                 // Limits repeats: if the first playing instance found started within
                 // oneShotTimeGap, the new request is dropped; if it started earlier, the sound may
                 // play.
-                if (IsAnOccurencePlaying(SameSoundSourceList))
+                if (IsAnOccurencePlaying(sameSoundSources))
                 {
                     float currentTime = Time.time;
-                    foreach (GenericSoundData instanceOfThisSound in SameSoundSourceList)
+                    foreach (GenericSoundData instanceOfThisSound in sameSoundSources)
                     {
                         if (instanceOfThisSound.audioSource.isPlaying)
                         {
@@ -740,11 +740,11 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
 
                 // A new source is made only while under the limit and something is playing, or for
                 // the first sound of the trigger; otherwise the oldest source is reused.
-                if (((SameSoundSourceList.Count < MaxNumberOfThisTypeOfSoundAllowedToPlayAtOnce) && IsAnOccurencePlaying(SameSoundSourceList)) || SameSoundSourceList.Count == 0)
+                if (((sameSoundSources.Count < maxOccurrences) && IsAnOccurencePlaying(sameSoundSources)) || sameSoundSources.Count == 0)
                 {
                     #region Create new audio source        
                     AudioSource newAudioSource;
-                    if (SameSoundSourceList.Count == 0)
+                    if (sameSoundSources.Count == 0)
                     {
                         //firest one of this type
                         GameObject childObject = gameObject.CreateChild(zVariationTrigger);
@@ -764,7 +764,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
                     #endregion
 
                     GenericSoundData newSoundDataObject = new GenericSoundData(zAudioClip.SoundName, Time.time, newAudioSource, audioDataObj.Pauseable, audioDataObj.AudioName, audioDataObj.MaxVolume);
-                    SameSoundSourceList.Add(newSoundDataObject);
+                    sameSoundSources.Add(newSoundDataObject);
 
                     newAudioSource.clip = zAudioClip.Clip;
                     newAudioSource.Play();
@@ -773,12 +773,12 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
                 {
                     // Sorting by start time puts the oldest instance first, and that one is
                     // restarted with the new clip and pitch.
-                    SameSoundSourceList.Sort(CompareSoundsByTime);
-                    GenericSoundData soundSources = SameSoundSourceList[0];
-                    soundSources.timeStarted = Time.time;
-                    soundSources.audioSource.clip = zAudioClip.Clip;
-                    soundSources.audioSource.pitch = zNewPitch;
-                    soundSources.audioSource.Play();
+                    sameSoundSources.Sort(CompareSoundsByTime);
+                    GenericSoundData oldestSource = sameSoundSources[0];
+                    oldestSource.timeStarted = Time.time;
+                    oldestSource.audioSource.clip = zAudioClip.Clip;
+                    oldestSource.audioSource.pitch = zNewPitch;
+                    oldestSource.audioSource.Play();
                 }
             }
         }
@@ -888,9 +888,9 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
     {
         AudioData audioDataObj = SingletonMonoBehaviour<DataLibrary>.Instance.GetAudioData().GetAudioData(zVariationType);
 
-        foreach (var variationNames in audioDataObj.Variation)
+        foreach (var variation in audioDataObj.Variation)
         {
-            if (variationNames.VariationName == zVariationName)
+            if (variation.VariationName == zVariationName)
             {
                 return true;
             }
@@ -911,7 +911,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
         zPausedAudioSourceData.audioSource.Play();
     }
 
-    private void BeginSample( string output )
+    private void BeginSample( string sampleName )
     {
     }
 

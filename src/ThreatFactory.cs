@@ -35,7 +35,7 @@ public static class ThreatFactory
 	
 	private static ThreatController GetOrInstantiate(GameObject prefab, List<ThreatController> pool)
 	{
-		ThreatController existingOwner = null;
+		ThreatController controller = null;
 		
 		foreach(ThreatController iter in pool)
 		{
@@ -43,25 +43,25 @@ public static class ThreatFactory
 			// same prefab can serve a new threat of that type.
 			if (iter.PrefabOrigin == prefab)
 			{
-				existingOwner = iter;
+				controller = iter;
 				break;
 			}
 		}
 		
-		if (existingOwner != null)
+		if (controller != null)
 		{
-			existingOwner.Reset();
-			existingOwner.gameObject.SetActive(true);
+			controller.Reset();
+			controller.gameObject.SetActive(true);
 			// Taking the entry out of the pool stops a second spawn in the same frame from handing
 			// out this controller again.
-			pool.Remove(existingOwner);
-			return existingOwner;
+			pool.Remove(controller);
+			return controller;
 		}
 		
-		existingOwner = prefab.InstantiateClone<ThreatController>();
+		controller = prefab.InstantiateClone<ThreatController>();
 		// Recording the source prefab lets this clone be matched when it comes back to the pool.
-		existingOwner.PrefabOrigin = prefab;
+		controller.PrefabOrigin = prefab;
 		
-		return existingOwner;
+		return controller;
 	}
 }

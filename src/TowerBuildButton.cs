@@ -37,15 +37,15 @@ public class TowerBuildButton : GameContextMenuButton
 		costLabel.color = data.canAfford ? costLabelNormalColor : costLabelCantAffordColor;
 		coinCantAffordOverlay.gameObject.SetActive( !data.canAfford );
 
-		ColorData cd = DetermineColorDataForTower( data.towerType );
+		ColorData colorData = DetermineColorDataForTower( data.towerType );
 		// Throws if colors has no entry for the tower type, because Find returns null.
-		buttonBackgroundToColor.color = cd.backgroundColor;
-		iconSprite.spriteName = cd.iconSpriteName;
+		buttonBackgroundToColor.color = colorData.backgroundColor;
+		iconSprite.spriteName = colorData.iconSpriteName;
 	}
 
 	private ColorData DetermineColorDataForTower( eTowerType zTowerType )
 	{
-		ColorData cd = colors.Find( p => p.towerType == zTowerType );
-		return cd;
+		ColorData colorData = colors.Find( p => p.towerType == zTowerType );
+		return colorData;
 	}
 }

@@ -64,7 +64,7 @@ public class TowerBuildContextMenu : GameContextMenu
 	/// </summary>
 	public Vector2 GetTowerButtonPos(eTowerType zType)
 	{
-		Vector2 p = Vector2.zero;
+		Vector2 buttonOffset = Vector2.zero;
 		foreach(var subMenu in submenus)
 		{
 			if(!subMenu.gameObject.activeSelf)
@@ -76,14 +76,14 @@ public class TowerBuildContextMenu : GameContextMenu
 			{
 				if(button.Data != null && button.Data.towerType == zType)
 				{
-					p = button.transform.localPosition;
+					buttonOffset = button.transform.localPosition;
 				}
 			}
 		}
 		
 		// Offset is relative to the menu, so a button at (10, 5) on a menu at (100, 200) gives
 		// (110, 205).
-		Vector2 worldPosition = new Vector2(transform.localPosition.x, transform.localPosition.y) + p;
+		Vector2 worldPosition = new Vector2(transform.localPosition.x, transform.localPosition.y) + buttonOffset;
 		
 		return worldPosition;
 	}

@@ -472,20 +472,20 @@ public class DirectionalTowerVisualController : StandardTowerVisualController
 
 	private void RefreshSkin(eVerticalDirection zVerticalDirection)
 	{
-		string zSkinName = string.Empty;
+		string skinName = string.Empty;
 		switch (zVerticalDirection)
 		{
 			case eVerticalDirection.FORWARDS:
-				zSkinName += "front";
+				skinName += "front";
 				break;
 			case eVerticalDirection.BACKWARDS:
-				zSkinName += "back";
+				skinName += "back";
 				break;
 			default:
 				Debug.LogError("unrecognised facing direction " + zVerticalDirection);
 				break;
 		}
-		EnsureSkinSet(zSkinName);
+		EnsureSkinSet(skinName);
 	}
 
 	private void RefreshHorizontalFlip(eHorizontalDirection zHorizontalDirection, eVerticalDirection zVerticalDirection)

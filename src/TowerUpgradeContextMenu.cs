@@ -59,8 +59,8 @@ public class TowerUpgradeContextMenu : GameContextMenu
 			}
 		}
 		
-		Vector2 add = new Vector2(transform.localPosition.x, transform.localPosition.y);
-		Vector2 fullPos = add + pos;
+		Vector2 menuPosition = new Vector2(transform.localPosition.x, transform.localPosition.y);
+		Vector2 fullPos = menuPosition + pos;
 		
 		return fullPos;
 	}

@@ -14,10 +14,10 @@ public static class TrafficFactory
 
         if (zSpawnInformation is UserSpawnInformation)
         {
-            UserSpawnInformation zUserSpawn = (UserSpawnInformation)zSpawnInformation;
+            UserSpawnInformation userSpawn = (UserSpawnInformation)zSpawnInformation;
 
             traffic = new UserTraffic(trafficData.Speed, zSpawnInformation.PathId, zSpawnInformation.ConcealedThreatType,
-                                zSpawnInformation.ConcealedThreatPathId, zWaveIndex, zUserSpawn.UniformType, zUserSpawn.DeviceType, zUserSpawn.CorrectAction);
+                                zSpawnInformation.ConcealedThreatPathId, zWaveIndex, userSpawn.UniformType, userSpawn.DeviceType, userSpawn.CorrectAction);
         }
         else
         {

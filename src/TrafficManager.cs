@@ -182,38 +182,38 @@ public class TrafficManager : PooledWorldEntityManager<TrafficController>, ITraf
 
     public void HandleTowerAttackHitTrafficEvent(TowerAttackHitTrafficEvent zAttackHitEvent)
     {
-        TrafficController eachTraffic = FindEntityWithUid(zAttackHitEvent.targetUid);
+        TrafficController traffic = FindEntityWithUid(zAttackHitEvent.targetUid);
 
         if (!zAttackHitEvent.towerUpgraded)
         {
-            if (!Threat.IsThreatTypeHot(eachTraffic.Traffic.ConcealedThreatType))
-                eachTraffic.HandleBeingTrashed(zAttackHitEvent);
+            if (!Threat.IsThreatTypeHot(traffic.Traffic.ConcealedThreatType))
+                traffic.HandleBeingTrashed(zAttackHitEvent);
             else
-                eachTraffic.HandleBeingJudged();
+                traffic.HandleBeingJudged();
         }
         else
         {
-            eachTraffic.HandleBeingTrashed(zAttackHitEvent);
+            traffic.HandleBeingTrashed(zAttackHitEvent);
         }
 
     }
 
     public void HandleTowerAttackMarkTrafficEvent(TowerAttackTrafficEvent zEvent)
     {
-        TrafficController eachTraffic = FindEntityWithUid(zEvent.targetUid);
+        TrafficController traffic = FindEntityWithUid(zEvent.targetUid);
 
         if (zEvent.towerUpgraded)
         {
-            eachTraffic.HandleBeingMarkedByUpgradedTower();
+            traffic.HandleBeingMarkedByUpgradedTower();
         }
 
-        eachTraffic.HandleBeingMarked();
+        traffic.HandleBeingMarked();
     }
 
     public void HandleTowerAttackJudgeTrafficEvent(TowerAttackTrafficEvent zEvent)
     {
-        TrafficController eachTraffic = FindEntityWithUid(zEvent.targetUid);
-        eachTraffic.HandleBeingJudged();
+        TrafficController traffic = FindEntityWithUid(zEvent.targetUid);
+        traffic.HandleBeingJudged();
     }
 
 

@@ -138,19 +138,18 @@ public class TwitterButton : MenuButton
             return;
         }
 
-        var isValid = false;
-        isValid = TwitterAndroid.isLoggedIn();
+        bool isLoggedIn = TwitterAndroid.isLoggedIn();
 
         if (logout)
         {
             SingletonMonoBehaviour<TwitterShare>.Instance.Logout();
-            logoutButton.SetActive(isValid);
+            logoutButton.SetActive(isLoggedIn);
         }
         else
         {
             // When not logged in, the button logs in first. The login callback then posts the
             // message.
-            if (!isValid && !shared)
+            if (!isLoggedIn && !shared)
             {
                 sharePopupVisual.OpenConnectionFailedPage("LOADING");
                 login = true;
@@ -160,7 +159,7 @@ public class TwitterButton : MenuButton
             {
                 // When already logged in, the button posts straight away. After one share, further
                 // taps do nothing until the button is reset.
-                if (isValid && !shared)
+                if (isLoggedIn && !shared)
                 {
                     sharePopupVisual.OpenConnectionFailedPage("LOADING");
                     canShare = true;

@@ -21,35 +21,29 @@ public class UnlockAllHandbook : MonoBehaviour
 		{
 			Player.Data.progress.RecordTowerSighting(item);
 		}
-		Array values2 = Enum.GetValues(typeof(eTowerUpgradeType));
-		foreach (eTowerUpgradeType item2 in values2)
+		foreach (eTowerUpgradeType towerUpgradeType in Enum.GetValues(typeof(eTowerUpgradeType)))
 		{
-			Player.Data.progress.RecordTowerUpgradeSighting(item2);
+			Player.Data.progress.RecordTowerUpgradeSighting(towerUpgradeType);
 		}
-		Array values3 = Enum.GetValues(typeof(eThreatType));
-		foreach (eThreatType item3 in values3)
+		foreach (eThreatType threatType in Enum.GetValues(typeof(eThreatType)))
 		{
-			Player.Data.progress.RecordThreatSighting(item3);
+			Player.Data.progress.RecordThreatSighting(threatType);
 		}
-		Array values4 = Enum.GetValues(typeof(eTrafficType));
-		foreach (eTrafficType item4 in values4)
+		foreach (eTrafficType trafficType in Enum.GetValues(typeof(eTrafficType)))
 		{
-			Player.Data.progress.RecordTrafficSighting(item4);
+			Player.Data.progress.RecordTrafficSighting(trafficType);
 		}
-		Array values5 = Enum.GetValues(typeof(eDialogueCharacter));
-		foreach (eDialogueCharacter item5 in values5)
+		foreach (eDialogueCharacter character in Enum.GetValues(typeof(eDialogueCharacter)))
 		{
-			Player.Data.progress.RecordcharacterSighting(item5);
+			Player.Data.progress.RecordcharacterSighting(character);
 		}
-		Array values6 = Enum.GetValues(typeof(eHubUpgradeType));
-		foreach (eHubUpgradeType item6 in values6)
+		foreach (eHubUpgradeType hubUpgradeType in Enum.GetValues(typeof(eHubUpgradeType)))
 		{
-			Player.Data.progress.RecordHubUpgradeSighting(item6);
+			Player.Data.progress.RecordHubUpgradeSighting(hubUpgradeType);
 		}
-		Array values7 = Enum.GetValues(typeof(eUserPortalUpgradeType));
-		foreach (eUserPortalUpgradeType item7 in values7)
+		foreach (eUserPortalUpgradeType userPortalUpgradeType in Enum.GetValues(typeof(eUserPortalUpgradeType)))
 		{
-			Player.Data.progress.RecordUserPortalUpgradeSighting(item7);
+			Player.Data.progress.RecordUserPortalUpgradeSighting(userPortalUpgradeType);
 		}
 	}
 }
