@@ -16,10 +16,9 @@ public class UnlockAllHandbook : MonoBehaviour
 	/// </summary>
 	private void Cheat()
 	{
-		Array values = Enum.GetValues(typeof(eTowerType));
-		foreach (eTowerType item in values)
+		foreach (eTowerType towerType in Enum.GetValues(typeof(eTowerType)))
 		{
-			Player.Data.progress.RecordTowerSighting(item);
+			Player.Data.progress.RecordTowerSighting(towerType);
 		}
 		foreach (eTowerUpgradeType towerUpgradeType in Enum.GetValues(typeof(eTowerUpgradeType)))
 		{
