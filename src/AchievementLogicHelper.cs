@@ -69,7 +69,7 @@ public class AchievementLogicHelper
         BeginSample("AllLevelsCompleteAchievement");
         int val = Player.CountNumCompleteLevels();
         EndSample();
-        return new AchievementProgress(val/11f,val,11);
+        return new AchievementProgress(val/(float)GameConstants.NUM_LEVELS,val,GameConstants.NUM_LEVELS);
 
 
 
@@ -137,7 +137,7 @@ public class AchievementLogicHelper
         BeginSample("AllEasterEggsAchievement");
         int val = Player.CountNumEasterEggs();
         EndSample();
-        return new AchievementProgress(val/10f,val,10);
+        return new AchievementProgress(val/(float)GameConstants.MAX_NUM_EASTER_EGGS,val,GameConstants.MAX_NUM_EASTER_EGGS);
     }
 
     public static AchievementProgress OneHundredSpywareOrWormsWithFirewallsAchievement()
@@ -293,7 +293,7 @@ public class AchievementLogicHelper
         BeginSample("AllLevelsPerfectAchievement");
         int val = Player.CountNumPerfectLevels();
         EndSample();
-        return new AchievementProgress(val/11f,val,11);
+        return new AchievementProgress(val/(float)GameConstants.NUM_LEVELS,val,GameConstants.NUM_LEVELS);
     }
     public static AchievementProgress CEOAllowedAchievement()
     {

@@ -32,9 +32,6 @@ public class AnimatedTrafficVisualController : OwnedAnimatedEntityVisualControll
 		LEFT
 	}
 
-	/// <summary>
-	/// These four constants are not referenced; the same values are written inline below.
-	/// </summary>
 	private const float VERTICAL_ANGLE_THRESHOLD_DIRECTIONAL = 20f;
 
 	private const float HORIZONTAL_ANGLE_THRESHOLD_DIRECTIONAL = 28f;
@@ -161,7 +158,7 @@ public class AnimatedTrafficVisualController : OwnedAnimatedEntityVisualControll
 		float verticalAngle = UnityVectorHelper.AngleFromTo(Vector2.right, verticalProbe) * 57.29578f;
 		// Directional rigs get wider dead zones of 20 and 28 degrees, so slightly diagonal paths
 		// keep the side or straight pose.
-		float verticalThreshold = (!this.hasDirectionalAnimations) ? 10f : 20f;
+		float verticalThreshold = (!this.hasDirectionalAnimations) ? VERTICAL_ANGLE_THRESHOLD : VERTICAL_ANGLE_THRESHOLD_DIRECTIONAL;
 		if (Mathf.Abs(verticalAngle) <= verticalThreshold)
 		{
 			this.currentVerticalDirection = AnimatedTrafficVisualController.eVerticalDirection.NONE;
@@ -174,7 +171,7 @@ public class AnimatedTrafficVisualController : OwnedAnimatedEntityVisualControll
 		// down has no horizontal direction.
 		Vector2 horizontalProbe = new Vector2(movement.x, Mathf.Abs(movement.y));
 		float horizontalAngle = UnityVectorHelper.AngleFromTo(Vector2.up, horizontalProbe) * 57.29578f;
-		float horizontalThreshold = (!this.hasDirectionalAnimations) ? 10f : 28f;
+		float horizontalThreshold = (!this.hasDirectionalAnimations) ? HORIZONTAL_ANGLE_THRESHOLD : HORIZONTAL_ANGLE_THRESHOLD_DIRECTIONAL;
 		if (Mathf.Abs(horizontalAngle) <= horizontalThreshold)
 		{
 			this.currentHorizontalDirection = AnimatedTrafficVisualController.eHorizontalDirection.NONE;

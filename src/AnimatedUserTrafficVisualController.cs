@@ -102,12 +102,12 @@ public class AnimatedUserTrafficVisualController : OwnedAnimatedEntityVisualCont
 		float y = movement.y;
 		// A component changes direction only when it moves more than 5 units per second times the
 		// frame time. Smaller jitter keeps the previous facing.
-		if (Mathf.Abs(y) > 5f * zDeltaTime)
+		if (Mathf.Abs(y) > GameConstants.DIRECTION_CHANGE_MIN_SPEED * zDeltaTime)
 		{
 			// Zero or negative y faces forwards.
 			this.currentVerticalDirection = ((y <= 0f) ? AnimatedUserTrafficVisualController.eVerticalDirection.FORWARDS : AnimatedUserTrafficVisualController.eVerticalDirection.BACKWARDS);
 		}
-		if (Mathf.Abs(x) > 5f * zDeltaTime)
+		if (Mathf.Abs(x) > GameConstants.DIRECTION_CHANGE_MIN_SPEED * zDeltaTime)
 		{
 			this.currentHorizontalDirection = ((x <= 0f) ? AnimatedUserTrafficVisualController.eHorizontalDirection.LEFT : AnimatedUserTrafficVisualController.eHorizontalDirection.RIGHT);
 		}

@@ -311,7 +311,7 @@ public class Game : MonoBehaviour
         //start the tutorial
 
         //I'm sorry.
-        gameSetup.LevelId = 0;
+        gameSetup.LevelId = GameConstants.TUTORIAL_LEVEL_INDEX;
         SetUp(gameSetup);
         // Background audio is set after SetUp, because Clear stopped all sound.
         SingletonMonoBehaviour<SoundManager>.Instance.SetLevelBackgroundAudio(gameSetup.LevelId);
@@ -320,7 +320,7 @@ public class Game : MonoBehaviour
     private void ReturnToTutorial()
     {
         GameSetup tutorialSetup = new GameSetup();
-        tutorialSetup.LevelId = 0;
+        tutorialSetup.LevelId = GameConstants.TUTORIAL_LEVEL_INDEX;
 
         SingletonMonoBehaviour<Overlord>.Instance.SwitchGameLevel(tutorialSetup);
     }

@@ -585,7 +585,7 @@ public class GameHud : MonoBehaviour, IGameHudInformationProvider
 
 	IEnumerator SoonEndGame(GameEndEvent zEvent)
 	{
-		yield return (new WaitForSeconds(2f));
+		yield return (new WaitForSeconds(GameConstants.END_LEVEL_DELAY));
 		EndGame(zEvent);
 	}
 

@@ -112,7 +112,7 @@ public class GameHudWaveEndStatsDisplay : MonoBehaviour {
 
 		timer += deltaTime;
 		// Continue deactivates the panel, so this fires once per Activate.
-		if (timer > 4f) 
+		if (timer > GameConstants.WAVE_RESULT_DISPLAY_TIME) 
 		{
 			Continue();
 		}

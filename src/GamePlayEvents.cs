@@ -39,7 +39,7 @@ public class GameEndEvent
 	/// <summary>
 	/// Level index 0 is always treated as the tutorial.
 	/// </summary>
-	public bool IsTutorialLevel { get { return LevelId == 0; } }
+	public bool IsTutorialLevel { get { return LevelId == GameConstants.TUTORIAL_LEVEL_INDEX; } }
 }
 
 public class GameOverEvent

@@ -137,7 +137,7 @@ public class GameScoreController : IScoreInformationProvider
     {
         this.hubInfection += zInfectionLevelChange;
 
-        if (this.hubInfection >= 50f && BootProfile.Prefab.CheatDeath == false)
+        if (this.hubInfection >= GameConstants.THREAT_INFECTION_MAX && BootProfile.Prefab.CheatDeath == false)
         {
             this.onGameOver.Trigger(new GameOverEvent());
         }
@@ -172,7 +172,7 @@ public class GameScoreController : IScoreInformationProvider
         SingletonMonoBehaviour<SoundManager>.Instance.PlayOneShotVariation ("pointPickup", "pointPickup_" + this.globulesCollectedThisWave.ToString(), 1.0f);
 
         // Every pickup also pays 5 currency, whichever collectable type it is.
-        this.AwardCurrency(5f);
+        this.AwardCurrency(GameConstants.CURRENCY_EARNED_PER_GLOBULE);
     }
 
     private void AwardSecurity(int zNumPoints, Vector2 zPosInWorld)

@@ -326,7 +326,7 @@ public class GameSession : IGameSessionInformationProvider
 
 		// there are things that need to update every minute.  Do that thing here
 		sessionTimer += Time.deltaTime;
-		if (sessionTimer >= 60f)
+		if (sessionTimer >= GameConstants.ONE_MINUTE)
 		{
 			sessionTimer = 0f;
 			SingletonMonoBehaviour<PlayerGameStats>.Instance.TriggerUpdatedDataEvent();

@@ -310,7 +310,7 @@ public class GameSessionStats
         }
 
         // Level-specific achievement: on level index 3, a clean smartphone user correctly allowed.
-        if( this.levelIndex == 3 && zEvent.trafficType == eTrafficType.USER && zEvent.correctAction == eTrafficPortalAction.ALLOW 
+        if( this.levelIndex == GameConstants.CEO_LEVEL && zEvent.trafficType == eTrafficType.USER && zEvent.correctAction == eTrafficPortalAction.ALLOW 
             && zEvent.actionTaken == eTrafficPortalAction.ALLOW && zEvent.containedThreat == eThreatType.NONE && zEvent.deviceType == eUserDevice.SMART_PHONE)
         {
             SingletonMonoBehaviour<PlayerGameStats>.Instance.RecordCEODataCenterOneAllowed();
@@ -593,7 +593,7 @@ public class GameSessionStats
     /// </summary>
     private void ConsiderAllSocketsBuiltCode()
     {
-        if (levelIndex != 6)
+        if (levelIndex != GameConstants.LEVEL_Y_SOCKETS_BUILT_ACHIEVEMENT)
         {
             return;
         }
@@ -622,7 +622,7 @@ public class GameSessionStats
     /// </summary>
     private void ConsiderAllMobileHubsVirtualisedCode()
     {
-        if (levelIndex != 11)
+        if (levelIndex != GameConstants.LEVEL_X_VIRTUALISATION_ACHIEVEMENT)
         {
             return;
         }

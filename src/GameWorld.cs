@@ -742,7 +742,7 @@ public class GameWorld : MonoBehaviour, IWorldCoordinateSystem
     {
         // The world is scaled so the background fills 2048 units at scale 1, so a 4096-wide
         // background gives 0.5 and a 1024-wide one gives 2.
-        scaleFactor = 2048f / backgroundContainer.BackgroundWidth;
+        scaleFactor = GameConstants.NGUI_WIDTH / backgroundContainer.BackgroundWidth;
         // The minimum zoom is taken before the small-screen boost, so the zoom controllers can
         // still zoom out to show the whole background width.
         minScaleFactor = scaleFactor;
@@ -759,10 +759,10 @@ public class GameWorld : MonoBehaviour, IWorldCoordinateSystem
 
             // Screens under 6 inches are enlarged by 20%, so a factor of 0.5 becomes 0.6.
             // minScaleFactor keeps the unboosted value.
-            bool tinyScreenDevice = diagInInches < 6f;
+            bool tinyScreenDevice = diagInInches < GameConstants.SMALLEST_SCREEN_DIAGONAL_INCHES_THAT_DOESNT_ZOOM;
             if (tinyScreenDevice)
             {
-                scaleFactor *= 1.2f;
+                scaleFactor *= GameConstants.SMALL_SCREEN_ZOOM_FACTOR;
             }
         }
 

@@ -44,9 +44,9 @@ public class GameWorldInputController {
 		float bgWidth = gameWorldTransform.localScale.x * (float)BackgroundInformationProvider.BackgroundWidth;
 		// Horizontal travel: background width at the current scale beyond 2048, e.g. 2560 wide at
 		// scale 1 gives 512, so x ranges over -256..256.
-		float magicOffset = bgWidth - 2048.0f;
+		float magicOffset = bgWidth - GameConstants.NGUI_WIDTH;
 		
-		float bgToScreenScale = screenWidthInWorld / 2048.0f;
+		float bgToScreenScale = screenWidthInWorld / GameConstants.NGUI_WIDTH;
 		
 		// Height
 		float screenHeightInWorld = UICamera.mainCamera.pixelHeight;

@@ -26,7 +26,7 @@ public class GameWorldMouseWheelZoomController : GameWorldInputController
 		// Zoom is additive per wheel delta, then clamped to the same range the pinch zoom uses.
 		float newscale = gameWorldTransform.localScale.x + delta * zoomSpeed;
 
-		float maxScale = 1.5f * GameWorld.scaleFactor;
+		float maxScale = GameConstants.MAX_ZOOM * GameWorld.scaleFactor;
 		float minScale = GameWorld.minScaleFactor;
 
 		newscale = Mathf.Clamp(newscale, minScale, maxScale);

@@ -105,7 +105,7 @@ public class GameWorldZoomController : GameWorldInputController {
 		// before clamping.
 		float scale = zoomAnchorScale.x * newDist / oldDist;
 		
-		float maxScale = 1.5f * GameWorld.scaleFactor;
+		float maxScale = GameConstants.MAX_ZOOM * GameWorld.scaleFactor;
 		float minScale = GameWorld.minScaleFactor;
 
 		scale = Mathf.Clamp(scale, minScale, maxScale);

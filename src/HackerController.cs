@@ -23,7 +23,7 @@ public class HackerController : ThreatController
         spawnTimer += zDeltaTime;
         // Fires once each time more than 5s accumulate; the remainder is discarded, so at 0.1s
         // steps events come about every 5.1s.
-        if(spawnTimer > 5.0f){
+        if(spawnTimer > GameConstants.HACKER_SPAWN_PERIOD){
             spawnTimer = 0.0f;
             BroadcastHackerSpawnThreat();
         }
