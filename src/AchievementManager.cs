@@ -222,10 +222,7 @@ public class AchievementManager : SingletonMonoBehaviour<AchievementManager>
 
         // The method is invoked on every call, with no instance and no arguments. A
         // non-AchievementProgress return becomes null through the "as" cast.
-        Func<AchievementProgress> run = (() => {
-            var aFunction = maybeAFunction.Invoke(null,null) as AchievementProgress;
-            return aFunction;});
-        return run;
+        return () => maybeAFunction.Invoke(null, null) as AchievementProgress;
     }
 
 

@@ -160,10 +160,8 @@ public class AchievementPopup : MenuButton
 		AchievementDataEntry achievement = achievementData.GetAchievement(achievementId);
 		// The category decides both the icon tint and which profile page a click opens.
 		achievementCategory = achievementData.GetAchievementCategory(achievementId).Category;
-		string name = achievement.Name;
-		string spriteName = achievement.SpriteName;
-		achievementNameLabel.text = name;
-		achievementImage.spriteName = spriteName;
+		achievementNameLabel.text = achievement.Name;
+		achievementImage.spriteName = achievement.SpriteName;
 		switch (achievementCategory)
 		{
 		case ePlayerAchievementCategory.EXPERIENCE:

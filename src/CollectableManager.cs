@@ -45,7 +45,7 @@ public class CollectableManager : PooledWorldEntityManager<CollectableController
 
 	public Vector2 GetCollectiblePositionByUid(int zCollectableUid)
 	{
-		return (Vector2)FindEntityWithUid(zCollectableUid).transform.localPosition;
+		return FindEntityWithUid(zCollectableUid).transform.localPosition;
 	}
 
 	/// <summary>

@@ -244,8 +244,7 @@ public class FrontendConversationContext : FrontendScriptContext
 		conversationLabel.text = substring;
 		string processedString = conversationLabel.processedText;
 		
-		int numLines = Count(processedString, '\n');
-		return numLines;
+		return Count(processedString, '\n');
 	}
 
 	/// <summary>

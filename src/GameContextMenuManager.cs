@@ -326,10 +326,9 @@ public class GameContextMenuManager : MonoBehaviour
 
 	private void UserPortalPolicyChangeHandler(GameContextMenuUserPortalPolicyChangePlan zPlan)
 	{
-		eIsePolicyValue v = zPlan.value;
-		UserPortalPolicyEvent e = new UserPortalPolicyEvent(zPlan.iseEntityId, zPlan.type, v);
+		UserPortalPolicyEvent policyEvent = new UserPortalPolicyEvent(zPlan.iseEntityId, zPlan.type, zPlan.value);
 
-		onUserPortalPolicyChange.Trigger(e);
+		onUserPortalPolicyChange.Trigger(policyEvent);
 	}
 	
 	private void HubUpgradeHandler(GameContextMenuHubUpgradePlan zPlan)

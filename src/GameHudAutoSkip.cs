@@ -14,10 +14,7 @@ public class GameHudAutoSkip
 	{
 		get
 		{
-			bool hudActive = true;
-			// hudActive is always true, so the check is just couldSwitchSelfOn together with a
-			// full or pause-only HUD.
-			return ((hudState == eScriptedHudVisiblityState.FULL_HUD || hudState == eScriptedHudVisiblityState.PAUSE_ONLY_HUD ) && couldSwitchSelfOn == hudActive ) ;
+			return ((hudState == eScriptedHudVisiblityState.FULL_HUD || hudState == eScriptedHudVisiblityState.PAUSE_ONLY_HUD ) && couldSwitchSelfOn ) ;
 		}
 	}
 		

@@ -208,9 +208,7 @@ public class GameHudConversationContext : GameHudScriptContext {
 		string toCalc = finalString.Substring(0, charIndex);
 		conversationLabel.text = toCalc;
 		string strlines = conversationLabel.processedText;
-		int counted = Count(strlines, '\n');
-		
-		return counted;
+		return Count(strlines, '\n');
 	}
 	
 	/// <summary>

@@ -97,7 +97,7 @@ public class GameHudEffectsManager : MonoBehaviour
 
 		var data = new GameHudEffectData();
 
-		var posInWorld = (Vector3)SocketInfo.GetSocketPositionByEntityUid( zEvent.socketUid );
+		Vector2 posInWorld = SocketInfo.GetSocketPositionByEntityUid( zEvent.socketUid );
 
 		var posInNgui = WorldCoordinateSystem.InWorldToNgui( posInWorld );
 
@@ -119,7 +119,7 @@ public class GameHudEffectsManager : MonoBehaviour
 
 		var data = new GameHudEffectData();
 
-		var posInWorld = (Vector3)TowerInfo.GetTowerPositionByEntityUid( zEvent.entityUid );
+		Vector2 posInWorld = TowerInfo.GetTowerPositionByEntityUid( zEvent.entityUid );
 
 		var posInNgui = WorldCoordinateSystem.InWorldToNgui( posInWorld );
 

@@ -218,8 +218,7 @@ public class GameHudScriptManager : MonoBehaviour, IScriptHudInformationProvider
 
 			case eScriptHintEventType.SELECT_SOCKET:
 				ScriptHintEventSelectSocket event1 = zEvent as ScriptHintEventSelectSocket;
-				Vector2 pos = SocketInfo.GetSocketPositionBySocketId( event1.socketId ) + new Vector2(0, FINGER_VERTICAL_OFFSET);
-				contextData.pos = pos;
+				contextData.pos = SocketInfo.GetSocketPositionBySocketId( event1.socketId ) + new Vector2(0, FINGER_VERTICAL_OFFSET);
 				contextData.positionType = GameHudScriptContextData.ePositionType.IN_WORLD;
 				break;
 
@@ -320,8 +319,7 @@ public class GameHudScriptManager : MonoBehaviour, IScriptHudInformationProvider
 
 			case eScriptHintEventType.SELECT_SOCKET:
 				ScriptHintEventSelectSocket event1 = zEvent as ScriptHintEventSelectSocket;
-				Vector2 tempPos = SocketInfo.GetSocketPositionBySocketId( event1.socketId ) + new Vector2( 0, FINGER_VERTICAL_OFFSET );
-				pos = tempPos;
+				pos = SocketInfo.GetSocketPositionBySocketId( event1.socketId ) + new Vector2( 0, FINGER_VERTICAL_OFFSET );
 				break;
 
 			case eScriptHintEventType.SELECT_ANY_SOCKET:

@@ -80,10 +80,9 @@ public class GameHudStarRatingDisplay : MonoBehaviour
 	{
 		if( inGame )
 		{
-			SoundManager sm = SingletonMonoBehaviour<SoundManager>.Instance;
 			// The star's object name is passed as the second argument, so each star plays its
 			// sound separately.
-			sm.PlayPitchChangedOneShot( "starAppear", zStar.gameObject.name.ToString(), starAudioSpeed );
+			SingletonMonoBehaviour<SoundManager>.Instance.PlayPitchChangedOneShot( "starAppear", zStar.gameObject.name, starAudioSpeed );
 		}
 	}
 

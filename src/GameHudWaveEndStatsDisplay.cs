@@ -150,8 +150,7 @@ public class GameHudWaveEndStatsDisplay : MonoBehaviour {
 
 	private UILabel NewResult()
 	{
-		UILabel result = resultPrefab.gameObject.InstantiateClone<UILabel> (gameObject, true, true);
-		return result;
+		return resultPrefab.gameObject.InstantiateClone<UILabel> (gameObject, true, true);
 	}
 
 	private int Height(int index)

@@ -227,7 +227,7 @@ public class GameScoreController : IScoreInformationProvider
                 globulesToDrop = this.CalculateMilestone(ProductivityGlobulesInWave, this.prodDropped);
                 // maxProductivityInWave comes from HandlePreWaveData; at zero the division gives
                 // infinity or NaN in float rather than throwing.
-                percentage = (float)ProductivityInWave / (float)this.maxProductivityInWave * 100;
+                percentage = (float)ProductivityInWave / this.maxProductivityInWave * 100;
             }
         }
         else if (zScoreType == eScoreType.SECURITY)
@@ -235,7 +235,7 @@ public class GameScoreController : IScoreInformationProvider
             if (this.secDropped < this.SecurityGlobulesInWave)
             {
                 globulesToDrop = this.CalculateMilestone(this.SecurityGlobulesInWave, this.secDropped);
-                percentage = (float)this.SecurityInWave / (float)this.maxSecurityInWave * 100;
+                percentage = (float)this.SecurityInWave / this.maxSecurityInWave * 100;
             }
         }
 
@@ -267,9 +267,7 @@ public class GameScoreController : IScoreInformationProvider
     {
         // Float division; with zero globules in the wave it yields infinity and the loop never
         // runs.
-        float milestone = 100 / zGlobulesInWave * (zGlobulesDropped + 1);
-        
-        return milestone;
+        return 100 / zGlobulesInWave * (zGlobulesDropped + 1);
     }
 
     /// <summary>

@@ -48,8 +48,7 @@ public class GameSessionStats
     {
         get
         {
-            WaveStats wave = waves[waveIndex];
-            return wave;
+            return waves[waveIndex];
         }
     }
 

@@ -41,7 +41,7 @@ public class GameWorldInputController {
 		// Width
 		float screenWidthInWorld = UICamera.mainCamera.pixelWidth;
 		
-		float bgWidth = gameWorldTransform.localScale.x * (float)BackgroundInformationProvider.BackgroundWidth;
+		float bgWidth = gameWorldTransform.localScale.x * BackgroundInformationProvider.BackgroundWidth;
 		// Horizontal travel: background width at the current scale beyond 2048, e.g. 2560 wide at
 		// scale 1 gives 512, so x ranges over -256..256.
 		float magicOffset = bgWidth - GameConstants.NGUI_WIDTH;
@@ -54,7 +54,7 @@ public class GameWorldInputController {
 		// height.
 		float screenHeightInWorld2048 = screenHeightInWorld / bgToScreenScale;
 
-		float bgHeight = gameWorldTransform.localScale.y * (float)BackgroundInformationProvider.BackgroundHeight;
+		float bgHeight = gameWorldTransform.localScale.y * BackgroundInformationProvider.BackgroundHeight;
 		float magicHeight = bgHeight - screenHeightInWorld2048;
 
 		// A background smaller than the view would give a negative size; clamping to zero keeps

@@ -36,12 +36,12 @@ public class GameWorldMouseWheelZoomController : GameWorldInputController
 		// The point under the cursor is sampled before and after scaling; shifting by the
 		// difference keeps that point fixed on screen.
 		Vector2 screenpos = Input.mousePosition;
-		Vector3 oldTouchPositionInWorld = (Vector3)WorldCoordinateSystem.InScreenToGlobal(screenpos);
+		Vector3 oldTouchPositionInWorld = WorldCoordinateSystem.InScreenToGlobal(screenpos);
 		Vector3 beforeScaleTouchPos = gameWorldTransform.InverseTransformPoint(oldTouchPositionInWorld);
 		
 		gameWorldTransform.localScale = scale;
 		
-		Vector3 newTouchPositionInWorld = (Vector3)WorldCoordinateSystem.InScreenToGlobal(screenpos);
+		Vector3 newTouchPositionInWorld = WorldCoordinateSystem.InScreenToGlobal(screenpos);
 		Vector3 afterScaleTouchPos = gameWorldTransform.InverseTransformPoint(newTouchPositionInWorld);
 		
 		// Bounds must be recomputed at the new scale before clamping the shifted position.

@@ -12,9 +12,7 @@ public class GameWorldRisingWordsEffectController : GameWorldPosLerpEffectContro
 	{
 		base.Activate(zData);
 		// An amount of 25 displays as "-25", and an amount of 0 as "-0".
-		string workingText = string.Empty + zData.amount;
-		string NegSign = "-";
-		SetLabel(NegSign + workingText); 
+		SetLabel("-" + zData.amount); 
 	}
 	public void SetLabel(string labeltext)
 	{
