@@ -42,7 +42,7 @@ public class DialogueExporter : MonoBehaviour
 		// load scripts
 		LevelScriptLoader levelScriptLoader = PerformLevelScriptDataLoad();
 		// If loading fails, the error is logged and outputString keeps its previous contents.
-		if( levelScriptLoader != null ) SaveDialogueToFile( levelScriptLoader );
+		if( levelScriptLoader != null ) BuildDialogueOutput( levelScriptLoader );
 	}
 
 	// load all scripts
@@ -65,7 +65,7 @@ public class DialogueExporter : MonoBehaviour
 	}
 
 	// build the output string from the dialogue in all scripts
-	private void SaveDialogueToFile( LevelScriptLoader zScriptLoader )
+	private void BuildDialogueOutput( LevelScriptLoader zScriptLoader )
 	{
 		// clear the output string
 		outputString = string.Empty;

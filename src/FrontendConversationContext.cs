@@ -147,7 +147,7 @@ public class FrontendConversationContext : FrontendScriptContext
 		case eFrontendScriptContextState.SHOWING:
 			// Reveal is word-aware. If the whole current word would wrap onto a new line, the line
 			// break is inserted early, so a half-typed word does not jump lines as it completes.
-			int newCharIndex = CharIndex();
+			int newCharIndex = AdvanceCharIndex();
 			int newLeftIndex = finalString.Substring(0, newCharIndex).LastIndexOf(' ');
 			int newRightIndex = finalString.IndexOf(' ', newCharIndex);
 			
@@ -195,7 +195,7 @@ public class FrontendConversationContext : FrontendScriptContext
 	/// Moves the cursor on by typingSpeed characters per second. Landing on '[' skips past the next
 	/// ']', so markup tags appear whole; e.g. "[b]" is 3 characters skipped in one step.
 	/// </summary>
-	private int CharIndex()
+	private int AdvanceCharIndex()
 	{
 		int startingCharIndex = Mathf.RoundToInt(charIndex);
 		charIndex += Time.fixedDeltaTime * typingSpeed;
@@ -236,11 +236,11 @@ public class FrontendConversationContext : FrontendScriptContext
 	/// Measures wrapping by putting the prefix into the label and counting newlines in NGUI's
 	/// processedText. This overwrites the label text, which the caller sets again afterwards.
 	/// </summary>
-	private int NumLines(int charIndex)
+	private int NumLines(int zPrefixLength)
 	{
-		if (charIndex <= 0) return 1;
+		if (zPrefixLength <= 0) return 1;
 		
-		string substring = finalString.Substring(0, charIndex);
+		string substring = finalString.Substring(0, zPrefixLength);
 		conversationLabel.text = substring;
 		string processedString = conversationLabel.processedText;
 		

@@ -24,14 +24,14 @@ public class FrontendDialogueScriptCommand : FrontendScriptCommand
 	/// <summary>
 	/// Double dispatch: the executor picks its overload from this object's static type.
 	/// </summary>
-	public override void PerformExecutionHandshake(FrontendScriptExecutor zGameScriptExecutor)
+	public override void PerformExecutionHandshake(FrontendScriptExecutor zScriptExecutor)
 	{
-		zGameScriptExecutor.ExecuteCommand(this);
+		zScriptExecutor.ExecuteCommand(this);
 	}
 	
-	public override bool PerformSatisfactionHandshake(FrontendScriptExecutor zGameScriptExecutor)
+	public override bool PerformSatisfactionHandshake(FrontendScriptExecutor zScriptExecutor)
 	{
-		return zGameScriptExecutor.IsCommandSatisfied(this);
+		return zScriptExecutor.IsCommandSatisfied(this);
 	}
 
 	/// <summary>

@@ -15,8 +15,8 @@ public abstract class FrontendScriptCommand
 	/// </summary>
 	public virtual bool PauseGameDuring { get { return false; } }
 
-	public abstract void PerformExecutionHandshake( FrontendScriptExecutor zGameScriptExecutor );
-	public abstract bool PerformSatisfactionHandshake( FrontendScriptExecutor zGameScriptExecutor );
+	public abstract void PerformExecutionHandshake( FrontendScriptExecutor zScriptExecutor );
+	public abstract bool PerformSatisfactionHandshake( FrontendScriptExecutor zScriptExecutor );
 
 	#endregion
 

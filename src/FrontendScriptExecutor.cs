@@ -22,9 +22,9 @@ public class FrontendScriptExecutor
 
 	private EventCache eventCache = new EventCache();
 	
-	public FrontendScriptExecutor(FrontendScript zLevelScript)
+	public FrontendScriptExecutor(FrontendScript zFrontendScript)
 	{
-		this.scriptCommands = zLevelScript.Commands;
+		this.scriptCommands = zFrontendScript.Commands;
 	}
 	public IListenableEvent<ScriptedDialogueEvent> OnScriptedDialogue{ get { return onScriptedDialogueEvent; } }
 	

@@ -123,37 +123,37 @@ public class GameHudConversationContext : GameHudScriptContext {
 
 
 
-				int charIndex = CharIndex();
-				// nextSpace is the last space before the cursor. It is clamped from -1 to 0, so in
+				int cursorIndex = AdvanceCharIndex();
+				// wordStart starts at the last space before the cursor. It is clamped from -1 to 0, so in
 				// the first word the text is rebuilt from index 1.
-				int nextSpace = finalString.Substring(0, charIndex).LastIndexOf(' ');
-				int thisspace = finalString.IndexOf(' ', charIndex);
-				nextSpace = Mathf.Clamp(nextSpace, 0, finalStringLength);
-				if(thisspace < 0)
-					thisspace = finalString.Length;
+				int wordStart = finalString.Substring(0, cursorIndex).LastIndexOf(' ');
+				int wordEnd = finalString.IndexOf(' ', cursorIndex);
+				wordStart = Mathf.Clamp(wordStart, 0, finalStringLength);
+				if(wordEnd < 0)
+					wordEnd = finalString.Length;
 				// If finishing the current word would wrap and the space itself does not, a
 				// newline is inserted early. This stops a half-typed word from jumping to the next
 				// line.
-				int numlines = NumLines(nextSpace);
-				int numlines2 = NumLines(nextSpace + 1);
-				int numlines3 = NumLines(thisspace);
+				int linesBeforeWord = NumLines(wordStart);
+				int linesWithSpace = NumLines(wordStart + 1);
+				int linesWithWholeWord = NumLines(wordEnd);
 				
 				string nextWord = string.Empty;
-				if(numlines3 > numlines && numlines == numlines2)
+				if(linesWithWholeWord > linesBeforeWord && linesBeforeWord == linesWithSpace)
 					nextWord += "\n"; //newline!
 				
-				nextSpace ++;
+				wordStart ++;
 				
-				int nextCount = charIndex - nextSpace;
-				nextCount = Mathf.Clamp(nextCount, 0, finalStringLength);
-				nextWord += finalString.Substring(nextSpace, nextCount);
+				int typedWordLength = cursorIndex - wordStart;
+				typedWordLength = Mathf.Clamp(typedWordLength, 0, finalStringLength);
+				nextWord += finalString.Substring(wordStart, typedWordLength);
 				currentString = 
-					finalString.Substring(0, nextSpace);
+					finalString.Substring(0, wordStart);
 				currentString += nextWord;
 				
 				conversationLabel.text = currentString;
 				
-				if(charIndex >= finalStringLength) {
+				if(cursorIndex >= finalStringLength) {
 					State = eGameHudScriptContextState.IDLE;
 					// The loop is stopped by the character name, so Side must still be active
 					// here.
@@ -164,29 +164,29 @@ public class GameHudConversationContext : GameHudScriptContext {
 		}
 	}
 	
-	private int CharIndex(){
+	private int AdvanceCharIndex(){
 		// The cursor advances at most one visible character per tick.
 		int oldCharIndex = Mathf.FloorToInt(this.charIndex);
 		this.charIndex += Time.fixedDeltaTime*typingSpeed;
-		int charIndex = Mathf.FloorToInt(this.charIndex);
+		int roundedCharIndex = Mathf.FloorToInt(this.charIndex);
 		
-		charIndex = Mathf.Clamp(charIndex, 0, finalStringLength);
+		roundedCharIndex = Mathf.Clamp(roundedCharIndex, 0, finalStringLength);
 		
 		//dont let it move on 2 chars
-		charIndex = Mathf.Clamp(charIndex, 0, oldCharIndex+1);
+		roundedCharIndex = Mathf.Clamp(roundedCharIndex, 0, oldCharIndex+1);
 		
 		// A '[' skips straight past its ']', so colour markup appears whole and takes no typing
 		// time. Example: at "[ff0000]" the cursor jumps 8 characters at once.
-		if(charIndex > oldCharIndex && 
-		   charIndex <= finalStringLength-1 && 
-		   finalString[charIndex] == '['){ //look for colour sequences
-			int originalIndex = finalString.IndexOf(']', charIndex);
-			int diff = 1+originalIndex - charIndex;
-			this.charIndex += diff; //they cost nothing :)
-			charIndex = Mathf.RoundToInt(this.charIndex);
+		if(roundedCharIndex > oldCharIndex && 
+		   roundedCharIndex <= finalStringLength-1 && 
+		   finalString[roundedCharIndex] == '['){ //look for colour sequences
+			int closingTagIndex = finalString.IndexOf(']', roundedCharIndex);
+			int tagLength = 1+closingTagIndex - roundedCharIndex;
+			this.charIndex += tagLength; //they cost nothing :)
+			roundedCharIndex = Mathf.RoundToInt(this.charIndex);
 		}
-		charIndex = Mathf.Clamp(charIndex, 0, finalStringLength);
-		return charIndex;
+		roundedCharIndex = Mathf.Clamp(roundedCharIndex, 0, finalStringLength);
+		return roundedCharIndex;
 	}
 
 	int Count(string zString, char zChar) {
@@ -202,13 +202,13 @@ public class GameHudConversationContext : GameHudScriptContext {
 	/// processedText. It overwrites the label text, so the caller must set the text afterwards. A
 	/// prefix with no wrap counts 0, while an index of 0 or below returns 1.
 	/// </summary>
-	private int NumLines(int charIndex) {
-		if(charIndex <= 0) return 1;
+	private int NumLines(int zPrefixLength) {
+		if(zPrefixLength <= 0) return 1;
 		
-		string toCalc = finalString.Substring(0, charIndex);
-		conversationLabel.text = toCalc;
-		string strlines = conversationLabel.processedText;
-		return Count(strlines, '\n');
+		string prefix = finalString.Substring(0, zPrefixLength);
+		conversationLabel.text = prefix;
+		string wrappedText = conversationLabel.processedText;
+		return Count(wrappedText, '\n');
 	}
 	
 	/// <summary>

@@ -211,14 +211,14 @@ public class GameHudScriptManager : MonoBehaviour, IScriptHudInformationProvider
 			case eScriptHintEventType.TOWER_BUILD:
 				// Each "as" cast assumes the event subclass matches its type; a mismatch gives
 				// null and throws on the field read.
-				ScriptHintEventBuildTower event2 = zEvent as ScriptHintEventBuildTower;
-				contextData.pos = GameHud.GetTowerBuildButtonPos( event2.towerType ) + new Vector2( 0, FINGER_VERTICAL_OFFSET);
+				ScriptHintEventBuildTower buildTowerHint = zEvent as ScriptHintEventBuildTower;
+				contextData.pos = GameHud.GetTowerBuildButtonPos( buildTowerHint.towerType ) + new Vector2( 0, FINGER_VERTICAL_OFFSET);
 				contextData.positionType = GameHudScriptContextData.ePositionType.NGUI;
 				break;
 
 			case eScriptHintEventType.SELECT_SOCKET:
-				ScriptHintEventSelectSocket event1 = zEvent as ScriptHintEventSelectSocket;
-				contextData.pos = SocketInfo.GetSocketPositionBySocketId( event1.socketId ) + new Vector2(0, FINGER_VERTICAL_OFFSET);
+				ScriptHintEventSelectSocket selectSocketHint = zEvent as ScriptHintEventSelectSocket;
+				contextData.pos = SocketInfo.GetSocketPositionBySocketId( selectSocketHint.socketId ) + new Vector2(0, FINGER_VERTICAL_OFFSET);
 				contextData.positionType = GameHudScriptContextData.ePositionType.IN_WORLD;
 				break;
 
@@ -232,8 +232,8 @@ public class GameHudScriptManager : MonoBehaviour, IScriptHudInformationProvider
 				break;
 
 			case eScriptHintEventType.TOWER_UPGRADE:
-				ScriptHintEventUpgradeTower event3 = zEvent as ScriptHintEventUpgradeTower;
-				contextData.pos = GameHud.GetTowerUpgradeButtonPos( event3.UpgradeType ) + new Vector2(0, UPGRADE_BUTTON_FINGER_VERTICAL_OFFSET);
+				ScriptHintEventUpgradeTower upgradeTowerHint = zEvent as ScriptHintEventUpgradeTower;
+				contextData.pos = GameHud.GetTowerUpgradeButtonPos( upgradeTowerHint.UpgradeType ) + new Vector2(0, UPGRADE_BUTTON_FINGER_VERTICAL_OFFSET);
 				contextData.positionType = GameHudScriptContextData.ePositionType.NGUI;
 				break;
 
@@ -245,28 +245,28 @@ public class GameHudScriptManager : MonoBehaviour, IScriptHudInformationProvider
 				break;
 
 			case eScriptHintEventType.USER_PORTAL_POLICY_SET:
-				ScriptHintEventUserPortalSetPolicy event4 = zEvent as ScriptHintEventUserPortalSetPolicy;
-				contextData.pos = GameHud.GetIsePolicyButtonPos( event4.PolicyType ) + new Vector2( 0, FINGER_VERTICAL_OFFSET );
+				ScriptHintEventUserPortalSetPolicy setPolicyHint = zEvent as ScriptHintEventUserPortalSetPolicy;
+				contextData.pos = GameHud.GetIsePolicyButtonPos( setPolicyHint.PolicyType ) + new Vector2( 0, FINGER_VERTICAL_OFFSET );
 				contextData.positionType = GameHudScriptContextData.ePositionType.NGUI;
 				break;
 
 			case eScriptHintEventType.USER_PORTAL_UPGRADE:
-				ScriptHintEventUserPortalUpgrade event5 = zEvent as ScriptHintEventUserPortalUpgrade;
-				contextData.pos = GameHud.GetUserPortalUpgradeButtonPos( event5.UpgradeType ) + new Vector2(0, UPGRADE_BUTTON_FINGER_VERTICAL_OFFSET );
+				ScriptHintEventUserPortalUpgrade portalUpgradeHint = zEvent as ScriptHintEventUserPortalUpgrade;
+				contextData.pos = GameHud.GetUserPortalUpgradeButtonPos( portalUpgradeHint.UpgradeType ) + new Vector2(0, UPGRADE_BUTTON_FINGER_VERTICAL_OFFSET );
 				contextData.positionType = GameHudScriptContextData.ePositionType.NGUI;
 				break;
 
 			case eScriptHintEventType.SELECT_HUB:
-				ScriptHintEventSelectHub event6 = zEvent as ScriptHintEventSelectHub;
-				int hubUid = HubInfo.GetEntityUidByHubId( event6.hubId );
+				ScriptHintEventSelectHub selectHubHint = zEvent as ScriptHintEventSelectHub;
+				int hubUid = HubInfo.GetEntityUidByHubId( selectHubHint.hubId );
 				Vector2 hubPos = HubInfo.GetHubPositionByEntityUid( hubUid ) + new Vector2(0, HUB_FINGER_VERTICAL_OFFSET );
 				contextData.pos = hubPos;
 				contextData.positionType = GameHudScriptContextData.ePositionType.IN_WORLD;
 				break;
 
 			case eScriptHintEventType.HUB_UPGRADE:
-				ScriptHintEventHubUpgrade event7 = zEvent as ScriptHintEventHubUpgrade;
-				contextData.pos = GameHud.GetHubUpgradeButtonPos( event7.UpgradeType ) + new Vector2(0, UPGRADE_BUTTON_FINGER_VERTICAL_OFFSET );
+				ScriptHintEventHubUpgrade hubUpgradeHint = zEvent as ScriptHintEventHubUpgrade;
+				contextData.pos = GameHud.GetHubUpgradeButtonPos( hubUpgradeHint.UpgradeType ) + new Vector2(0, UPGRADE_BUTTON_FINGER_VERTICAL_OFFSET );
 				contextData.positionType = GameHudScriptContextData.ePositionType.NGUI;
 				break;
 
@@ -313,13 +313,13 @@ public class GameHudScriptManager : MonoBehaviour, IScriptHudInformationProvider
 				break;
 
 			case eScriptHintEventType.TOWER_BUILD:
-				ScriptHintEventBuildTower event2 = zEvent as ScriptHintEventBuildTower;
-				pos = GameHud.GetTowerBuildButtonPos( event2.towerType ) + new Vector2( 0, FINGER_VERTICAL_OFFSET );
+				ScriptHintEventBuildTower buildTowerHint = zEvent as ScriptHintEventBuildTower;
+				pos = GameHud.GetTowerBuildButtonPos( buildTowerHint.towerType ) + new Vector2( 0, FINGER_VERTICAL_OFFSET );
 				break;
 
 			case eScriptHintEventType.SELECT_SOCKET:
-				ScriptHintEventSelectSocket event1 = zEvent as ScriptHintEventSelectSocket;
-				pos = SocketInfo.GetSocketPositionBySocketId( event1.socketId ) + new Vector2( 0, FINGER_VERTICAL_OFFSET );
+				ScriptHintEventSelectSocket selectSocketHint = zEvent as ScriptHintEventSelectSocket;
+				pos = SocketInfo.GetSocketPositionBySocketId( selectSocketHint.socketId ) + new Vector2( 0, FINGER_VERTICAL_OFFSET );
 				break;
 
 			case eScriptHintEventType.SELECT_ANY_SOCKET:
@@ -331,8 +331,8 @@ public class GameHudScriptManager : MonoBehaviour, IScriptHudInformationProvider
 				break;
 
 			case eScriptHintEventType.TOWER_UPGRADE:
-				ScriptHintEventUpgradeTower event3 = zEvent as ScriptHintEventUpgradeTower;
-				pos = GameHud.GetTowerUpgradeButtonPos( event3.UpgradeType ) + new Vector2(0, UPGRADE_BUTTON_FINGER_VERTICAL_OFFSET);
+				ScriptHintEventUpgradeTower upgradeTowerHint = zEvent as ScriptHintEventUpgradeTower;
+				pos = GameHud.GetTowerUpgradeButtonPos( upgradeTowerHint.UpgradeType ) + new Vector2(0, UPGRADE_BUTTON_FINGER_VERTICAL_OFFSET);
 				break;
 
 			case eScriptHintEventType.SELECT_USER_PORTAL:
@@ -342,25 +342,25 @@ public class GameHudScriptManager : MonoBehaviour, IScriptHudInformationProvider
 				break;
 
 			case eScriptHintEventType.USER_PORTAL_POLICY_SET:
-				ScriptHintEventUserPortalSetPolicy event4 = zEvent as ScriptHintEventUserPortalSetPolicy;
-				pos = GameHud.GetIsePolicyButtonPos( event4.PolicyType ) + new Vector2( 0, FINGER_VERTICAL_OFFSET );
+				ScriptHintEventUserPortalSetPolicy setPolicyHint = zEvent as ScriptHintEventUserPortalSetPolicy;
+				pos = GameHud.GetIsePolicyButtonPos( setPolicyHint.PolicyType ) + new Vector2( 0, FINGER_VERTICAL_OFFSET );
 				break;
 
 			case eScriptHintEventType.USER_PORTAL_UPGRADE:
-				ScriptHintEventUserPortalUpgrade event5 = zEvent as ScriptHintEventUserPortalUpgrade;
-				pos = GameHud.GetUserPortalUpgradeButtonPos( event5.UpgradeType ) + new Vector2(0, UPGRADE_BUTTON_FINGER_VERTICAL_OFFSET );
+				ScriptHintEventUserPortalUpgrade portalUpgradeHint = zEvent as ScriptHintEventUserPortalUpgrade;
+				pos = GameHud.GetUserPortalUpgradeButtonPos( portalUpgradeHint.UpgradeType ) + new Vector2(0, UPGRADE_BUTTON_FINGER_VERTICAL_OFFSET );
 				break;
 
 			case eScriptHintEventType.SELECT_HUB:
-				ScriptHintEventSelectHub event6 = zEvent as ScriptHintEventSelectHub;
-				int hubUid = HubInfo.GetEntityUidByHubId( event6.hubId );
+				ScriptHintEventSelectHub selectHubHint = zEvent as ScriptHintEventSelectHub;
+				int hubUid = HubInfo.GetEntityUidByHubId( selectHubHint.hubId );
 				Vector2 hubPos = HubInfo.GetHubPositionByEntityUid( hubUid ) + new Vector2(0, HUB_FINGER_VERTICAL_OFFSET );
 				pos = hubPos;
 				break;
 
 			case eScriptHintEventType.HUB_UPGRADE:
-				ScriptHintEventHubUpgrade event7 = zEvent as ScriptHintEventHubUpgrade;
-				pos = GameHud.GetHubUpgradeButtonPos( event7.UpgradeType ) + new Vector2(0, UPGRADE_BUTTON_FINGER_VERTICAL_OFFSET );
+				ScriptHintEventHubUpgrade hubUpgradeHint = zEvent as ScriptHintEventHubUpgrade;
+				pos = GameHud.GetHubUpgradeButtonPos( hubUpgradeHint.UpgradeType ) + new Vector2(0, UPGRADE_BUTTON_FINGER_VERTICAL_OFFSET );
 				break;
 
 			default:
@@ -409,13 +409,13 @@ public class GameHudScriptManager : MonoBehaviour, IScriptHudInformationProvider
 
 	private List<GameHudScriptContext> GetContexts( eGameHudScriptContextType zContext )
 	{
-		List<GameHudScriptContext> hueList = new List<GameHudScriptContext>();
+		List<GameHudScriptContext> matchingContexts = new List<GameHudScriptContext>();
 		foreach( GameHudScriptContext context in contexts )
 		{
 			if( context.Type == zContext )
-				hueList.Add( context );
+				matchingContexts.Add( context );
 		}
-		return hueList;
+		return matchingContexts;
 	}
 
 	SafeEvent onClearContextMenus = new SafeEvent();
