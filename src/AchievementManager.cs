@@ -227,24 +227,24 @@ public class AchievementManager : SingletonMonoBehaviour<AchievementManager>
 
 
 
-    private int thischeev = 0;
+    private int nextCheatAchievementId = 0;
     void CheatCheev()
     {
         // This scans ids from 0 to 120 and wraps back to 0. If no achievement exists in that
         // range, the loop never ends.
-        while(!SingletonMonoBehaviour<AchievementManager>.Instance.AchievementExists(thischeev))
+        while(!SingletonMonoBehaviour<AchievementManager>.Instance.AchievementExists(nextCheatAchievementId))
         {
-            thischeev++;
-            if(thischeev>120)
-                thischeev=0;
+            nextCheatAchievementId++;
+            if(nextCheatAchievementId>120)
+                nextCheatAchievementId=0;
 
         }
         foreach( Achievement thisAchievement in achievementList)
         {
-            if(thisAchievement.AchievementId==thischeev)
+            if(thisAchievement.AchievementId==nextCheatAchievementId)
                 thisAchievement.ForceCompletion();
         }
-        thischeev++;
+        nextCheatAchievementId++;
     }
 
 }

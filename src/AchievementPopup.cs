@@ -240,13 +240,13 @@ public class AchievementPopup : MenuButton
 			identity = eMenuPageIdentity.PROFILE_SCREEN_EXPERIENCE;
 			break;
 		}
-		MenuPageIdentityCarrier obj = new MenuPageIdentityCarrier();
-		obj.identity = eMenuPageIdentity.PROFILE_SCREEN;
+		MenuPageIdentityCarrier profileCarrier = new MenuPageIdentityCarrier();
+		profileCarrier.identity = eMenuPageIdentity.PROFILE_SCREEN;
 		AchievementMenuPageIdentityCarrier achievementMenuPageIdentityCarrier = new AchievementMenuPageIdentityCarrier();
 		achievementMenuPageIdentityCarrier.achievementId = achievementId;
-		obj.child = achievementMenuPageIdentityCarrier;
-		obj.child.identity = identity;
-		SingletonMonoBehaviour<SharedOverlay>.Instance.ShowPopupSubContext(obj);
+		profileCarrier.child = achievementMenuPageIdentityCarrier;
+		profileCarrier.child.identity = identity;
+		SingletonMonoBehaviour<SharedOverlay>.Instance.ShowPopupSubContext(profileCarrier);
 		onPopupClicked.Trigger(new AchievementEarnedEvent(achievementId));
 		onTriggerPause.Trigger();
 		Analytics.ReportPopupClicked("AchievementPopup");

@@ -32,7 +32,7 @@ public class AchievementPopupManager : SingletonMonoBehaviour<AchievementPopupMa
 	/// <summary>
 	/// Next id tried by the cheat.
 	/// </summary>
-	private int thischeev;
+	private int nextCheatAchievementId;
 
 	public AchievementEarnedEvent QueuedEvent
 	{
@@ -248,15 +248,15 @@ public class AchievementPopupManager : SingletonMonoBehaviour<AchievementPopupMa
 	/// </summary>
 	private void CheatCheev()
 	{
-		while (!SingletonMonoBehaviour<AchievementManager>.Instance.AchievementExists(thischeev))
+		while (!SingletonMonoBehaviour<AchievementManager>.Instance.AchievementExists(nextCheatAchievementId))
 		{
-			thischeev++;
-			if (thischeev > 120)
+			nextCheatAchievementId++;
+			if (nextCheatAchievementId > 120)
 			{
-				thischeev = 0;
+				nextCheatAchievementId = 0;
 			}
 		}
-		HandleAchievementEarnedEvent(new AchievementEarnedEvent(thischeev));
-		thischeev++;
+		HandleAchievementEarnedEvent(new AchievementEarnedEvent(nextCheatAchievementId));
+		nextCheatAchievementId++;
 	}
 }

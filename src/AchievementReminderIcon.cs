@@ -64,11 +64,11 @@ public class AchievementReminderIcon : OpenSharedPopup
 				identity = eMenuPageIdentity.PROFILE_SCREEN_EXPERIENCE;
 				break;
 			}
-			MenuPageIdentityCarrier zCarrier = new MenuPageIdentityCarrier();
-			zCarrier.identity = pageIdentity;
-			zCarrier.child = new MenuPageIdentityCarrier();
-			zCarrier.child.identity = identity;
-			SingletonMonoBehaviour<SharedOverlay>.Instance.ShowPopupSubContext(zCarrier);
+			MenuPageIdentityCarrier carrier = new MenuPageIdentityCarrier();
+			carrier.identity = pageIdentity;
+			carrier.child = new MenuPageIdentityCarrier();
+			carrier.child.identity = identity;
+			SingletonMonoBehaviour<SharedOverlay>.Instance.ShowPopupSubContext(carrier);
 			clicked.Trigger();
 			// Removes every queued event in this category, since the player is now looking at it;
 			// this can empty the queue and hide the icon on the next frame.

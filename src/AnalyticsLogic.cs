@@ -213,13 +213,13 @@ public class AnalyticsLogic : SingletonMonoBehaviour<AnalyticsLogic>
 	{
 		UnityDebugLog.Log("Check Analytics Logic: RANKS");
 
-		AnalyticsRankInfo val = GetPlayerLevelRank();
+		AnalyticsRankInfo currentLevelRank = GetPlayerLevelRank();
 
-		if (val.rank > playerLevelRank.rank)
+		if (currentLevelRank.rank > playerLevelRank.rank)
 		{
-			Analytics.ReportUserLevelUp(val.rank, Level, Wave);
+			Analytics.ReportUserLevelUp(currentLevelRank.rank, Level, Wave);
 		}
-		playerLevelRank = val;
+		playerLevelRank = currentLevelRank;
 		
 		PlayerCategoryAnalyticsRankInfo myExperienceRank = GetPlayerCategoryRank(ePlayerAchievementCategory.EXPERIENCE);
 		if (myExperienceRank.rank > experienceRank.rank)

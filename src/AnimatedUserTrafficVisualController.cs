@@ -73,8 +73,8 @@ public class AnimatedUserTrafficVisualController : OwnedAnimatedEntityVisualCont
 			this.RefreshHorizontalFlip(this.currentHorizontalDirection, this.currentVerticalDirection);
 			this.RefreshUserSkin(base.Owner.UserTraffic.UserUniform, this.currentVerticalDirection);
 			this.RefreshUserDevice(base.Owner.UserTraffic.UserDevice);
-			AnimatedUserTrafficVisualController.eUserAnimation zAnimation = (base.Owner.UserTraffic.UserDevice == eUserDevice.NONE) ? AnimatedUserTrafficVisualController.eUserAnimation.WALK : AnimatedUserTrafficVisualController.eUserAnimation.CARRY;
-			this.RefreshUserAnimation(zAnimation, this.currentVerticalDirection);
+			AnimatedUserTrafficVisualController.eUserAnimation animation = (base.Owner.UserTraffic.UserDevice == eUserDevice.NONE) ? AnimatedUserTrafficVisualController.eUserAnimation.WALK : AnimatedUserTrafficVisualController.eUserAnimation.CARRY;
+			this.RefreshUserAnimation(animation, this.currentVerticalDirection);
 			break;
 		}
 		case eTrafficState.REACHED_GATE:
@@ -213,34 +213,34 @@ public class AnimatedUserTrafficVisualController : OwnedAnimatedEntityVisualCont
 
 	private void RefreshUserDevice(eUserDevice zDevice)
 	{
-		string zAttachmentSkin;
+		string attachmentName;
 		switch (zDevice)
 		{
 		case eUserDevice.NONE:
 			// A null attachment clears the "item" slot.
-			zAttachmentSkin = null;
+			attachmentName = null;
 			break;
 		case eUserDevice.LAPTOP:
-			zAttachmentSkin = "userdevices/laptop_unsecure";
+			attachmentName = "userdevices/laptop_unsecure";
 			break;
 		case eUserDevice.VERIFIED_LAPTOP:
-			zAttachmentSkin = "userdevices/laptop_secure";
+			attachmentName = "userdevices/laptop_secure";
 			break;
 		case eUserDevice.GAMING_LAPTOP:
-			zAttachmentSkin = "userdevices/laptop_gaming";
+			attachmentName = "userdevices/laptop_gaming";
 			break;
 		case eUserDevice.SMART_PHONE:
-			zAttachmentSkin = "userdevices/phone";
+			attachmentName = "userdevices/phone";
 			break;
 		case eUserDevice.USB_STICK:
-			zAttachmentSkin = "userdevices/usb";
+			attachmentName = "userdevices/usb";
 			break;
 		default:
 			UnityEngine.Debug.LogWarning("unrepresented device" + zDevice);
-			zAttachmentSkin = null;
+			attachmentName = null;
 			break;
 		}
-		base.EnsureAttachmentSet("item", zAttachmentSkin);
+		base.EnsureAttachmentSet("item", attachmentName);
 	}
 
 	/// <summary>

@@ -112,14 +112,14 @@ public class CollectableManager : PooledWorldEntityManager<CollectableController
 	/// </summary>
 	private bool ConsiderSockets( Vector3 pos )
 	{
-		float minProx = 10000;		
+		float maxSqrDistance = 10000;		
 		List<Vector3> socketPositions = SocketInfo.GetSocketPositions();
 
 		foreach( Vector3 socketPos in socketPositions )
 		{
 			Vector3 diff = pos - socketPos;
-			float distance = diff.sqrMagnitude;
-			if( distance < minProx)
+			float sqrDistance = diff.sqrMagnitude;
+			if( sqrDistance < maxSqrDistance)
 			{
 				UnityDebugLog.Log("Near Socket");
 				return true;

@@ -19,8 +19,8 @@ public class DebugUI : MonoBehaviour
 	{
 		if (scoreInformationProvider != null)
 		{
-			UILabel componentInChildren = GetComponentInChildren<UILabel>();
-			componentInChildren.text = "Currency: " + scoreInformationProvider.Currency;
+			UILabel currencyLabel = GetComponentInChildren<UILabel>();
+			currencyLabel.text = "Currency: " + scoreInformationProvider.Currency;
 		}
 	}
 }

@@ -51,8 +51,8 @@ public class FirewallAttackVisualController : OwnedWorldEntityVisualController<F
 					{
 						// Ratio falls from 1 to 0 through the fade, e.g. 0.5 s left of a 1 s fade
 						// gives 0.5, and the curve is sampled at 0.5.
-						float fadeLength = timeLeft/fadeTime;
-						float fadeProp = fadeCurve.Evaluate(1.0f - fadeLength);
+						float fadeRemaining = timeLeft/fadeTime;
+						float fadeProp = fadeCurve.Evaluate(1.0f - fadeRemaining);
 
 						// At a curve value of 0 the colour is fadeToColour, at 1 it is
 						// fadeFromColour.

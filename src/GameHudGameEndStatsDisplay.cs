@@ -33,21 +33,21 @@ public class GameHudGameEndStatsDisplay : MonoBehaviour {
 		levelResult = zReport.starRating;
 		levelID = zReport.levelIndex;
 
-		string threatString = LocalisationManager.GetLocalisedString("THREATS_ELIMINATED");
-		string infectedString = LocalisationManager.GetLocalisedString("THREATS_PREVENTED");
+		string eliminatedLabel = LocalisationManager.GetLocalisedString("THREATS_ELIMINATED");
+		string preventedLabel = LocalisationManager.GetLocalisedString("THREATS_PREVENTED");
 		string missedString = LocalisationManager.GetLocalisedString("THREATS_MISSED");
-		string securedString = LocalisationManager.GetLocalisedString("LEGITIMATE_USERS_ALLOWED");
+		string usersAllowedLabel = LocalisationManager.GetLocalisedString("LEGITIMATE_USERS_ALLOWED");
 
 		if (zReport.threatsKilled > 0)
 		{
-			AddResult(threatString, zReport.threatsKilled);
+			AddResult(eliminatedLabel, zReport.threatsKilled);
 		}
 
 		// The game report sums trashed threats over every wave, while its infected counts are the
 		// last wave's only, so the prevented line goes by the sum.
 		if (zReport.threatsTrashed > 0)
 		{
-			AddResult(infectedString, zReport.threatsTrashed);
+			AddResult(preventedLabel, zReport.threatsTrashed);
 		}
 
 		// The missed line is always added, even when the count is zero.
@@ -55,7 +55,7 @@ public class GameHudGameEndStatsDisplay : MonoBehaviour {
 
 		if (zReport.goodUsersSeen > 0)
 		{
-			AddResult(securedString, zReport.goodUsersAllowed, zReport.goodUsersSeen);
+			AddResult(usersAllowedLabel, zReport.goodUsersAllowed, zReport.goodUsersSeen);
 		}
 
 		perfect.gameObject.SetActive(zReport.perfect);

@@ -53,35 +53,35 @@ public class GameHudWaveEndStatsDisplay : MonoBehaviour {
 		container.SetActive (true);
 		timer = 0f;
 
-		string threatString = LocalisationManager.GetLocalisedString("THREATS_ELIMINATED");
-		string infectedString = LocalisationManager.GetLocalisedString("THREATS_PREVENTED");
+		string eliminatedLabel = LocalisationManager.GetLocalisedString("THREATS_ELIMINATED");
+		string preventedLabel = LocalisationManager.GetLocalisedString("THREATS_PREVENTED");
 		string missedString = LocalisationManager.GetLocalisedString("THREATS_MISSED");
-		string securedString = LocalisationManager.GetLocalisedString("LEGITIMATE_USERS_ALLOWED");
+		string usersAllowedLabel = LocalisationManager.GetLocalisedString("LEGITIMATE_USERS_ALLOWED");
 
 		if (zReport.threatsKilled > 0) 
 		{
-			AddResult(threatString, zReport.threatsKilled);
+			AddResult(eliminatedLabel, zReport.threatsKilled);
 		}
 
 		// The prevented line appears if any one product is available and saw infections; its count
 		// is threatsTrashed, not the sum of the infected counts.
-		bool showInfected = false;
+		bool showPrevented = false;
 		if (zReport.infectedWebs > 0 && zReport.WSAAvailable)
 		{
-			showInfected = true;
+			showPrevented = true;
 		}
 		if (zReport.infectedEmails > 0 && zReport.ESAAvailable)
 		{
-			showInfected = true;
+			showPrevented = true;
 		}
 		if (zReport.infectedUsers > 0 && zReport.ISEAvailable)
 		{
-			showInfected = true;
+			showPrevented = true;
 		}
 
-		if (showInfected) 
+		if (showPrevented) 
 		{
-			AddResult(infectedString, zReport.threatsTrashed);
+			AddResult(preventedLabel, zReport.threatsTrashed);
 		}
 
 		// The missed line is always added, even when the count is zero.
@@ -89,7 +89,7 @@ public class GameHudWaveEndStatsDisplay : MonoBehaviour {
 
 		if (zReport.ISEAvailable && zReport.goodUsersSeen > 0) 
 		{
-			AddResult(securedString, zReport.goodUsersAllowed, zReport.goodUsersSeen);
+			AddResult(usersAllowedLabel, zReport.goodUsersAllowed, zReport.goodUsersSeen);
 		}
 
 		// With three results and resultOffset -30, the height is -90, so Abs gives 90; a negative

@@ -8,10 +8,10 @@ public class ToggleInteractionPermissionEvent
 {
 	public eInteractionPermissionTarget target;
 	public string newDefinition;
-	public ToggleInteractionPermissionEvent(eInteractionPermissionTarget zTarget, string zNewState)
+	public ToggleInteractionPermissionEvent(eInteractionPermissionTarget zTarget, string zNewDefinition)
 	{
 		this.target = zTarget;
-		this.newDefinition = zNewState;
+		this.newDefinition = zNewDefinition;
 	}
 }
 
@@ -324,11 +324,11 @@ public class GameInputProcessor
 	{
 		// Clears the selection before checking the hub, so even a rejected tap closes open menus.
 		HandleBackgroundTapEvent ();
-		eHubUpgradeType hubType = HubInformationProvider.GetHubUpgradeStateByEntityUid (zEvent.entityUid);
+		eHubUpgradeType hubUpgrade = HubInformationProvider.GetHubUpgradeStateByEntityUid (zEvent.entityUid);
 		
 		
 		// A hub at this upgrade state has no menu; the tap only plays the background sound.
-		if (hubType == eHubUpgradeType.VIRTUALISATION) 
+		if (hubUpgrade == eHubUpgradeType.VIRTUALISATION) 
 		{
 			SingletonMonoBehaviour<SoundManager>.Instance.PlayRandomPitchOneShot ("backgroundTouch", string.Empty);
 			return;
@@ -538,16 +538,16 @@ public class GameInputProcessor
 
 	private void HandleUserPortalTapEvent(WorldEntityEvent zEvent)
 	{
-		eUserPortalUpgradeType portalType = PortalInformationProvider.GetUserPortalUpgradeLevelByEntityUid (zEvent.entityUid);
+		eUserPortalUpgradeType portalUpgrade = PortalInformationProvider.GetUserPortalUpgradeLevelByEntityUid (zEvent.entityUid);
 		Dictionary<string, object> additionalDataForUserEvent = new Dictionary<string, object>();
-		additionalDataForUserEvent ["userPortalUpgradeType"] = portalType;
+		additionalDataForUserEvent ["userPortalUpgradeType"] = portalUpgrade;
 		if(InteractionPermissionInformationProvider.IsInteractionAllowed (eInteractionType.SELECT_USER_PORTAL, additionalDataForUserEvent))
 		{
 			SingletonMonoBehaviour<SoundManager>.Instance.PlayOneShot ("userPortalSelect", string.Empty);
 				
 				// Unupgraded portals open the upgrade menu and upgraded ones the policy menu; any
 				// other upgrade level opens nothing yet still plays the select sound.
-				switch (portalType) 
+				switch (portalUpgrade) 
 			{
 			case eUserPortalUpgradeType.NONE:
 				onGameContextOpenRequestEvent.Trigger(new GameContextMenuEvent(GameContextMenuEvent.eGameMenuEventContext.USER_PORTAL_UPGRADE, zEvent.entityUid));

@@ -216,7 +216,7 @@ public class GameScoreController : IScoreInformationProvider
     {
         // Starting at 1 with percentage 0 means nothing drops once all of the wave's globules have
         // gone.
-        float globulesToDrop = 1;
+        float nextMilestonePercent = 1;
         float percentage = 0;
         eCollectableType collectableType = eCollectableType.NONE;
 
@@ -224,7 +224,7 @@ public class GameScoreController : IScoreInformationProvider
         {
             if (this.prodDropped < this.ProductivityGlobulesInWave)
             {
-                globulesToDrop = this.CalculateMilestone(ProductivityGlobulesInWave, this.prodDropped);
+                nextMilestonePercent = this.CalculateMilestone(ProductivityGlobulesInWave, this.prodDropped);
                 // maxProductivityInWave comes from HandlePreWaveData; at zero the division gives
                 // infinity or NaN in float rather than throwing.
                 percentage = (float)ProductivityInWave / this.maxProductivityInWave * 100;
@@ -234,14 +234,14 @@ public class GameScoreController : IScoreInformationProvider
         {
             if (this.secDropped < this.SecurityGlobulesInWave)
             {
-                globulesToDrop = this.CalculateMilestone(this.SecurityGlobulesInWave, this.secDropped);
+                nextMilestonePercent = this.CalculateMilestone(this.SecurityGlobulesInWave, this.secDropped);
                 percentage = (float)this.SecurityInWave / this.maxSecurityInWave * 100;
             }
         }
 
         // A loop rather than a single check, so one large award that passes several milestones
         // drops one globule for each.
-        while (percentage >= globulesToDrop &&
+        while (percentage >= nextMilestonePercent &&
                (zScoreType == eScoreType.PRODUCTIVITY ? this.prodDropped < this.productivityGlobulesInWave : this.secDropped < this.securityGlobulesInWave))
         {
             if (zScoreType == eScoreType.PRODUCTIVITY)
@@ -249,14 +249,14 @@ public class GameScoreController : IScoreInformationProvider
                 this.prodDropped++;
                 collectableType = eCollectableType.PRODUCTIVITY_GLOBULE;
 
-                globulesToDrop = this.CalculateMilestone(ProductivityGlobulesInWave, this.prodDropped);
+                nextMilestonePercent = this.CalculateMilestone(ProductivityGlobulesInWave, this.prodDropped);
             }
             else if (zScoreType == eScoreType.SECURITY)
             {
                 this.secDropped++;
                 collectableType = eCollectableType.SECURITY_GLOBULE;
 
-                globulesToDrop = this.CalculateMilestone(SecurityGlobulesInWave, this.secDropped);
+                nextMilestonePercent = this.CalculateMilestone(SecurityGlobulesInWave, this.secDropped);
             }
            
             this.onGlobuleSpawnRequestEvent.Trigger(new CollectableSpawnRequestEvent(collectableType, zPosInWorld));

@@ -452,9 +452,9 @@ public class GameSessionStats
         reportStats.WSAAvailable = wave.WSAAllowed;
         reportStats.ISEAvailable = wave.ISEAllowed;
 
-        foreach (eHubUpgradeType kvp in wave.hubUpgrades)
+        foreach (eHubUpgradeType upgrade in wave.hubUpgrades)
         {
-            if (kvp == eHubUpgradeType.VIRTUALISATION)
+            if (upgrade == eHubUpgradeType.VIRTUALISATION)
             {
                 reportStats.mobileHubsVirtualised++;
             }
@@ -597,19 +597,19 @@ public class GameSessionStats
             return;
         }
 
-        int socketCount = 0;
+        int towersBuiltCount = 0;
         foreach (WaveStats wave in waves)
         {
-            socketCount += wave.towersBuilt.Count;
+            towersBuiltCount += wave.towersBuilt.Count;
 
         }
 
 
         LevelData data = SingletonMonoBehaviour<DataLibrary>.Instance.GetLevelData(this.levelIndex);
 
-        int socketLength = data.Sockets.Length;
+        int socketCount = data.Sockets.Length;
 
-        if (socketCount >= socketLength)
+        if (towersBuiltCount >= socketCount)
         {
             SingletonMonoBehaviour<PlayerGameStats>.Instance.RecordLevelYAllSocketsBuilt();
         }
@@ -628,9 +628,9 @@ public class GameSessionStats
         int count = 0;
         foreach (WaveStats wave in waves)
         {
-            foreach (eHubUpgradeType kvp in wave.hubUpgrades)
+            foreach (eHubUpgradeType upgrade in wave.hubUpgrades)
             {
-                if (kvp == eHubUpgradeType.VIRTUALISATION)
+                if (upgrade == eHubUpgradeType.VIRTUALISATION)
                 {
                     count++;
                 }

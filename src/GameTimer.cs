@@ -49,7 +49,7 @@ public class GameTimer
     public void AdvanceTime(float zDeltaTime)
     {
         timePassedSinceLastStep += zDeltaTime;
-        int index = 0;
+        int stepsRun = 0;
 
         // Leftover time below one step carries to the next call.
         while (timePassedSinceLastStep >= PlatformAnimations.LOGIC_FIXED_TIME_STEP)
@@ -58,15 +58,15 @@ public class GameTimer
 
             // Steps over the cap are dropped, not deferred, so logic slows under heavy lag instead
             // of catching up.
-            if (index < PlatformAnimations.LOGIC_MAX_NUM_STEPS_PER_ADVANCE)
+            if (stepsRun < PlatformAnimations.LOGIC_MAX_NUM_STEPS_PER_ADVANCE)
             {
                 onFixedTimeTickEvent.Trigger(PlatformAnimations.LOGIC_FIXED_TIME_STEP);
                 onPostFixedTimeTick.Trigger(PlatformAnimations.LOGIC_FIXED_TIME_STEP);
-                index++;
+                stepsRun++;
             }
         }
 
         // Animation gets only the logic time simulated; it must be set before the first call.
-        AnimationTimer.AdvanceTime(index * PlatformAnimations.LOGIC_FIXED_TIME_STEP);
+        AnimationTimer.AdvanceTime(stepsRun * PlatformAnimations.LOGIC_FIXED_TIME_STEP);
     }
 }

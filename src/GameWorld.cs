@@ -749,12 +749,12 @@ public class GameWorld : MonoBehaviour, IWorldCoordinateSystem
 
         // Unity reports a dpi of 0 when it is unknown, so the physical size check and the boost
         // are skipped in that case.
-        float sizeToPhysicalInches = Screen.dpi;
-        if (sizeToPhysicalInches > 0)
+        float dpi = Screen.dpi;
+        if (dpi > 0)
         {
             // The screen diagonal in pixels divided by dpi gives inches. For example, 1920x1080 at
             // 440 dpi is about 2203 pixels, or roughly 5 inches.
-            float diagInInches = new Vector2(Screen.width, Screen.height).magnitude / sizeToPhysicalInches;
+            float diagInInches = new Vector2(Screen.width, Screen.height).magnitude / dpi;
             UnityDebugLog.Log("screen is " + diagInInches + " inches diag");
 
             // Screens under 6 inches are enlarged by 20%, so a factor of 0.5 becomes 0.6.

@@ -39,14 +39,14 @@ public class GameWorldInputController {
 	protected void RecomputeBounds () 
 	{
 		// Width
-		float screenWidthInWorld = UICamera.mainCamera.pixelWidth;
+		float screenWidthInPixels = UICamera.mainCamera.pixelWidth;
 		
 		float bgWidth = gameWorldTransform.localScale.x * BackgroundInformationProvider.BackgroundWidth;
 		// Horizontal travel: background width at the current scale beyond 2048, e.g. 2560 wide at
 		// scale 1 gives 512, so x ranges over -256..256.
-		float magicOffset = bgWidth - GameConstants.NGUI_WIDTH;
+		float scrollRangeX = bgWidth - GameConstants.NGUI_WIDTH;
 		
-		float bgToScreenScale = screenWidthInWorld / GameConstants.NGUI_WIDTH;
+		float bgToScreenScale = screenWidthInPixels / GameConstants.NGUI_WIDTH;
 		
 		// Height
 		float screenHeightInWorld = UICamera.mainCamera.pixelHeight;
@@ -55,17 +55,17 @@ public class GameWorldInputController {
 		float screenHeightInWorld2048 = screenHeightInWorld / bgToScreenScale;
 
 		float bgHeight = gameWorldTransform.localScale.y * BackgroundInformationProvider.BackgroundHeight;
-		float magicHeight = bgHeight - screenHeightInWorld2048;
+		float scrollRangeY = bgHeight - screenHeightInWorld2048;
 
 		// A background smaller than the view would give a negative size; clamping to zero keeps
 		// the rect valid for Mathf.Clamp.
-		magicOffset = Mathf.Max( magicOffset, 0 );
-		magicHeight = Mathf.Max( magicHeight, 0 );
+		scrollRangeX = Mathf.Max( scrollRangeX, 0 );
+		scrollRangeY = Mathf.Max( scrollRangeY, 0 );
 
-		scrollBoundsInNgui = new Rect(  -magicOffset / 2.0f,
-									    -magicHeight / 2.0f,
-								  		magicOffset,
-								   		magicHeight );
+		scrollBoundsInNgui = new Rect(  -scrollRangeX / 2.0f,
+									    -scrollRangeY / 2.0f,
+								  		scrollRangeX,
+								   		scrollRangeY );
 	}
 	
 	/// <summary>

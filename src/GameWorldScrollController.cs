@@ -152,8 +152,8 @@ public class GameWorldScrollController : GameWorldInputController {
 		if ( col.Raycast( r, out hit, float.PositiveInfinity ))
 		{
 			Vector3 positionOfTouch = hit.point;
-			Vector3 pos0ingame = WorldCoordinateSystem.InWorldToGlobal( dragAnchorInWorld );
-			Vector3 diff = positionOfTouch - pos0ingame;
+			Vector3 dragAnchorInGlobal = WorldCoordinateSystem.InWorldToGlobal( dragAnchorInWorld );
+			Vector3 diff = positionOfTouch - dragAnchorInGlobal;
 			
 			Vector3 newpos = ( gameWorldTransform.position + diff );
 

@@ -10,7 +10,7 @@ public class GameWorldZoomController : GameWorldInputController {
 	private Vector2 zoomAnchorGlobal0 = new Vector2();
 	private Vector2 zoomAnchorGlobal1 = new Vector2();
 	private Vector3 zoomAnchorScale = new Vector3();
-	private Vector3 zoomAnchorMidpointInWorld = new Vector3();
+	private Vector3 zoomAnchorMidpointGlobal = new Vector3();
 	private Vector3 zoomAnchorPos = new Vector3();
 	
 	public GameWorldScrollController ScrollControl { get; set; }
@@ -61,7 +61,7 @@ public class GameWorldZoomController : GameWorldInputController {
 
 		zoomAnchorGlobal0 = WorldCoordinateSystem.InScreenToGlobal( zEvent.positionsOnScreen[0] );
 		zoomAnchorGlobal1 = WorldCoordinateSystem.InScreenToGlobal( zEvent.positionsOnScreen[1] );
-		zoomAnchorMidpointInWorld = (Vector3)( zoomAnchorGlobal0 + zoomAnchorGlobal1 ) / 2.0f;
+		zoomAnchorMidpointGlobal = (Vector3)( zoomAnchorGlobal0 + zoomAnchorGlobal1 ) / 2.0f;
 		zoomAnchorScale = gameWorldTransform.localScale;
 		zoomAnchorPos = gameWorldTransform.position;
 
@@ -119,7 +119,7 @@ public class GameWorldZoomController : GameWorldInputController {
 		RecomputeBounds();
 		
 		// Following the finger midpoint pans the world along with the pinch.
-		Vector3 diffThroughScaling = newmidpoint - zoomAnchorMidpointInWorld;
+		Vector3 diffThroughScaling = newmidpoint - zoomAnchorMidpointGlobal;
 		Vector3 newpos = zoomAnchorPos + diffThroughScaling;
 		
 		SetGlobalPosition( newpos, eScrollInteractionType.MANUAL );
@@ -128,7 +128,7 @@ public class GameWorldZoomController : GameWorldInputController {
 		// Storing this frame as the new anchor makes the next ratio relative to now.
 		zoomAnchorGlobal0 = global0;
 		zoomAnchorGlobal1 = global1;
-		zoomAnchorMidpointInWorld = newmidpoint;
+		zoomAnchorMidpointGlobal = newmidpoint;
 		zoomAnchorScale = gameWorldTransform.localScale;
 		zoomAnchorPos = gameWorldTransform.position;
 	}
