@@ -88,7 +88,7 @@ public class GameContextMenuManager : MonoBehaviour
 		}
 
 		Vector2 p = latestEvent.context == GameContextMenuEvent.eGameMenuEventContext.USER_PORTAL_POLICY_CHANGE
-			? WorldCoordinateSystem.InWorldToNgui(PortalInfo.GetPortalPositionByEntityUid(latestEvent.entityUid))
+			? PolicyMenuPos(latestEvent)
 			: EventPos(latestEvent);
 		
 		foreach (GameContextMenu menu in menus)
@@ -290,14 +290,18 @@ public class GameContextMenuManager : MonoBehaviour
 		UserPortalContextMenu policyMenu = GetMenu(eGameContextMenuType.ISE_FEATURES) as UserPortalContextMenu;
 		// The policy menu is placed at the raw portal position without an offset or the safe-area
 		// clamp, because EventPos has no case for this context.
-		Vector2 mapPos = PortalInfo.GetPortalPositionByEntityUid(zEvent.entityUid);
-		Vector2 pos = WorldCoordinateSystem.InWorldToNgui(mapPos);
+		Vector2 pos = PolicyMenuPos(zEvent);
 		
 		policyMenu.UserPortalInfo = PortalInfo;
 		policyMenu.safeWidget = safeWidget;
 		policyMenu.InteractionPermissionInfo = InteractionPermissionInfo;
 		
 		policyMenu.Activate(zEvent, pos);
+	}
+	
+	private Vector2 PolicyMenuPos(GameContextMenuEvent zEvent)
+	{
+		return WorldCoordinateSystem.InWorldToNgui(PortalInfo.GetPortalPositionByEntityUid(zEvent.entityUid));
 	}
 	
 	private void ActivateUserPortalUpgradeMenu (GameContextMenuEvent zEvent)

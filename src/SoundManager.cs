@@ -625,13 +625,14 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
     {
         // A fade-in gets a new target and a fade-out a new start; the level reaches the new volume
         // as the fade progresses, or at once if the fade has already finished.
+        float volume = ConvertVolume(zNewVolume, SingletonMonoBehaviour<DataLibrary>.Instance.GetAudioData().GetAudioData(newBackgroundClip).MaxVolume);
         if (backgroundFadeMin == 0)
         {
-            backgroundFadeMax = ConvertVolume(zNewVolume, SingletonMonoBehaviour<DataLibrary>.Instance.GetAudioData().GetAudioData(newBackgroundClip).MaxVolume);
+            backgroundFadeMax = volume;
         }
         else
         {
-            backgroundFadeMin = ConvertVolume(zNewVolume, SingletonMonoBehaviour<DataLibrary>.Instance.GetAudioData().GetAudioData(newBackgroundClip).MaxVolume);
+            backgroundFadeMin = volume;
         }
     }
 
@@ -662,13 +663,14 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
             {
                 // Running fade-ins get a new target and fade-outs a new start, or they would
                 // restore the old SFX volume.
+                float volume = ConvertVolume(zNewVolume, fadeData.genericSoundData.maxVolume);
                 if (fadeData.fadeMax != 0)
                 {
-                    fadeData.fadeMax = ConvertVolume(zNewVolume, fadeData.genericSoundData.maxVolume);
+                    fadeData.fadeMax = volume;
                 }
                 else
                 {
-                    fadeData.fadeMin = ConvertVolume(zNewVolume, fadeData.genericSoundData.maxVolume);
+                    fadeData.fadeMin = volume;
                 }
             }
         }
